@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no members of its own.
+/// </summary>
+public class IOSPNS : MonoBehaviour
+{
+    
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.Networking;
+using UnityEngine.UI;
+
+public partial class OnlineScoring
+{
+    private static OnlineScoring ins;
+
+    /// <summary>
+    /// Lazily created on first access and never reset, so every caller shares this one object for
+    /// the life of the process.
+    /// </summary>
+    public static OnlineScoring instance
+    {
+        get
+        {
+            if (ins == null)
+            {
+                ins = new OnlineScoring();
+            }
+            return ins;
+        }
+    }
+}
