@@ -1,0 +1,77 @@
+// The start: plays the game on the engine stand-in (settings, first scene, frames, taps on handlers by name).
+using System;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Player
+{
+    // Applies the settings, registers the scene table and loads the first scene.
+    public static void Start(string firstScene = "Preloader")
+    {
+        string server = Environment.GetEnvironmentVariable("GAME_SERVER");
+        if (!string.IsNullOrEmpty(server))
+        {
+            // The game's servers are reached through the stand-in server (see README).
+            RALVENIXGameConstants.BASE_URL = server.TrimEnd('/');
+            WebRequest.DefaultWebProxy = new WebProxy(server);
+        }
+        SceneManager.BuildScenes = SceneTable.Scenes;
+        SceneManager.SceneBuilder = SceneTable.Build;
+        SceneManager.LoadScene(firstScene);
+        Step();
+    }
+
+    // One frame; while web requests are in flight the frame waits for them, so a download takes no game time.
+    static void Step()
+    {
+        Runtime.Step();
+        for (int i = 0; i < 5000 && Volatile.Read(ref Runtime.pendingRequests) > 0; i++) Thread.Sleep(2);
+    }
+
+    public static void Wait(float seconds)
+    {
+        int frames = Math.Max(1, (int)Math.Ceiling(seconds / Runtime.FrameTime));
+        for (int i = 0; i < frames && !Application.IsQuitting; i++) Step();
+    }
+
+    // A tap: calls the public handler `method` of the first live script of type `script`, then runs one frame.
+    public static object Press(string script, string method, params string[] args)
+    {
+        Component target = Find(script);
+        if (target == null) throw new ArgumentException("no live script " + script);
+        MethodInfo m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public)
+            .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length)
+            ?? throw new ArgumentException("no public handler " + script + "." + method + " with " + args.Length + " argument(s)");
+        object[] values = m.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
+        object result = m.Invoke(m.IsStatic ? null : target, values);
+        if (result is System.Collections.IEnumerator routine) ((MonoBehaviour)target).StartCoroutine(routine);
+        Step();
+        return result;
+    }
+
+    public static Component Find(string script)
+    {
+        var all = GameObject.AllLive().SelectMany(g => g.components).Where(c => !c.destroyed && c.GetType().Name == script).ToList();
+        return all.FirstOrDefault(c => c.gameObject.activeInHierarchy) ?? all.FirstOrDefault();
+    }
+
+    static object Convert(string arg, Type type)
+    {
+        if (type == typeof(string)) return arg;
+        if (type == typeof(GameObject)) return GameObject.AllLive().FirstOrDefault(g => g.name == arg);
+        if (typeof(Component).IsAssignableFrom(type)) return GameObject.AllLive().FirstOrDefault(g => g.name == arg)?.GetComponent(type);
+        if (type.IsEnum) return Enum.Parse(type, arg);
+        return System.Convert.ChangeType(arg, type, System.Globalization.CultureInfo.InvariantCulture);
+    }
+
+    public static string Scenes()
+    {
+        return string.Join("\n", SceneManager.AllRoots().GroupBy(g => g.scene.name).Select(s =>
+            s.Key + (s.Key == SceneManager.GetActiveScene().name ? " (active)" : "") + ": " +
+            string.Join(", ", s.Select(g => g.name + "[" + string.Join(" ", g.components.OfType<MonoBehaviour>().Select(c => c.GetType().Name)) + "]"))));
+    }
+}
