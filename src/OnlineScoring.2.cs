@@ -4,8 +4,6 @@ using UnityEngine.UI;
 
 public partial class OnlineScoring
 {
-    private static OnlineScoring ins;
-
     /// <summary>
     /// Lazily created on first access and never reset, so every caller shares this one object for
     /// the life of the process.
@@ -16,7 +14,7 @@ public partial class OnlineScoring
         {
             if (ins == null)
             {
-                ins = new OnlineScoring();
+                ins = new OnlineScoring { ScoreArray = System.Text.Json.JsonSerializer.Deserialize<int[][][][]>(((TextAsset)Resources.Load("OnlineScoreArray", typeof(TextAsset))).text) };
             }
             return ins;
         }

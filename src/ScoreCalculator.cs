@@ -511,7 +511,7 @@ public class ScoreCalculator : MonoBehaviour
 
                     // OfflineScoring.ScoreArray has the same [event][category][tier] layout as the
                     // online table, with tier 9 the highest.
-                    foreach (int Single_category_itemIndex in OfflineScoring.instance.ScoreArray[GameDatas.instance.SinglePlayerEventID][i][9])
+                    foreach (int Single_category_itemIndex in OffScore.instance.ScoreArray[GameDatas.instance.SinglePlayerEventID][i][9])
                     {
                         if (Single_category_itemIndex == myDress)
                         {
@@ -519,7 +519,7 @@ public class ScoreCalculator : MonoBehaviour
                             goto jump;
                         }
                     }
-                    foreach (int Single_category_itemIndex in OfflineScoring.instance.ScoreArray[GameDatas.instance.SinglePlayerEventID][i][8])
+                    foreach (int Single_category_itemIndex in OffScore.instance.ScoreArray[GameDatas.instance.SinglePlayerEventID][i][8])
                     {
                         if (Single_category_itemIndex == myDress)
                         {
@@ -527,7 +527,7 @@ public class ScoreCalculator : MonoBehaviour
                             goto jump;
                         }
                     }
-                    foreach (int Single_category_itemIndex in OfflineScoring.instance.ScoreArray[GameDatas.instance.SinglePlayerEventID][i][7])
+                    foreach (int Single_category_itemIndex in OffScore.instance.ScoreArray[GameDatas.instance.SinglePlayerEventID][i][7])
                     {
                         if (Single_category_itemIndex == myDress)
                         {
@@ -535,7 +535,7 @@ public class ScoreCalculator : MonoBehaviour
                             goto jump;
                         }
                     }
-                    foreach (int Single_category_itemIndex in OfflineScoring.instance.ScoreArray[GameDatas.instance.SinglePlayerEventID][i][6])
+                    foreach (int Single_category_itemIndex in OffScore.instance.ScoreArray[GameDatas.instance.SinglePlayerEventID][i][6])
                     {
                         if (Single_category_itemIndex == myDress)
                         {
@@ -543,7 +543,7 @@ public class ScoreCalculator : MonoBehaviour
                             goto jump;
                         }
                     }
-                    foreach (int Single_category_itemIndex in OfflineScoring.instance.ScoreArray[GameDatas.instance.SinglePlayerEventID][i][5])
+                    foreach (int Single_category_itemIndex in OffScore.instance.ScoreArray[GameDatas.instance.SinglePlayerEventID][i][5])
                     {
                         if (Single_category_itemIndex == myDress)
                         {
@@ -551,7 +551,7 @@ public class ScoreCalculator : MonoBehaviour
                             goto jump;
                         }
                     }
-                    foreach (int Single_category_itemIndex in OfflineScoring.instance.ScoreArray[GameDatas.instance.SinglePlayerEventID][i][4])
+                    foreach (int Single_category_itemIndex in OffScore.instance.ScoreArray[GameDatas.instance.SinglePlayerEventID][i][4])
                     {
                         if (Single_category_itemIndex == myDress)
                         {
@@ -559,7 +559,7 @@ public class ScoreCalculator : MonoBehaviour
                             goto jump;
                         }
                     }
-                    foreach (int Single_category_itemIndex in OfflineScoring.instance.ScoreArray[GameDatas.instance.SinglePlayerEventID][i][3])
+                    foreach (int Single_category_itemIndex in OffScore.instance.ScoreArray[GameDatas.instance.SinglePlayerEventID][i][3])
                     {
                         if (Single_category_itemIndex == myDress)
                         {
@@ -567,7 +567,7 @@ public class ScoreCalculator : MonoBehaviour
                             goto jump;
                         }
                     }
-                    foreach (int Single_category_itemIndex in OfflineScoring.instance.ScoreArray[GameDatas.instance.SinglePlayerEventID][i][2])
+                    foreach (int Single_category_itemIndex in OffScore.instance.ScoreArray[GameDatas.instance.SinglePlayerEventID][i][2])
                     {
                         if (Single_category_itemIndex == myDress)
                         {
@@ -575,7 +575,7 @@ public class ScoreCalculator : MonoBehaviour
                             goto jump;
                         }
                     }
-                    foreach (int Single_category_itemIndex in OfflineScoring.instance.ScoreArray[GameDatas.instance.SinglePlayerEventID][i][1])
+                    foreach (int Single_category_itemIndex in OffScore.instance.ScoreArray[GameDatas.instance.SinglePlayerEventID][i][1])
                     {
                         if (Single_category_itemIndex == myDress)
                         {
@@ -584,7 +584,7 @@ public class ScoreCalculator : MonoBehaviour
                         }
                     }
                     // An empty tier 0 switches to the fallback rule, just as on the online path.
-                    int[] SCORE = OfflineScoring.instance.ScoreArray[GameDatas.instance.SinglePlayerEventID][i][0];
+                    int[] SCORE = OffScore.instance.ScoreArray[GameDatas.instance.SinglePlayerEventID][i][0];
                     if (SCORE.Length > 0)
                     {
                         for (int j = 0; j < SCORE.Length; j++)
