@@ -3,6 +3,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
+
+// The host (scene table, typed commands) and the tests drive the player loop.
+[assembly: InternalsVisibleTo("Host")]
+[assembly: InternalsVisibleTo("Game.Tests")]
 
 namespace UnityEngine
 {
@@ -184,6 +189,15 @@ namespace UnityEngine
         }
 
         internal static void AtEndOfFrame(Action action) { endOfFrame.Add(action); }
+
+        // A fresh start of the player: no scenes, objects, invokes or pending work.
+        internal static void Reset()
+        {
+            SceneManagement.SceneManager.Reset();
+            invocations.Clear();
+            destroyQueue.Clear();
+            endOfFrame.Clear();
+        }
 
         // Runs one frame: Start for new scripts, Update, due invokes, coroutines, end of frame, then destroys and scene loads.
         public static void Step()

@@ -178,6 +178,15 @@ namespace UnityEngine.SceneManagement
         }
 
         // The asynchronous unload finishes at the end of the frame.
+        // Destroys every scene, DontDestroyOnLoad included, for a fresh start of the player.
+        internal static void Reset()
+        {
+            pendingLoads.Clear();
+            foreach (Entry e in scenes.ToList()) Unload(e);
+            dontDestroy = null;
+            active = null;
+        }
+
         public static AsyncOperation UnloadSceneAsync(string sceneName)
         {
             Entry e = Loaded(sceneName);
