@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
+using MyGame;
 /// <summary>
 /// Shop screen that lists locked items, shows the coin prompt, and unlocks and pays for the chosen
 /// item.

@@ -1,4 +1,5 @@
 using System;
+using MyGame;
 
 /// <summary>
 /// Lower category tab; at most one is highlighted, tracked through

@@ -5,6 +5,7 @@ using UnityEngine.Purchasing.Extension;
 using UnityEngine.Purchasing;
 using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
+using MyGame;
 
 public class CreationScript : MonoBehaviour
 {

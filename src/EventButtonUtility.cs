@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.Purchasing.Extension;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
+using MyGame;
 
 public class EventButtonUtility : MonoBehaviour
 {

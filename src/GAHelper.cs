@@ -25,6 +25,20 @@ public class GAHelper
     /// </summary>
     static Dictionary<string, object> dictionaryOfParams = new Dictionary<string, object>();
 
+    // Names of the "assets" event, its parameters and chapter values, as InGameScript writes them.
+    public const string FIREBASE_ASSETS = "assets";
+    public const string FIREBASE_BUYTHESEITEMS = "buy_these_items";
+    public const string FIREBASE__PARAM_EVENT_NAME = "event_name";
+    public const string FIREBASE__PARAM_SOURCE = "source";
+    public const string FIREBASE__PARAM_BUY_NOW = "buy_now";
+    public const string FIREBASE__PARAM_CHAPTER_NAME = "chapter_name";
+    public const string FIREBASE__PARAM_LEVEL = "Level";
+    public const string FIREBASE__PARAM_COIN_VALUE = "coin_value";
+    public const string FIREBASE__PARAM_ASSET_ID = "asset_id";
+    public const string FIREBASE__PARAM_COIN_SOURCE = "coin_source";
+    public const string CHAPTER_STYLEEVENT = "style_events";
+    public const string CHAPTER_STYLEDIARY = "style_diary";
+
     public static void StartSession()
     {
     }
@@ -393,7 +407,7 @@ public class GAHelper
     {
     }
 
-    public static void LogEvent(string eventCategory, string eventAction, string eventLabel, long eventValue)
+    public static void LogEvent(string eventCategory, string eventAction, string eventLabel, long eventValue = 0)
     {
     }
 

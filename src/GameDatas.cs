@@ -123,6 +123,31 @@ public class GameDatas : MonoBehaviour
 	public  Dictionary<int, Sprite> onlineVoting;
     public  Dictionary<int,string> playedEventSort;
     public int OnlineEventPlayedCount = 0;
+    /// <summary>
+    /// Number of online contests; MultiPlayerLevelsPlayed stops at the same 100.
+    /// </summary>
+    public static int TOTAL_MULTIPLAYER_LEVLES_COUNT = 100;
+    public List<int> replayedLevelIndex = new List<int>();
+    /// <summary>
+    /// Style diary levels played, as counted in RALVENIXGameConstants.LevelsPlayed.
+    /// </summary>
+    public int TotalLevelsPlayed
+    {
+        get { return RALVENIXGameConstants.LevelsPlayed; }
+    }
+    /// <summary>
+    /// Stored scores of style diary levels 0 to TotalLevelsPlayed - 1, read anew on each use.
+    /// </summary>
+    public float[] levelsPlayedSPScores
+    {
+        get
+        {
+            float[] scores = new float[TotalLevelsPlayed];
+            for (int i = 0; i < scores.Length; i++)
+                scores[i] = new EventInfo(MyGame.EventCategory.StyleDiary, i).score;
+            return scores;
+        }
+    }
     public SQLiteConnection connection;
     public IEnumerable<DressTable> dresses;
     public IEnumerable<AccTable> accessories;
@@ -464,7 +489,7 @@ public class GameDatas : MonoBehaviour
                    
                     try
                     {
-                        var multiplayerDataPath = string.Format("{0}/Profile/Multiplayer/", Application.persistentDataPath);
+                        var multiplayerDataPath = string.Format("{0}/Profile/MultiPlayer/", Application.persistentDataPath);
                         if (Directory.Exists(multiplayerDataPath))
                         {
                             Directory.Delete(multiplayerDataPath, true);
@@ -480,7 +505,7 @@ public class GameDatas : MonoBehaviour
                     {
                         try
                         {
-                            var multiplayerDataPath = string.Format("{0}/Profile/Multiplayer/", Application.persistentDataPath);
+                            var multiplayerDataPath = string.Format("{0}/Profile/MultiPlayer/", Application.persistentDataPath);
                             if (Directory.Exists(multiplayerDataPath))
                             {
                                 Directory.Delete(multiplayerDataPath, true);

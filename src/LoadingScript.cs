@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using MyGame;
 
 public class LoadingScript : MonoBehaviour
 {

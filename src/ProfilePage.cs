@@ -507,7 +507,7 @@ public class ProfilePage : MonoBehaviour
         instance.currentMode = "online";
 
         //synchronous method
-        string saveDir = string.Format("{0}/Profile/Multiplayer/", Application.persistentDataPath);
+        string saveDir = string.Format("{0}/Profile/MultiPlayer/", Application.persistentDataPath);
         bool dirPresent = Directory.Exists(saveDir);
         
         if (!dirPresent == true)

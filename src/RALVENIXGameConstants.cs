@@ -351,6 +351,14 @@ public class RALVENIXGameConstants : MonoBehaviour
 
     public static string PrivacyPolicyUrl = "http://www.gamestudio.example/corporate/privacy-policy-mobile.asp";
     public static string KEY_LEVEL_UNLOCKED = "isofflinelevelunlocked_";
+    public static string KEY_VALUE_UNLOCK = "unlocked";
+    public static string TOTAL_COINS_SPENT = "total_coins_spent";
+    public static string TOTAL_COIN_BALANCE = "total_coins_balance";
+    public static string TOTAL_CLOSET_VALUE = "total_closet_value";
+    /// <summary>
+    /// When set, the also-play banners stay hidden.
+    /// </summary>
+    public static bool inRENVOLINProgram;
 
 	public static int pageNum=1;
 	public static int InterstitialTimer=60;
@@ -584,6 +592,18 @@ public class RALVENIXGameConstants : MonoBehaviour
         set
         {
             Prime31.P31Prefs.setInt("multiplayerTotalScore", value);
+        }
+    }
+
+    public static int TotalAvgScore
+    {
+        get
+        {
+            return Prime31.P31Prefs.getInt("TotalAvgScore", 0);
+        }
+        set
+        {
+            Prime31.P31Prefs.setInt("TotalAvgScore", value);
         }
     }
 

@@ -34,7 +34,7 @@ public class ScoreCalculator : MonoBehaviour
     /// Scores the outfit for the current special-event contest, using the "Score" and "Scoring"
     /// data of contestId. No level multiplier is applied, and the result is capped at 100.
     /// </summary>
-    public float calculateSpecialScore(bool IsBotScore)
+    public float calculateSpecialScore(bool IsBotScore = false)
     {
         float myHairPoints = 0;
         float myOtherPoints = 0;
@@ -290,7 +290,7 @@ public class ScoreCalculator : MonoBehaviour
     /// as a string, so EventCount 4 reads level "5". For the bot, the capped score is further
     /// reduced by that level's bot_score_controller.
     /// </summary>
-    public float calculateOnlineScore(bool IsBotScore)
+    public float calculateOnlineScore(bool IsBotScore = false)
     {
         int levels = int.Parse(GameDatas.instance.EventCount) + 1;
         // AsInt keeps only the integer part of the multiplier here, while the offline path reads

@@ -10,7 +10,6 @@ using UnityEngine.SceneManagement;
 using NiobiumStudios;
 using Prime31;
 using P31RestKit;
-using MiniJSON;
 
 #if UNITY_XIAOMI
 using Xiaomi.Unity.IAP;

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using MyGame;
 
 /// <summary>
 /// Lays out store slots in the remote order, with packs that have a live offer moved first, and

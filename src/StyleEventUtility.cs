@@ -7,6 +7,7 @@ using Facebook.Unity;
 using System;
 using Firebase;
 using Firebase.Analytics;
+using MyGame;
 
 /// <summary>
 /// One row in the style-event list. initObject fills it in, and clickedButton starts the level.

@@ -257,11 +257,11 @@ public sealed class ThreadedWWW : IDisposable
 	}
 
 	/// <summary>
-	/// Calls itself with the same signature, so it recurses without end.
+	/// version is not used, as audioType in GetAudioClip.
 	/// </summary>
-	public static UnityEngine.Networking.UnityWebRequest GetAssetBundle(string uri, int version)
+	public static ThreadedWWW GetAssetBundle(string uri, int version)
 	{
-		return GetAssetBundle(uri, 1);
+		return GetAssetBundle(uri);
 	}
 
 	public static ThreadedWWW Post(string uri, Dictionary<string, object> postData)

@@ -16,7 +16,7 @@ public class GameMethods
     public static string activePanel;
  
     // Change the Scene
-    public static void changeScene(string currentScene, string prevScene, string scenetype)
+    public static void changeScene(string currentScene, string prevScene, string scenetype = "Scene")
     {
         // Every call shows an interval ad before any state changes, even when scenetype is not
         // "Scene" and nothing loads.
