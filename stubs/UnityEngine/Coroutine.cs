@@ -33,7 +33,9 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone { get; internal set; }
+        // Volatile: a web request completes it on a worker thread.
+        volatile bool done;
+        public bool isDone { get { return done; } internal set { done = value; } }
         public float progress { get { return isDone ? 1f : 0f; } }
         public bool allowSceneActivation { get; set; } = true;
         public event Action<AsyncOperation> completed;

@@ -205,6 +205,8 @@ namespace UnityEngine
                 if (b.started && !b.destroyed && b.isActiveAndEnabled) Send(b, "FixedUpdate");
             foreach (MonoBehaviour b in live)
                 if (b.started && !b.destroyed && b.isActiveAndEnabled) Send(b, "LateUpdate");
+            foreach (MonoBehaviour b in live)
+                if (b.started && !b.destroyed && b.isActiveAndEnabled) Send(b, "OnGUI");
             RunInvokes();
             Coroutine.ResumeAll(false);
             var pending = endOfFrame.ToList();
@@ -212,6 +214,8 @@ namespace UnityEngine
             pending.ForEach(a => a());
             Coroutine.ResumeAll(true);
             RunDestroys();
+            Input.EndFrame();
+            GUI.EndFrame();
             PlayerPrefs.SaveIfChanged();
         }
 
