@@ -11,6 +11,7 @@ namespace UnityEngine
     {
         public static int width { get; set; } = 1080;
         public static int height { get; set; } = 1920;
+        public static float dpi { get; set; } = 420f;
     }
 
     public static class SystemInfo
