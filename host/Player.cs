@@ -9,9 +9,13 @@ using UnityEngine.SceneManagement;
 
 public static class Player
 {
+    static string writtenBaseUrl;
+
     // Applies the settings, registers the scene table and loads the first scene.
     public static void Start(string firstScene = "Preloader")
     {
+        writtenBaseUrl ??= RALVENIXGameConstants.BASE_URL;
+        RALVENIXGameConstants.BASE_URL = writtenBaseUrl;
         string server = Environment.GetEnvironmentVariable("GAME_SERVER");
         if (!string.IsNullOrEmpty(server))
         {

@@ -22,8 +22,17 @@ namespace UnityEngine
             public string failure;
         }
 
-        static readonly string gameServer = Environment.GetEnvironmentVariable("GAME_SERVER");
-        static readonly HttpClient client = CreateClient();
+        static string gameServer;
+        static HttpClient client;
+
+        // The client is made again when the setting changes (a test starts its own server).
+        static HttpClient Client()
+        {
+            string setting = Environment.GetEnvironmentVariable("GAME_SERVER");
+            if (client != null && setting == gameServer) return client;
+            gameServer = setting;
+            return client = CreateClient();
+        }
 
         static HttpClient CreateClient()
         {
@@ -39,6 +48,7 @@ namespace UnityEngine
         internal static Uri Target(string url)
         {
             var uri = new Uri(url, UriKind.Absolute);
+            Client();
             if (string.IsNullOrEmpty(gameServer) || uri.Scheme != Uri.UriSchemeHttps) return uri;
             return new UriBuilder(uri) { Scheme = Uri.UriSchemeHttp, Port = uri.IsDefaultPort ? -1 : uri.Port }.Uri;
         }
@@ -52,7 +62,7 @@ namespace UnityEngine
                 var result = new Result();
                 try
                 {
-                    using (HttpResponseMessage response = await client.SendAsync(request, token))
+                    using (HttpResponseMessage response = await Client().SendAsync(request, token))
                     {
                         result.status = (long)response.StatusCode;
                         result.reason = response.ReasonPhrase;

@@ -1,0 +1,30 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// Every test plays the game in this process on the engine stand-in, one at a time, from a fresh start
+// with its own data folder (PlayerPrefs and persistentDataPath).
+[CollectionDefinition("game", DisableParallelization = true)]
+public class GameCollection { }
+
+[Collection("game")]
+public abstract class GameTest
+{
+    protected GameTest()
+    {
+        Runtime.Reset();
+        Environment.SetEnvironmentVariable("GAME_SERVER", null);
+        Application.DataRoot = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+    }
+
+    // Starts the game from the Preloader scene, as the README's start does, and plays `seconds` of it.
+    protected static void Start(float seconds = 0)
+    {
+        Player.Start();
+        if (seconds > 0) Player.Wait(seconds);
+    }
+
+    protected static string ActiveScene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }
+}
