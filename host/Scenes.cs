@@ -45,4 +45,136 @@ public static partial class SceneTable
         Root<MessengerHelper>();
         Root<LocalNotificationManager>();
     }
+
+    static void Intro()
+    {
+        Root("Intro", typeof(IntroScript), typeof(FillProgressBar), typeof(LoadingAssetsTextDisplay), typeof(iOSIntroScreenManager));
+    }
+
+    static void MainMenu()
+    {
+        MainMenuScript menu = Root<MainMenuScript>();
+        menu.offlineEventXML = Res("OfflineEvents");
+        menu.onlineEventXML = Res("OnlineEvents");
+        menu.privacyPolicy = Child<PrivacyPolicyScript>(menu);
+        menu.modeSceneImageHandler = Child<ModeSceneImageHandler>(menu);
+        Child<RewardButton>(menu);
+        Child<HandleOfflinePage>(menu);
+    }
+
+    static void OfflineEventsLists()
+    {
+        OfflineEventsListsManager list = Root<OfflineEventsListsManager>();
+        list.scroll = Child<ScrollerClass>(list);
+    }
+
+    static void Loading()
+    {
+        Root("Loading", typeof(LoadingScript), typeof(LoadingAssetsTextDisplay));
+    }
+
+    static void OnlineEventsLists()
+    {
+        OnlineEventsListsManager list = Root<OnlineEventsListsManager>();
+        list.scroll = Child<ScrollerClass>(list);
+    }
+
+    static void OpponentSearch()
+    {
+        Root<SearchOpponent>();
+    }
+
+    static void Ingame()
+    {
+        InGameScript game = Root<InGameScript>();
+        game.timeKeep = Child<TimeKeeper>(game);
+        game.ingameCoinStore = Child<IngameCoinStore>(game);
+        game.togglePreviewLockPopup = Child<TogglePreviewLockedPopup>(game);
+        Child<ScoreCalculator>(game);
+        Child<ResourceLoader>(game);
+    }
+
+    static void CompareScreen()
+    {
+        Root<CompareScreen>();
+    }
+
+    static void ScoreScene()
+    {
+        ScoreHandlerScript score = Root<ScoreHandlerScript>();
+        Child<AlsoPlayManager>(score);
+        Child<EndScreenOffer>(score);
+    }
+
+    static void Voting()
+    {
+        Root<VotingDetail>();
+    }
+
+    static void Winner()
+    {
+        Root<WinnerDetail>();
+    }
+
+    static void PopUp()
+    {
+        Root<PopUp>();
+    }
+
+    static void Profile()
+    {
+        Root<ProfilePage>();
+    }
+
+    // MoreDesigns has no script in src: an empty scene.
+    static void MoreDesigns()
+    {
+    }
+
+    static void Settings()
+    {
+        Settings settings = Root<Settings>();
+        Child<SoundScript>(settings);
+    }
+
+    static void Tutorial()
+    {
+        Root<TutorialHandler>();
+    }
+
+    static void Rewards()
+    {
+        Root<RewardInterface>();
+    }
+
+    static void DailyReward()
+    {
+        Root<NiobiumStudios.DailyRewardsInterface>();
+    }
+
+    static void PromotionPopUp()
+    {
+        Root<PromotionsManager>();
+    }
+
+    static void AssetPurchase()
+    {
+        AssetPurchase purchase = Root<AssetPurchase>();
+        purchase.ingameCoinStore = Child<IngameCoinStore>(purchase);
+    }
+
+    static void Store()
+    {
+        Root("Store", typeof(Store), typeof(StoreShuffle));
+    }
+
+    static void NoInternet()
+    {
+        Root<NoInternetAlert>();
+    }
+
+    static void AppRater()
+    {
+        Root<AppRaterHelper>();
+    }
 }
