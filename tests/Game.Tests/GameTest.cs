@@ -9,14 +9,29 @@ using Xunit;
 public class GameCollection { }
 
 [Collection("game")]
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
+    Microsoft.AspNetCore.Builder.WebApplication server;
+
     protected GameTest()
     {
         Runtime.Reset();
         Environment.SetEnvironmentVariable("GAME_SERVER", null);
         Application.DataRoot = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+    }
+
+    // Starts the stand-in game server on a free loopback port and points the game at it (GAME_SERVER).
+    protected void StartServer()
+    {
+        server = GameServerApp.Start("http://127.0.0.1:0");
+        Environment.SetEnvironmentVariable("GAME_SERVER", GameServerApp.Url);
+    }
+
+    public void Dispose()
+    {
+        server?.StopAsync().Wait();
+        Environment.SetEnvironmentVariable("GAME_SERVER", null);
     }
 
     // Starts the game from the Preloader scene, as the README's start does, and plays `seconds` of it.
