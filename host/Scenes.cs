@@ -44,11 +44,25 @@ public static partial class SceneTable
         Root<RewardSystem>();
         Root<MessengerHelper>();
         Root<LocalNotificationManager>();
+        Root<FetchInterstitialLinkData>();
+    }
+
+    // The loading texts of a LoadingAssetsTextDisplay, one a language it picks from.
+    static void LoadingTexts(GameObject go)
+    {
+        var display = go.GetComponent<LoadingAssetsTextDisplay>();
+        display.textsEnglish = new[] { "Getting the runway ready..." };
+        display.textsFrench = new[] { "Préparation du podium..." };
+        display.textsItalian = new[] { "Preparazione della passerella..." };
+        display.textsSpanish = new[] { "Preparando la pasarela..." };
+        display.textsPortuguese = new[] { "Preparando a passarela..." };
+        display.textsGerman = new[] { "Der Laufsteg wird vorbereitet..." };
+        display.textsIndonesian = new[] { "Menyiapkan landasan pacu..." };
     }
 
     static void Intro()
     {
-        Root("Intro", typeof(IntroScript), typeof(FillProgressBar), typeof(LoadingAssetsTextDisplay), typeof(iOSIntroScreenManager));
+        LoadingTexts(Root("Intro", typeof(IntroScript), typeof(FillProgressBar), typeof(LoadingAssetsTextDisplay), typeof(iOSIntroScreenManager)));
     }
 
     static void MainMenu()
@@ -70,7 +84,7 @@ public static partial class SceneTable
 
     static void Loading()
     {
-        Root("Loading", typeof(LoadingScript), typeof(LoadingAssetsTextDisplay));
+        LoadingTexts(Root("Loading", typeof(LoadingScript), typeof(LoadingAssetsTextDisplay)));
     }
 
     static void OnlineEventsLists()
@@ -134,12 +148,13 @@ public static partial class SceneTable
     static void Settings()
     {
         Settings settings = Root<Settings>();
-        Child<SoundScript>(settings);
+        Child(settings.gameObject, "SoundScript", typeof(UnityEngine.UI.Image), typeof(SoundScript));
     }
 
     static void Tutorial()
     {
         Root<TutorialHandler>();
+        Root<DynamicAlsoPlay>();
     }
 
     static void Rewards()

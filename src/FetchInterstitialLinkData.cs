@@ -9,7 +9,7 @@ public class FetchInterstitialLinkData : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-
+        StartCoroutine(FetchIntersData());
     }
 
     IEnumerator FetchIntersData()

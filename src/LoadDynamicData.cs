@@ -26,9 +26,9 @@ public class LoadDynamicData : MonoBehaviour
     public JSONNode dynamic_singleplayer_levelOrder;
     /// <summary>
     /// Filled only when the root request succeeds; otherwise it keeps its earlier value, which is
-    /// null on the first run.
+    /// empty on the first run.
     /// </summary>
-    string rootjsonstring;
+    string rootjsonstring = string.Empty;
 
 
     /// <summary>
@@ -241,8 +241,8 @@ public class LoadDynamicData : MonoBehaviour
             RALVENIXGameConstants.ShowLog("ERROR: " + root.error);
         }
 
-        // Runs whether or not the root request failed, so it can parse a null or stale string from
-        // an earlier run.
+        // Runs whether or not the root request failed, so it can parse an empty or stale string
+        // from an earlier run.
         root_values = JSON.Parse(rootjsonstring);
 
         // All nine requests start together and download in parallel. The yields below only wait

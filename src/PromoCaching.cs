@@ -37,9 +37,11 @@ public class PromoCaching : MonoBehaviour
 		{
 			Destroy (gameObject);
 		}
-		// The end-screen list is parsed before the fetch coroutines start, because FetchAlsoPlay
-		// reads it after waiting for the cache.
+		// The end-screen list and the promotion sequences are parsed before the fetch coroutines
+		// start, because the fetches read them after waiting for the cache.
 		GameDatas.instance.AlsoPlayData = JSON.Parse (RALVENIXGameConstants.endScreenAlsoPlay);
+		PromotionsManager.PromotionSequence = JSON.Parse (PromotionsManager.PromotionSequenceData);
+		PromotionsManager.UpsellSequence = JSON.Parse (PromotionsManager.UpsellIAPData);
 		// These start even on a duplicate that is being destroyed, and they run on the surviving
 		// singleton.
 		StartCoroutine(promoCaching.FetchTargettedIAP());
