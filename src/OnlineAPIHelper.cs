@@ -582,7 +582,7 @@ public class OnlineAPIHelper : MonoBehaviour
             // must run before this Dispose and before any new DoSharedCall replaces the field.
             sharedThreadedWWW.Dispose();
         };
-        sharedThreadedWWW.Send();
+        ThreadedWWWManager.instance.AddToQueue(ThreadedWWWManager.NAME_GENERAL, sharedThreadedWWW);
     }
 
     public void saveVoteImgText(string str)

@@ -1,5 +1,6 @@
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Threading;
 
 /// <summary>
 /// A named queue of ThreadedWWW requests, sent one after another in the order they were added.
@@ -68,10 +69,18 @@ public class ThreadedWWWQueue
             www.uploadHandler = new BRAVATIA.UploadHandler();
         }
         // Added after the caller's own handlers, so they have run when the request counts as
-        // finished.
-        www.downloadHandler.OnDownloadComplete += () => finished.Enqueue(www);
-        www.uploadHandler.OnUploadComplete += () => finished.Enqueue(www);
+        // finished. A request in flight is counted in the engine's pending requests, which the
+        // player waits for.
+        www.downloadHandler.OnDownloadComplete += () => Finish(www);
+        www.uploadHandler.OnUploadComplete += () => Finish(www);
         www.Send();
+        Interlocked.Increment(ref UnityEngine.Runtime.pendingRequests);
+    }
+
+    void Finish(ThreadedWWW www)
+    {
+        finished.Enqueue(www);
+        Interlocked.Decrement(ref UnityEngine.Runtime.pendingRequests);
     }
 
     /// <summary>

@@ -1,10 +1,10 @@
-// Stand-in for the Facebook SDK (Facebook.Unity): no Facebook session exists here.
+// Stand-in for the Facebook SDK (Facebook.Unity): a local session is always logged in, as FBWrapper assumes.
 namespace Facebook.Unity
 {
     public class AccessToken
     {
-        // Null: nobody is logged in to Facebook.
-        public static AccessToken CurrentAccessToken { get; private set; }
+        // The local player's session.
+        public static AccessToken CurrentAccessToken { get; private set; } = new AccessToken { TokenString = "local-token", UserId = "local_player" };
 
         public string TokenString { get; private set; }
 
