@@ -11,12 +11,4 @@ public class StartTests : GameTest
         Assert.Equal("Intro", ActiveScene);
         Assert.NotNull(GameDatas.instance);
     }
-
-    [Fact]
-    public void WithTheServerTheContestSchedulesAreDownloaded()
-    {
-        StartServer();
-        Start(1);
-        Assert.Contains("<contest_id>101</contest_id>", System.IO.File.ReadAllText(UnityEngine.Application.persistentDataPath + "/onlineDetails.txt"));
-    }
 }

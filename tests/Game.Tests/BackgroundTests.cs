@@ -1,0 +1,243 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The background jobs that run by themselves once the game starts, and the in-game test harnesses.
+public class BackgroundTests : GameTest
+{
+    static string Files { get { return Application.persistentDataPath; } }
+
+    // Points the game at a loopback port where nothing listens: every request fails without leaving this machine.
+    static void UnreachableServer()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
+    }
+
+    // The game's log lines while `play` runs.
+    static string Log(Action play)
+    {
+        TextWriter console = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(TextWriter.Synchronized(log));
+        try { play(); }
+        finally { Console.SetOut(console); }
+        return log.ToString();
+    }
+
+    static void PressButtons(params string[] labels)
+    {
+        foreach (string label in labels)
+        {
+            GUI.PressButton(label);
+            Player.Wait(Runtime.FrameTime);
+        }
+    }
+
+    [Fact]
+    public void WithoutTheServerTheTuningJsonFallsBackToTheResourcesCopies()
+    {
+        UnreachableServer();
+        RALVENIXGameConstants.isCoinageDataLoaded = false;
+        Start(1);
+        Assert.True(RALVENIXGameConstants.isCoinageDataLoaded);
+        Assert.Equal(((TextAsset)Resources.Load("CoinMultiplier", typeof(TextAsset))).text, LoadDynamicData.json_coin_multiplier);
+        Assert.Equal(((TextAsset)Resources.Load("LockedItemCoin", typeof(TextAsset))).text, LoadDynamicData.json_item_coinage);
+    }
+
+    // No content pack is published (C.AssetUploadedVersion is 0), so "Update now" shows the progress bar and fetches nothing.
+    [Fact]
+    public void TheContentPackDownloadHasNoPackToFetch()
+    {
+        StartServer();
+        Start(1);
+        GameMethods.loadAdditive("PopUp", "newContentAlert"); // what InGameScript.downloadAll does
+        Player.Wait(0.1f);
+        Player.Press("PopUp", "downloadAssets");
+        Player.Wait(0.5f);
+        Assert.True(PopUp.instance.progressBar.gameObject.activeSelf);
+        Assert.False(RALVENIXGameConstants.isLoading);
+        Assert.Empty(Directory.GetFiles(Application.temporaryCachePath, "*.zip"));
+    }
+
+    [Fact]
+    public void ThePromotionImagesAndTheRemoteConfigAreFetchedAtStart()
+    {
+        StartServer();
+        PromoCaching.promoLoaded = false;
+        Start(2);
+        Assert.True(PromoCaching.promoLoaded);
+        Assert.True(File.Exists(Files + "/promoImg_7.promo"));
+        Assert.Equal("coins:250", PlayerPrefsX.GetStringArray("DailyRewards")[0]);
+    }
+
+    [Fact]
+    public void TheTutorialCrossPromotionShowsAndOpensTheServersGames()
+    {
+        StartServer();
+        Start(3);
+        Player.Press("IntroScript", "onTapped");
+        Player.Press("MainMenuScript", "onClickSettingBtn");
+        Player.Press("Settings", "onClickStartTutorial");
+        Player.Wait(0.5f);
+        var promo = (DynamicAlsoPlay)Player.Find("DynamicAlsoPlay");
+        Assert.Equal(64, promo.alsoPlayImg01.texture.width);
+        Player.Press("DynamicAlsoPlay", "promoClick1");
+        Assert.Equal(GameServerApp.Url + "/promo/click_one", Application.OpenedUrls.Last());
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void TheClockIsTheWorldClockOrWithoutTheServerTheDeviceClock(bool server)
+    {
+        if (server) StartServer(); else UnreachableServer();
+        Start(1);
+        Assert.True(DateMaster.instance.isInitialized);
+        Assert.Equal(!server, DateMaster.instance.isErrorConnect);
+        Assert.InRange((DateMaster.instance.now - DateTime.Now).TotalMinutes, -2, 2);
+    }
+
+    [Theory]
+    [InlineData(1, 4, 0)] // played yesterday: the streak grows and the saved day moves to today
+    [InlineData(3, 0, 3)] // a longer gap: the streak resets
+    public void ConsecutiveDaysGrowDayByDayAndResetAfterAGap(int lastPlayedDaysAgo, int streak, int savedDaysAgo)
+    {
+        UnreachableServer();
+        PlayerPrefs.SetString("lastSavedDateString", DateTime.Now.Date.AddDays(-lastPlayedDaysAgo).ToBinary().ToString());
+        RALVENIXGameConstants.ConsecutiveDay = 3;
+        Start();
+        Assert.Equal(streak, RALVENIXGameConstants.ConsecutiveDay);
+        Assert.Equal(DateTime.Now.Date.AddDays(-savedDaysAgo), DateTime.FromBinary(long.Parse(PlayerPrefs.GetString("lastSavedDateString"))));
+    }
+
+    [Fact]
+    public void RemindersAreScheduledInThePlayersLanguage()
+    {
+        UnreachableServer();
+        RALVENIXGameConstants.currentLanguage = 1;
+        string log = Log(() => Start());
+        Assert.Contains("Fashion Stylist: Va être la styliste ! (dataForGA1)", log);
+        Assert.Contains("Fashion Stylist: Les gagnants sont annoncés ! (dataForGA2)", log);
+    }
+
+    [Fact]
+    public void TheBannerIsHiddenOnTheIntroAndShownOnTheMenu()
+    {
+        UnreachableServer();
+        Start(1);
+        string intro = Log(() => Player.Wait(1.5f));
+        Assert.Contains("MoPub: ShowBanner YOUR_MOPUB_BANNER_PHONE_AD_UNIT_ID False", intro);
+        string menu = Log(() => { Player.Press("IntroScript", "onTapped"); Player.Wait(0.2f); });
+        Assert.Contains("MoPub: CreateBanner YOUR_MOPUB_BANNER_PHONE_AD_UNIT_ID", menu);
+        Assert.Contains("MoPub: ShowBanner YOUR_MOPUB_BANNER_PHONE_AD_UNIT_ID True", menu);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void AfterRemoveAdsNoBannerIsMadeAndNoInterstitialRequested(bool removeAds)
+    {
+        UnreachableServer();
+        RALVENIXGameConstants.removeAds = removeAds;
+        RALVENIXGameConstants.isInterstitialRequested = RALVENIXGameConstants.isInterstitialLoaded = false;
+        string log = Log(() => { Start(3); RALVENIXAdHelper.CheckForInterstitial(); });
+        Assert.Equal(!removeAds, log.Contains("MoPub: CreateBanner"));
+        Assert.Equal(!removeAds, log.Contains("MoPub: RequestInterstitialAd"));
+        Assert.Equal(removeAds ? 0 : 1, RALVENIXGameConstants.InterstitialCounter);
+    }
+
+    // Play time counts towards the interval once play has started; a loaded interstitial shows only after 60 s of it.
+    [Theory]
+    [InlineData(30, 0)]
+    [InlineData(61, 1)]
+    public void ALoadedInterstitialIsShownOnlyAfterTheInterval(float playSeconds, int shown)
+    {
+        UnreachableServer();
+        Start();
+        RALVENIXAdHelper.interstitialTimer = 0;
+        RALVENIXAdHelper.isIngameTimeStarted = true; // as InGameScript.Start does
+        RALVENIXGameConstants.isInterstitialLoaded = true; // the ad network's loaded callback
+        RALVENIXGameConstants.AppRatorShown = false;
+        Player.Wait(playSeconds);
+        RALVENIXAdHelper.CheckForInterstitial();
+        RALVENIXAdHelper.isIngameTimeStarted = RALVENIXGameConstants.isInterstitialLoaded = false;
+        Assert.Equal(shown, PromotionsManager.IngameImpressionCounter);
+    }
+
+    [Fact]
+    public void TheStartIsReportedToAnalyticsAndTheOffersService()
+    {
+        UnreachableServer();
+        string log = Log(() => Start(1));
+        Assert.Contains("Firebase event app_open", log);
+        Assert.Contains("Firebase event session_count {Count=1}", log);
+        Assert.Contains("Offers: Init GooglePlay", log);
+    }
+
+    [Fact]
+    public void TheTitleMusicPlaysAndTheSoundButtonMutesIt()
+    {
+        UnreachableServer();
+        Start(3);
+        AudioSource music = SoundManager.Instance.GetComponent<AudioSource>();
+        Assert.Equal(SoundManager.Instance.title, music.clip);
+        Assert.True(music.loop);
+        Player.Press("IntroScript", "onTapped");
+        Player.Press("MainMenuScript", "onClickSettingBtn");
+        Player.Wait(0.1f);
+        Player.Press("SoundScript", "toggleSound");
+        var button = (SoundScript)Player.Find("SoundScript");
+        Assert.False(RALVENIXGameConstants.isSoundOn);
+        Assert.Equal(0, music.volume);
+        Assert.Same(button.soundOff, button.GetComponent<Image>().sprite);
+    }
+
+    [Fact]
+    public void TheIntroShowsTheLoadingTextInThePlayersLanguageThenOpensTheMenu()
+    {
+        UnreachableServer();
+        FillProgressBar.SessionCounter = 0;
+        Start(2.5f);
+        Assert.Equal("Getting the runway ready...", ((LoadingAssetsTextDisplay)Player.Find("LoadingAssetsTextDisplay")).textBox.text);
+        Player.Wait(2.5f);
+        Assert.Equal("MainMenu", ActiveScene);
+    }
+
+    [Fact]
+    public void TheByteBufferHarnessMakesSpritesFromPngFiles()
+    {
+        UnreachableServer();
+        Start();
+        string samples = Path.Combine(Application.dataPath, "AssetPacks/ByteBuffer/Samples");
+        Directory.CreateDirectory(samples);
+        File.WriteAllBytes(Path.Combine(samples, "hero.png"), new Texture2D(8, 4).EncodeToPNG());
+        new GameObject("ByteBufferTest", typeof(ByteBufferTest));
+        PressButtons("Set Buffer size", "Init Buffer", "Create Sprites");
+        GameObject hero = GameObject.Find("hero");
+        Assert.Equal("Sprites", hero.transform.parent.name);
+        Assert.Equal(8, hero.GetComponent<SpriteRenderer>().sprite.texture.width);
+        Assert.True(ByteBuffer.HasBytes(Path.Combine(samples, "hero.png")));
+    }
+
+    [Fact]
+    public void TheOffersHarnessButtonsRun()
+    {
+        UnreachableServer();
+        Start();
+        new GameObject("EvreToWrapperTest", typeof(EvreToWrapperTest));
+        string log = Log(() => PressButtons("Check Offers", "Init", "FB Login", "Is FB Logged In", "LoadBasicDetails"));
+        Assert.Contains("FBWrapper --> OnInitSuccess", log);
+        Assert.Contains("FBWrapper --> LoginSuccess: User ID : local_player", log);
+        Assert.Contains("Etcetera: toast True", log);
+        Assert.Equal("local_player", FBWrapper.instance.UserId);
+    }
+}
