@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -11,16 +9,6 @@ using Xunit;
 public class BackgroundTests : GameTest
 {
     static string Files { get { return Application.persistentDataPath; } }
-
-    // Points the game at a loopback port where nothing listens: every request fails without leaving this machine.
-    static void UnreachableServer()
-    {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
-    }
 
     // The game's log lines while `play` runs.
     static string Log(Action play)
@@ -45,7 +33,6 @@ public class BackgroundTests : GameTest
     [Fact]
     public void WithoutTheServerTheTuningJsonFallsBackToTheResourcesCopies()
     {
-        UnreachableServer();
         RALVENIXGameConstants.isCoinageDataLoaded = false;
         Start(1);
         Assert.True(RALVENIXGameConstants.isCoinageDataLoaded);
@@ -99,7 +86,7 @@ public class BackgroundTests : GameTest
     [InlineData(false)]
     public void TheClockIsTheWorldClockOrWithoutTheServerTheDeviceClock(bool server)
     {
-        if (server) StartServer(); else UnreachableServer();
+        if (server) StartServer();
         Start(1);
         Assert.True(DateMaster.instance.isInitialized);
         Assert.Equal(!server, DateMaster.instance.isErrorConnect);
@@ -111,7 +98,6 @@ public class BackgroundTests : GameTest
     [InlineData(3, 0, 3)] // a longer gap: the streak resets
     public void ConsecutiveDaysGrowDayByDayAndResetAfterAGap(int lastPlayedDaysAgo, int streak, int savedDaysAgo)
     {
-        UnreachableServer();
         PlayerPrefs.SetString("lastSavedDateString", DateTime.Now.Date.AddDays(-lastPlayedDaysAgo).ToBinary().ToString());
         RALVENIXGameConstants.ConsecutiveDay = 3;
         Start();
@@ -122,7 +108,6 @@ public class BackgroundTests : GameTest
     [Fact]
     public void RemindersAreScheduledInThePlayersLanguage()
     {
-        UnreachableServer();
         RALVENIXGameConstants.currentLanguage = 1;
         string log = Log(() => Start());
         Assert.Contains("Fashion Stylist: Va être la styliste ! (dataForGA1)", log);
@@ -132,7 +117,6 @@ public class BackgroundTests : GameTest
     [Fact]
     public void TheBannerIsHiddenOnTheIntroAndShownOnTheMenu()
     {
-        UnreachableServer();
         Start(1);
         string intro = Log(() => Player.Wait(1.5f));
         Assert.Contains("MoPub: ShowBanner YOUR_MOPUB_BANNER_PHONE_AD_UNIT_ID False", intro);
@@ -146,7 +130,6 @@ public class BackgroundTests : GameTest
     [InlineData(true)]
     public void AfterRemoveAdsNoBannerIsMadeAndNoInterstitialRequested(bool removeAds)
     {
-        UnreachableServer();
         RALVENIXGameConstants.removeAds = removeAds;
         RALVENIXGameConstants.isInterstitialRequested = RALVENIXGameConstants.isInterstitialLoaded = false;
         string log = Log(() => { Start(3); RALVENIXAdHelper.CheckForInterstitial(); });
@@ -161,7 +144,6 @@ public class BackgroundTests : GameTest
     [InlineData(61, 1)]
     public void ALoadedInterstitialIsShownOnlyAfterTheInterval(float playSeconds, int shown)
     {
-        UnreachableServer();
         Start();
         RALVENIXAdHelper.interstitialTimer = 0;
         RALVENIXAdHelper.isIngameTimeStarted = true; // as InGameScript.Start does
@@ -176,7 +158,6 @@ public class BackgroundTests : GameTest
     [Fact]
     public void TheStartIsReportedToAnalyticsAndTheOffersService()
     {
-        UnreachableServer();
         string log = Log(() => Start(1));
         Assert.Contains("Firebase event app_open", log);
         Assert.Contains("Firebase event session_count {Count=1}", log);
@@ -186,7 +167,6 @@ public class BackgroundTests : GameTest
     [Fact]
     public void TheTitleMusicPlaysAndTheSoundButtonMutesIt()
     {
-        UnreachableServer();
         Start(3);
         AudioSource music = SoundManager.Instance.GetComponent<AudioSource>();
         Assert.Equal(SoundManager.Instance.title, music.clip);
@@ -204,7 +184,6 @@ public class BackgroundTests : GameTest
     [Fact]
     public void TheIntroShowsTheLoadingTextInThePlayersLanguageThenOpensTheMenu()
     {
-        UnreachableServer();
         FillProgressBar.SessionCounter = 0;
         Start(2.5f);
         Assert.Equal("Getting the runway ready...", ((LoadingAssetsTextDisplay)Player.Find("LoadingAssetsTextDisplay")).textBox.text);
@@ -215,7 +194,6 @@ public class BackgroundTests : GameTest
     [Fact]
     public void TheByteBufferHarnessMakesSpritesFromPngFiles()
     {
-        UnreachableServer();
         Start();
         string samples = Path.Combine(Application.dataPath, "AssetPacks/ByteBuffer/Samples");
         Directory.CreateDirectory(samples);
@@ -231,7 +209,6 @@ public class BackgroundTests : GameTest
     [Fact]
     public void TheOffersHarnessButtonsRun()
     {
-        UnreachableServer();
         Start();
         new GameObject("EvreToWrapperTest", typeof(EvreToWrapperTest));
         string log = Log(() => PressButtons("Check Offers", "Init", "FB Login", "Is FB Logged In", "LoadBasicDetails"));

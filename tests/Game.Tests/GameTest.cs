@@ -11,12 +11,15 @@ public class GameCollection { }
 [Collection("game")]
 public abstract class GameTest : IDisposable
 {
+    // Without a server of its own, a test points the game at a closed loopback port: no request leaves this machine.
+    const string NoServer = "http://127.0.0.1:9";
+
     Microsoft.AspNetCore.Builder.WebApplication server;
 
     protected GameTest()
     {
         Runtime.Reset();
-        Environment.SetEnvironmentVariable("GAME_SERVER", null);
+        Environment.SetEnvironmentVariable("GAME_SERVER", NoServer);
         Application.DataRoot = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
     }
@@ -31,7 +34,7 @@ public abstract class GameTest : IDisposable
     public void Dispose()
     {
         server?.StopAsync().Wait();
-        Environment.SetEnvironmentVariable("GAME_SERVER", null);
+        Environment.SetEnvironmentVariable("GAME_SERVER", NoServer);
     }
 
     // Starts the game from the Preloader scene, as the README's start does, and plays `seconds` of it.
