@@ -1,5 +1,7 @@
 // The scene table's scenes: one method a scene, named after it, creating its root objects and inspector values.
+using MyGame;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static partial class SceneTable
 {
@@ -49,6 +51,9 @@ public static partial class SceneTable
     static void Intro()
     {
         Root("Intro", typeof(IntroScript), typeof(FillProgressBar), typeof(LoadingAssetsTextDisplay), typeof(iOSIntroScreenManager));
+        arrayLengths["iOSIntroScreenManager.introSprites"] = 1;
+        arrayLengths["iOSIntroScreenManager.ratio2IntroSprites"] = 1;
+        arrayLengths["iOSIntroScreenManager.tabletSprite"] = 1;
     }
 
     static void MainMenu()
@@ -58,6 +63,8 @@ public static partial class SceneTable
         menu.onlineEventXML = Res("OnlineEvents");
         menu.privacyPolicy = Child<PrivacyPolicyScript>(menu);
         menu.modeSceneImageHandler = Child<ModeSceneImageHandler>(menu);
+        arrayLengths["ModeSceneImageHandler.singlePlayerImage"] = 2;
+        arrayLengths["ModeSceneImageHandler.MultiplayerImage"] = 2;
         Child<RewardButton>(menu);
         Child<HandleOfflinePage>(menu);
     }
@@ -70,7 +77,8 @@ public static partial class SceneTable
 
     static void Loading()
     {
-        Root("Loading", typeof(LoadingScript), typeof(LoadingAssetsTextDisplay));
+        LoadingScript loading = Root("Loading", typeof(LoadingScript), typeof(LoadingAssetsTextDisplay)).GetComponent<LoadingScript>();
+        loading.loadingText = Child(loading.gameObject, "loadingText", typeof(Text), typeof(TextLocalize)).GetComponent<Text>();
     }
 
     static void OnlineEventsLists()
@@ -104,6 +112,10 @@ public static partial class SceneTable
         ScoreHandlerScript score = Root<ScoreHandlerScript>();
         Child<AlsoPlayManager>(score);
         Child<EndScreenOffer>(score);
+        score.scoreLine = Child(score.gameObject, "scoreLine", typeof(Text), typeof(TextLocalize)).GetComponent<Text>();
+        score.coinAnim = Child(score.gameObject, "coinAnim", typeof(ParticleSystem));
+        score.appRater = Child(score.gameObject, "AppRateBox");
+        score.appRater.SetActive(false);
     }
 
     static void Voting()
@@ -123,7 +135,20 @@ public static partial class SceneTable
 
     static void Profile()
     {
-        Root<ProfilePage>();
+        ProfilePage profile = Root<ProfilePage>();
+        profile.xmlFile = Res("OfflineEvents");
+        profile.closetScroller = Child(profile.gameObject, "closetScroller", typeof(iOSResolutionHandler));
+        profile.myClosetButton = Child(profile.gameObject, "myClosetButton", typeof(Image), typeof(Button)).GetComponent<Image>();
+        profile.myLookButton = Child(profile.gameObject, "myLookButton", typeof(Image), typeof(Button)).GetComponent<Image>();
+        profile.unlockedItemPrefab = Prefab("UnlockedItem", typeof(UnlockOutfitScript));
+        // A saved look: the share panel finds its labels by these names.
+        CreationScript look = Prefab("Creation", typeof(CreationScript)).GetComponent<CreationScript>();
+        look.eventNameText = Child(look.gameObject, "EventName_Text", typeof(Text), typeof(TextLocalize)).GetComponent<Text>();
+        look.eventNameHeaderText = Child(look.gameObject, "eventNameHeaderText", typeof(Text), typeof(TextLocalize)).GetComponent<Text>();
+        look.eventNameTextMultiplayer = Child<Text>(look, "EventName_Multiplayer");
+        look.scoreText = Child<Text>(look, "Score");
+        look.crownImage = Child<Image>(look, "crown");
+        profile.CreationPrefab = look.gameObject;
     }
 
     // MoreDesigns has no script in src: an empty scene.
@@ -134,12 +159,26 @@ public static partial class SceneTable
     static void Settings()
     {
         Settings settings = Root<Settings>();
-        Child<SoundScript>(settings);
+        settings.settingPanel = Child(settings.gameObject, "settingPanel", typeof(AspectRatioHelper));
+        Child(settings.gameObject, "SoundButton", typeof(Image), typeof(SoundScript));
+        // One toggle a language, in the order of Settings.changelanguage.
+        for (int i = 0; i < 11; i++) settings.currentSelectedLanguage.Add(Child<Toggle>(settings, "Language_" + i));
     }
 
     static void Tutorial()
     {
-        Root<TutorialHandler>();
+        TutorialHandler tutorial = Root<TutorialHandler>();
+        tutorial.panel1 = Child(tutorial.gameObject, "panel1", typeof(Image));
+        tutorial.panel2 = Child(tutorial.gameObject, "panel2", typeof(Image));
+        tutorial.panel3 = Child(tutorial.gameObject, "panel3", typeof(Image));
+        tutorial.panel3_1 = Child(tutorial.gameObject, "panel3_1", typeof(Image));
+        tutorial.panel4 = Child(tutorial.gameObject, "panel4", typeof(Image));
+        tutorial.panel5 = Child(tutorial.gameObject, "panel5", typeof(Image));
+        tutorial.iPadSprites = new Sprite[6];
+        tutorial.iPhoneSprites = new Sprite[6];
+        // The final screen stays on after the handler's own object turns off.
+        tutorial.finalScreen = Root("finalScreen");
+        tutorial.finalScreen.SetActive(false);
     }
 
     static void Rewards()

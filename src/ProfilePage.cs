@@ -266,7 +266,7 @@ public class ProfilePage : MonoBehaviour
         }
         levelsPlayed.text = RALVENIXGameConstants.LevelsPlayed.ToString();
         progressBar.value = eventCountObj;
-        // The text shows the stored TotalAvgScore, not the avgScore computed above.
+        RALVENIXGameConstants.TotalAvgScore = avgScore;
         averageScore.text = RALVENIXGameConstants.TotalAvgScore.ToString();
 
         StartCoroutine(initializeProfileData());

@@ -1802,6 +1802,7 @@ public class ScoreHandlerScript : MonoBehaviour
 					GAHelper.LogFireBaseEvent ("rateus", "popup", "shown",true);
 					RALVENIXGameConstants.RateUs_PopupShownDay_1 = true;
 					RALVENIXGameConstants.RateUsPopupCount++;
+					appRater.SetActive (true);
 				}
 				break;
 			case 2:
@@ -1812,6 +1813,7 @@ public class ScoreHandlerScript : MonoBehaviour
 					GAHelper.LogFireBaseEvent ("rateus", "popup", "shown",true);
 					RALVENIXGameConstants.RateUs_PopupShownDay_2 = true;
 					RALVENIXGameConstants.RateUsPopupCount++;
+					appRater.SetActive (true);
 				}
 				break;
 			case 3:
@@ -1821,6 +1823,7 @@ public class ScoreHandlerScript : MonoBehaviour
 					GAHelper.LogFireBaseEvent ("rateus", "popup", "shown",true);
 					RALVENIXGameConstants.RateUs_PopupShownDay_3 = true;
 					RALVENIXGameConstants.RateUsPopupCount++;
+					appRater.SetActive (true);
 				}
 				break;
 			}

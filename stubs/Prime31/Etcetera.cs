@@ -1,4 +1,4 @@
-// Stand-in for Prime31 Etcetera (Android): permissions held, dialogs and share logged, gallery is a local folder, notifications recorded.
+// Stand-in for Prime31 Etcetera (Android): permissions held unless a test withholds them, dialogs and share logged, gallery is a local folder, notifications recorded.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,14 +11,18 @@ namespace Prime31
         // Scheduled local notifications by id: when they fire and what they show.
         static readonly Dictionary<int, string> notifications = new Dictionary<int, string>();
 
-        // The app holds every permission it asks for.
-        public static bool checkSelfPermission(string permission) { return true; }
+        // Test hook: permissions the app does not hold yet; the app holds every other one.
+        public static readonly HashSet<string> WithheldPermissions = new HashSet<string>();
+
+        public static bool checkSelfPermission(string permission) { return !WithheldPermissions.Contains(permission); }
 
         public static bool shouldShowRequestPermissionRationale(string permission) { return false; }
 
+        // The user allows what the app asks for.
         public static void requestPermissions(string[] permissions, int requestCode)
         {
             Debug.Log("Etcetera: requestPermissions " + string.Join(",", permissions) + " (" + requestCode + ")");
+            WithheldPermissions.ExceptWith(permissions);
         }
 
         public static void showProgressDialog(string title, string message) { Debug.Log("Etcetera: progress dialog " + title + ": " + message); }
