@@ -61,6 +61,10 @@ public class ProfileSettingsTests : GameTest
         Assert.True(Loaded("Profile"));
         Assert.False(Loaded("Loading"));
         Assert.Equal("1", ProfilePage.instance.levelsPlayed.text);
+        Player.Press("ProfilePage", "openStyleEvent");
+        Player.Wait(0.6f);
+        Assert.True(ProfilePage.instance.styleEventLooksPanel.activeSelf);
+        Assert.True(ProfilePage.instance.lookAlertStyleEvent.gameObject.activeSelf);
 
         Player.Press("ProfilePage", "openLooks");
         Player.Wait(1.6f);
