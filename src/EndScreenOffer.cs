@@ -126,8 +126,8 @@ public class EndScreenOffer : MonoBehaviour
             }
             IAPCounter++;
         }
-        string origPrice = PromotionsManager.UpsellSequence[currentOffer+""]["promoted_iap_id"].ToString();
-        string offerPrice = PromotionsManager.UpsellSequence[currentOffer+""]["promoted_iap_cost"].ToString();
+        string origPrice = PromotionsManager.UpsellSequence[currentOffer+""]["promoted_iap_id"].Value;
+        string offerPrice = PromotionsManager.UpsellSequence[currentOffer+""]["promoted_iap_cost"].Value;
         offline_offer_price.text=online_offer_price.text=GameDatas.instance.actualPrizeToDisplay(offerPrice);
         offline_actual_price.text=online_actual_price.text=GameDatas.instance.StrikeThrough(GameDatas.instance.actualPrizeToDisplay(origPrice));
 
@@ -145,7 +145,7 @@ public class EndScreenOffer : MonoBehaviour
         int tempCoins = RALVENIXGameConstants.Special_Pack;
         try
         {
-            string promotedIAPId = PromotionsManager.UpsellSequence[currentOffer+""]["promoted_iap_id"].ToString();
+            string promotedIAPId = PromotionsManager.UpsellSequence[currentOffer+""]["promoted_iap_id"].Value;
             if (promotedIAPId != null)
             {
                 switch (promotedIAPId)
@@ -190,8 +190,8 @@ public class EndScreenOffer : MonoBehaviour
 
     public void buyProduct()
     {
-            currentOfferId = PromotionsManager.UpsellSequence[currentOffer+""]["promoted_iap_cost"].ToString();
-            promotedIAPName = PromotionsManager.UpsellSequence[currentOffer+""]["promoted_iap_id"].ToString();
+            currentOfferId = PromotionsManager.UpsellSequence[currentOffer+""]["promoted_iap_cost"].Value;
+            promotedIAPName = PromotionsManager.UpsellSequence[currentOffer+""]["promoted_iap_id"].Value;
             if (EventButtonUtility.NetworkAvailable(true, "Please connect to the network and try again.", "OK"))
             {
                 switch (currentOfferId)

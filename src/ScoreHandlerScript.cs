@@ -83,6 +83,7 @@ public class ScoreHandlerScript : MonoBehaviour
 	public TextAsset xmlFile;
 	double timeDiff;
 	DateTime now;
+	int retries;
 
 	public GameObject offerSinglePlayer;
 	public GameObject offerMultiplayer;
@@ -135,6 +136,7 @@ public class ScoreHandlerScript : MonoBehaviour
 			GameDatas.instance.EventCount = "0";
 		}
 		dailyRewardBtn.SetActive(false);
+		StartCoroutine (CalculateCurrentDate ());
 		GAHelper.LogEvent ("End Screen", "Tap");
 		GAHelper.LogRichEvent ("End Screen");
 		EtceteraAndroid.hideProgressDialog();
@@ -514,9 +516,9 @@ public class ScoreHandlerScript : MonoBehaviour
 		{
 			yield return null;
 		}
-		int retries = 0;
 		int maxRetries = 3;
 		if (String.IsNullOrEmpty (www.error)) {
+			worldClock = JsonUtility.FromJson<WorldClock> (www.text);
 			string json = worldClock.currentDateTime;
 
 			var date = DateTime.Parse (json);

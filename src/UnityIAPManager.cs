@@ -16,8 +16,8 @@ public class UnityIAPManager : MonoBehaviour, IStoreListener
 
     public static UnityIAPManager instance;
 
-    static IStoreController storeController;
-    static IExtensionProvider storeExtensionProvider;
+    IStoreController storeController;
+    IExtensionProvider storeExtensionProvider;
 
     // The purchase in progress and the purchase callback of the screen that started it.
     string purchasingProductId;
