@@ -1,5 +1,6 @@
 // The scene table's scenes: one method a scene, named after it, creating its root objects and inspector values.
 using UnityEngine;
+using UnityEngine.UI;
 
 public static partial class SceneTable
 {
@@ -89,6 +90,7 @@ public static partial class SceneTable
         InGameScript game = Root<InGameScript>();
         game.timeKeep = Child<TimeKeeper>(game);
         game.ingameCoinStore = Child<IngameCoinStore>(game);
+        game.ingameCoinStore.coinPackPrefab = Prefab("CoinPack", typeof(CoinPackHandler));
         game.togglePreviewLockPopup = Child<TogglePreviewLockedPopup>(game);
         Child<ScoreCalculator>(game);
         Child<ResourceLoader>(game);
@@ -104,6 +106,17 @@ public static partial class SceneTable
         ScoreHandlerScript score = Root<ScoreHandlerScript>();
         Child<AlsoPlayManager>(score);
         Child<EndScreenOffer>(score);
+        // Read by Start before the level's coins are counted.
+        score.scoreLine = Child(score.gameObject, "scoreLine", typeof(Text), typeof(MyGame.TextLocalize)).GetComponent<Text>();
+        score.coinAnim = Child(score.gameObject, "coinAnim", typeof(ParticleSystem));
+        // The daily reward blips stay hidden until the date check shows them.
+        score.dailyRewardBlip = Child(score.gameObject, "dailyRewardBlip");
+        score.dailyRewardBlip2 = Child(score.gameObject, "dailyRewardBlip2");
+        score.dailyRewardBlip.SetActive(false);
+        score.dailyRewardBlip2.SetActive(false);
+        // The gift box button of the end screen (it logs "End Screen Reward Shown").
+        GameObject gift = Child(score.gameObject, "RewardButton", typeof(Image), typeof(Button), typeof(RewardButton));
+        gift.GetComponent<Button>().image = gift.GetComponent<Image>();
     }
 
     static void Voting()
@@ -144,7 +157,17 @@ public static partial class SceneTable
 
     static void Rewards()
     {
-        Root<RewardInterface>();
+        RewardInterface rewards = Root<RewardInterface>();
+        // One gift box button a prize; a box passes its coins and index when tapped.
+        rewards.BoxesPanel = Child(rewards.gameObject, "BoxesPanel");
+        rewards.Rboxes = new RewardBox[RALVENIXGameConstants.Rewards.Length];
+        for (int i = 0; i < rewards.Rboxes.Length; i++)
+        {
+            GameObject box = Child(rewards.BoxesPanel, "Box_" + i, typeof(Image), typeof(Button), typeof(RewardBox));
+            box.GetComponent<Button>().image = box.GetComponent<Image>();
+            box.GetComponent<Image>().sprite = Resources.Load<Sprite>("Box_" + i + ".png"); // shown again on the won panel
+            rewards.Rboxes[i] = box.GetComponent<RewardBox>();
+        }
     }
 
     static void DailyReward()
@@ -154,13 +177,19 @@ public static partial class SceneTable
 
     static void PromotionPopUp()
     {
-        Root<PromotionsManager>();
+        PromotionsManager promotions = Root<PromotionsManager>();
+        // An upsell offer slot, hidden until an offer fills it; its button buys the offer numbered after '_'.
+        GameObject slot = Child(promotions.gameObject, "Offer_1");
+        slot.SetActive(false);
+        promotions.multipleOffers = new[] { slot };
+        promotions.multipleOfferImage = new[] { Child(slot, "OfferImage", typeof(RawImage), typeof(Button)).GetComponent<RawImage>() };
     }
 
     static void AssetPurchase()
     {
         AssetPurchase purchase = Root<AssetPurchase>();
         purchase.ingameCoinStore = Child<IngameCoinStore>(purchase);
+        purchase.ingameCoinStore.coinPackPrefab = Prefab("CoinPack", typeof(CoinPackHandler));
     }
 
     static void Store()

@@ -1,0 +1,214 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// Coins, store, offers and rewards (issue 12), from the start through the game's own classes.
+public class CoinsTests : GameTest, IDisposable
+{
+    // An upsell sequence as remote config would give it (no code of this version fills UpsellIAPData):
+    // offer 1 sells the 35 000 coins of coin pack 4 as "offers1" until 2099.
+    const string Upsell = "{\"1\":{\"promoted_iap\":\"store_hotdeal\",\"promoted_iap_id\":\"com.ralnovan.fashiondiva.coinpack4\","
+        + "\"promoted_iap_cost\":\"com.ralnovan.fashiondiva.offers1\",\"end_time\":\"2099-01-01 00:00:00\"}}";
+
+    void IDisposable.Dispose()
+    {
+        // The offer statics outlive a start of the player; the next test starts without them.
+        PromotionsManager.UpsellIAPData = string.Empty;
+        PromotionsManager.UpsellSequence = null;
+        PromotionsManager.PromotionSequence = null;
+        PromoCaching.promoLoaded = false;
+        Dispose();
+    }
+
+    // With the stand-in server: the game's time feeds and downloads stay on this machine.
+    void ToMainMenu()
+    {
+        StartServer();
+        Start(3);
+        Player.Press("IntroScript", "onTapped");
+        Player.Wait(1);
+    }
+
+    // Style Diary level 1 as the game plays it: the level screen is loaded, then
+    // InGameScript.uploadPicOnOfflineServer sets the score and loads the end screen.
+    static ScoreHandlerScript ShowEndScreen(float score = 85)
+    {
+        GameDatas.instance.onlineContest = false;
+        GameDatas.instance.contestId = 0;
+        GameMethods.changeScene("Ingame", "InGameOfflineMenu");
+        Player.Wait(0.5f);
+        GameDatas.instance.myCurrentScore = score;
+        GameMethods.changeScene("ScoreScene", "MaineMenu", "Async");
+        SceneManager.LoadSceneAsync("ScoreScene");
+        Player.Wait(0.5f);
+        return ScoreHandlerScript.instance;
+    }
+
+    static string Logged(Action action)
+    {
+        TextWriter console = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try { action(); }
+        finally { Console.SetOut(console); }
+        return log.ToString();
+    }
+
+    [Fact]
+    public void OpenStorePlaysTheVideoAndAddsItsThousandCoins()
+    {
+        ToMainMenu();
+        int coins = RALVENIXGameConstants.coinBalance, bought = RALVENIXGameConstants.BoughtCoin;
+        Player.Press("MainMenuScript", "openStore");
+        Assert.Equal(coins + 1000, RALVENIXGameConstants.coinBalance);
+        Assert.Equal(bought + 1000, RALVENIXGameConstants.BoughtCoin);
+        Assert.False(SceneManager.GetSceneByName("Store").isLoaded);
+    }
+
+    // Opens the buying screen of an offer as the game opens it and returns its buy button's tap.
+    Action OpenOffer(string offer)
+    {
+        ToMainMenu();
+        switch (offer)
+        {
+            case "coin pack":
+                // A locked item the player cannot afford shows the coin packs under it.
+                ShowEndScreen();
+                Player.Press("ScoreHandlerScript", "buyOpponentAssets");
+                Player.Press("AssetPurchase", "handleNotEnoughCoinText");
+                return () => GameObject.Find("store_buyall").GetComponent<CoinPackHandler>().buyProduct();
+            case "special offer":
+                PromotionsManager.UpsellIAPData = Upsell;
+                Player.Press("MainMenuScript", "openUpsellPopup");
+                return () => PromotionsManager.instance.multipleOfferImage[0].GetComponent<Button>().onClick.Invoke();
+            case "promotion":
+                // PromoCaching.incrementPromoCounter opens it on the end screen once a creative is cached.
+                ShowEndScreen();
+                PromoCaching.promoLoaded = true;
+                GameMethods.loadAdditive("PromotionPopUp");
+                Player.Wait(0.1f);
+                return () => Player.Press("PromotionsManager", "BuyPromotionOffer");
+            default:
+                // The upsell popup reads the sequence that the end screen's offer then sells.
+                PromotionsManager.UpsellIAPData = Upsell;
+                Player.Press("MainMenuScript", "openUpsellPopup");
+                Player.Press("PromotionsManager", "LaterClicked", "UpSell");
+                ShowEndScreen();
+                Player.Press("EndScreenOffer", "SelectOfferSequence");
+                return () => Player.Press("EndScreenOffer", "buyProduct");
+        }
+    }
+
+    [Theory]
+    [InlineData("coin pack")]
+    [InlineData("special offer")]
+    [InlineData("promotion")]
+    [InlineData("end-screen offer")]
+    public void UnpaidPurchasesChangeNothing(string offer)
+    {
+        Action buy = OpenOffer(offer);
+        int coins = RALVENIXGameConstants.coinBalance, bought = RALVENIXGameConstants.BoughtCoin;
+        Assert.Contains("PurchaseFailureReason: PaymentDeclined", Logged(buy));
+        Assert.Equal(coins, RALVENIXGameConstants.coinBalance);
+        Assert.Equal(bought, RALVENIXGameConstants.BoughtCoin);
+        Assert.False(RALVENIXGameConstants.removeAds);
+        Assert.Equal(3, RALVENIXGameConstants.GracePlay);
+    }
+
+    [Theory]
+    [InlineData("coin pack", 500000)]
+    [InlineData("special offer", 35000)]
+    [InlineData("promotion", 500000)]
+    [InlineData("end-screen offer", 35000)]
+    public void APaidPurchaseCreditsItsCoinsOnceAndRemovesAds(string offer, int packCoins)
+    {
+        Action buy = OpenOffer(offer);
+        int coins = RALVENIXGameConstants.coinBalance, bought = RALVENIXGameConstants.BoughtCoin;
+        StoreStandIn.ApproveNextPurchase();
+        buy();
+        Assert.Equal(coins + packCoins, RALVENIXGameConstants.coinBalance);
+        Assert.Equal(bought + packCoins, RALVENIXGameConstants.BoughtCoin);
+        Assert.True(RALVENIXGameConstants.removeAds);
+        Assert.Equal(1000, RALVENIXGameConstants.GracePlay);
+    }
+
+    [Fact]
+    public void TheDoubleCoinsVideoAddsTheLevelCoinsAgain()
+    {
+        ToMainMenu();
+        ScoreHandlerScript end = ShowEndScreen(85);
+        // 85 points score ceil(8.5) = 9, times the level's coin multiplier 50.
+        Assert.Equal(450, end.coinsRewarded);
+        int coins = RALVENIXGameConstants.coinBalance;
+        Player.Press("ScoreHandlerScript", "doubleCoins");
+        Assert.Equal(coins + 450, RALVENIXGameConstants.coinBalance);
+        Assert.Equal("900", end.coinsEarned.text);
+        Assert.False(end.doubleCoin.activeSelf);
+    }
+
+    [Fact]
+    public void TheGiftBoxGivesABoxPrizeDoublesItByVideoAndWaitsOutItsTimer()
+    {
+        ToMainMenu();
+        ShowEndScreen();
+        Player.Press("RewardButton", "OpenRewardScreen");
+        RewardInterface gifts = RewardInterface.instance;
+        RewardBox box = gifts.Rboxes[2];
+        Assert.True(box.BoxButton.interactable);
+        int coins = RALVENIXGameConstants.coinBalance;
+        box.BoxButton.onClick.Invoke();
+        Assert.Equal(coins + box.coins, RALVENIXGameConstants.coinBalance);
+        Player.Press("RewardInterface", "WatchVideoToDoubleCoins");
+        Assert.Equal(coins + 2 * box.coins, RALVENIXGameConstants.coinBalance);
+        Assert.Equal((2 * box.coins).ToString(), gifts.CoinsWon.text);
+        // Five seconds later the boxes are back, locked for the interval of 0.1167 h (7 min).
+        Player.Wait(5.5f);
+        Assert.True(gifts.TimeRemainingPanel.activeSelf);
+        Assert.Matches("^00:0[67]:[0-5][0-9]$", gifts.TimerText.text);
+        Assert.False(box.BoxButton.interactable);
+        Player.Press("RewardInterface", "WatchVideoToResetRewardTimer");
+        Assert.True(box.BoxButton.interactable);
+        Assert.False(gifts.TimeRemainingPanel.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(5, false)]
+    [InlineData(9, true)]
+    public void AGiftOpensOnlyWhenTheIntervalHasPassedOnTheTimeFeed(int minutesAgo, bool open)
+    {
+        ToMainMenu();
+        ShowEndScreen();
+        PlayerPrefs.SetString("LastRewardTime", DateTime.Now.AddMinutes(-minutesAgo).ToString("O"));
+        Player.Press("ScoreHandlerScript", "openBonus");
+        Player.Wait(0.1f);
+        Assert.Equal(open, RewardInterface.instance.Rboxes[0].BoxButton.interactable);
+        Assert.Equal(!open, RewardInterface.instance.TimeRemainingPanel.activeSelf);
+    }
+
+    [Fact]
+    public void OpeningTheDailyRewardStoresTheTimeFeedDate()
+    {
+        ToMainMenu();
+        ShowEndScreen();
+        Player.Press("ScoreHandlerScript", "openDailyRewards");
+        Assert.True(SceneManager.GetSceneByName("DailyReward").isLoaded);
+        Assert.InRange(RALVENIXGameConstants.RewardStoredDate, DateTime.Now.AddMinutes(-2), DateTime.Now.AddMinutes(1));
+    }
+
+    [Theory]
+    [InlineData(2, 3, true)]
+    [InlineData(0.5, 3, false)]
+    [InlineData(2, 30, false)]
+    public void TheDailyRewardBlipShowsADayAfterTheLastClaimForThirtyDays(double daysAgo, int currentDay, bool blip)
+    {
+        ToMainMenu();
+        RALVENIXGameConstants.RewardStoredDate = DateTime.Now.AddDays(-daysAgo);
+        PlayerPrefs.SetInt("currentDay", currentDay);
+        ScoreHandlerScript end = ShowEndScreen();
+        Assert.Equal(blip, end.dailyRewardBlip.activeSelf);
+    }
+}
