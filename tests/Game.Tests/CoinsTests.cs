@@ -11,8 +11,8 @@ public class CoinsTests : GameTest, IDisposable
 {
     // An upsell sequence as remote config would give it (no code of this version fills UpsellIAPData):
     // offer 1 sells the 35 000 coins of coin pack 4 as "offers1" until 2099.
-    const string Upsell = "{\"1\":{\"promoted_iap\":\"store_hotdeal\",\"promoted_iap_id\":\"com.ralnovan.fashiondiva.coinpack4\","
-        + "\"promoted_iap_cost\":\"com.ralnovan.fashiondiva.offers1\",\"end_time\":\"2099-01-01 00:00:00\"}}";
+    static readonly string Upsell = "{\"1\":{\"promoted_iap\":\"store_hotdeal\",\"promoted_iap_id\":\"" + RALVENIXGameConstants.purchaseIDs[4]
+        + "\",\"promoted_iap_cost\":\"" + RALVENIXGameConstants.purchaseIDs[10] + "\",\"end_time\":\"2099-01-01 00:00:00\"}}";
 
     void IDisposable.Dispose()
     {
