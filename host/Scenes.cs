@@ -1,5 +1,6 @@
 // The scene table's scenes: one method a scene, named after it, creating its root objects and inspector values.
 using UnityEngine;
+using UnityEngine.UI;
 
 public static partial class SceneTable
 {
@@ -70,13 +71,22 @@ public static partial class SceneTable
 
     static void Loading()
     {
-        Root("Loading", typeof(LoadingScript), typeof(LoadingAssetsTextDisplay));
+        LoadingScript loading = Root("Loading", typeof(LoadingScript), typeof(LoadingAssetsTextDisplay)).GetComponent<LoadingScript>();
+        // Start shows one of five tips and keys the loading text.
+        arrayLengths["LoadingScript.loadingTextAtr"] = 5;
+        loading.loadingText = Child(loading.gameObject, "loadingText", typeof(Text), typeof(MyGame.TextLocalize)).GetComponent<Text>();
     }
 
     static void OnlineEventsLists()
     {
+        // The scroller wakes first: the vote and winners lists reach it through ScrollerClass.instance from the manager's Awake.
+        ScrollerClass scroll = Root<ScrollerClass>();
         OnlineEventsListsManager list = Root<OnlineEventsListsManager>();
-        list.scroll = Child<ScrollerClass>(list);
+        list.scroll = scroll;
+        list.headTxtWinner = Child(list.gameObject, "headTxtWinner", typeof(Text), typeof(MyGame.TextLocalize)).GetComponent<Text>();
+        // The vote (screen 2) and winners (screen 3) lists: one button a VotingDetails.txt / WinnerDetails.txt event.
+        list.voteButtonPrefab = Prefab("VoteButton", typeof(Button), typeof(VoteButtonUtility));
+        list.winnerButtonPrefab = Prefab("WinnerButton", typeof(Button), typeof(WinnerButtonUtility));
     }
 
     static void OpponentSearch()
@@ -108,17 +118,43 @@ public static partial class SceneTable
 
     static void Voting()
     {
-        Root<VotingDetail>();
+        VotingDetail voting = Root<VotingDetail>();
+        voting.voteImgPrefab = Prefab("VoteImage", typeof(Image));
+        // Five hearts to rate a look; the end screen shows once the votes are sent.
+        voting.voteSelectedState = new System.Collections.Generic.List<Image>();
+        for (int i = 1; i <= 5; i++) voting.voteSelectedState.Add(Child<Image>(voting, "heart_" + i));
+        voting.voteEndScreen = Child(voting.gameObject, "voteEndScreen");
+        voting.voteEndScreen.SetActive(false);
     }
 
     static void Winner()
     {
-        Root<WinnerDetail>();
+        WinnerDetail winner = Root<WinnerDetail>();
+        winner.winnerImagePrefab = Prefab("WinnerImage", typeof(WinnerBuilder));
+        // One page toggle a leaderboard place (ten places).
+        winner.toggleButton = new System.Collections.Generic.List<GameObject>();
+        for (int i = 1; i <= 10; i++) winner.toggleButton.Add(Child(winner.gameObject, "toggle_" + i));
     }
 
     static void PopUp()
     {
-        Root<PopUp>();
+        PopUp popup = Root<PopUp>();
+        // The feedback panel, hidden until activatePanel opens it; it also carries the Feedback form script.
+        popup.feedBack = Child(popup.gameObject, "feedBack");
+        popup.feedBack.SetActive(false);
+        Feedback form = popup.feedBack.AddComponent<Feedback>();
+        form.feedbackText = popup.feedbackText = Child(popup.feedBack, "feedbackText", typeof(InputField)).GetComponent<InputField>();
+        form.submitButton = popup.submitButton = Child(popup.feedBack, "submitButton", typeof(Button), typeof(Image)).GetComponent<Button>();
+        form.gender = popup.gender = Choice(popup.feedBack, "gender");
+        form.age = popup.age = Choice(popup.feedBack, "age");
+    }
+
+    // A dropdown whose first child is its label.
+    static Dropdown Choice(GameObject parent, string name)
+    {
+        Dropdown choice = Child(parent, name, typeof(Dropdown)).GetComponent<Dropdown>();
+        choice.captionText = Child<Text>(choice, "Label");
+        return choice;
     }
 
     static void Profile()

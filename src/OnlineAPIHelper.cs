@@ -239,6 +239,7 @@ public class OnlineAPIHelper : MonoBehaviour
 
     public void callData()
     {
+        LoadVoteEventsData(RALVENIXGameConstants.BASE_URL + "/contest_schedules?game_id=" + RALVENIXGameConstants._gameId + "&lang=" + RALVENIXGameConstants.GameLanguage + "&v=" + Application.version + "&user_id=" + RALVENIXGameConstants.googlePlayerId + "&mode=vote");
     }
 
     void Start()
@@ -582,7 +583,7 @@ public class OnlineAPIHelper : MonoBehaviour
             // must run before this Dispose and before any new DoSharedCall replaces the field.
             sharedThreadedWWW.Dispose();
         };
-        sharedThreadedWWW.Send();
+        ThreadedWWWManager.instance.AddToQueue(ThreadedWWWManager.NAME_GENERAL, sharedThreadedWWW);
     }
 
     public void saveVoteImgText(string str)
@@ -1005,6 +1006,7 @@ public class OnlineAPIHelper : MonoBehaviour
 
     public void getPastBGS()
     {
+        LoadPastBGS(RALVENIXGameConstants.BASE_URL + "/contest_schedules?game_id=" + RALVENIXGameConstants._gameId + "&lang=" + RALVENIXGameConstants.GameLanguage + "&v=" + Application.version + "&user_id=" + RALVENIXGameConstants.googlePlayerId + "&mode=winners");
     }
 
     void LoadPastBGS(string loadUrl)

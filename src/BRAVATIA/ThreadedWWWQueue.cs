@@ -68,10 +68,17 @@ public class ThreadedWWWQueue
             www.uploadHandler = new BRAVATIA.UploadHandler();
         }
         // Added after the caller's own handlers, so they have run when the request counts as
-        // finished.
-        www.downloadHandler.OnDownloadComplete += () => finished.Enqueue(www);
-        www.uploadHandler.OnUploadComplete += () => finished.Enqueue(www);
+        // finished. Until then it counts as pending work, which the host's frame waits for.
+        System.Threading.Interlocked.Increment(ref UnityEngine.Runtime.pendingRequests);
+        www.downloadHandler.OnDownloadComplete += () => Finish(www);
+        www.uploadHandler.OnUploadComplete += () => Finish(www);
         www.Send();
+    }
+
+    void Finish(ThreadedWWW www)
+    {
+        finished.Enqueue(www);
+        System.Threading.Interlocked.Decrement(ref UnityEngine.Runtime.pendingRequests);
     }
 
     /// <summary>

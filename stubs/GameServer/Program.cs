@@ -135,10 +135,24 @@ public static class GameServerApp
             return Results.NotFound();
         }
 
+        /// <summary>mode=vote adds how many looks the user can still vote on; mode=winners adds the user's rank ("--" for none) under the past-event key "Themebackground".</summary>
         IResult ContestSchedules(Dictionary<string, string> p)
         {
             if (string.IsNullOrEmpty(Get(p, "game_id"))) return Json(Error("-1", "game_id missing"));
             var contests = Data("contests.json").AsArray();
+            string mode = Get(p, "mode"), user = Get(p, "user_id");
+            foreach (var c in contests.Select(c => c.AsObject()))
+            {
+                var entries = State.Entries.Where(e => e.ContestId == S(c["contest_id"])).ToList();
+                if (mode == "vote")
+                    c["images_to_vote_on"] = entries.Count(e => e.PlayerId != user && !State.Votes.Any(v => v["user_id"] == user && v["image_id"] == e.Id)).ToString();
+                if (mode == "winners")
+                {
+                    int rank = entries.OrderByDescending(e => e.Score).ThenBy(e => Int(e.Id)).Take(LeaderboardSize).ToList().FindIndex(e => e.PlayerId == user) + 1;
+                    c["Themebackground"] = S(c["themebackground"]);
+                    c["rank"] = rank > 0 ? rank.ToString() : "--";
+                }
+            }
             return Json(contests.Count > 0 ? new JsonObject { ["result"] = contests } : Error("-1", "no contests"));
         }
 

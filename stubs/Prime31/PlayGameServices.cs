@@ -32,6 +32,8 @@ namespace Prime31
 
         public static bool isSignedIn() { return player != null; }
 
+        public static void signOut() { player = null; }
+
         public static GPGPlayerInfo getLocalPlayerInfo() { return player; }
 
         public static void showAchievements() { Debug.Log("PlayGameServices: showAchievements " + string.Join(",", achievements)); }
