@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -9,29 +10,49 @@ public class CommunityTests : GameTest
 {
     public CommunityTests()
     {
-        // A fresh process: nobody signed in and no sign-in prompt shown yet.
+        // As in a fresh process: nobody signed in, no sign-in prompt shown yet, no vote or winners screen open.
         Prime31.PlayGameServices.signOut();
         RALVENIXGameConstants.isSignInCalled = false;
+        RALVENIXGameConstants.showVoteWinPanel = false;
     }
 
-    static string DataFile(string name) { return Path.Combine(Application.persistentDataPath, name); }
+    static string DataFile(string name) { return File.ReadAllText(Path.Combine(Application.persistentDataPath, name)); }
 
-    // From the start to the main menu with the server, signed in at the intro.
-    void ToMainMenu()
+    static bool PanelShown(string popupField)
+    {
+        var popup = (PopUp)Player.Find("PopUp");
+        return popup != null && ((GameObject)typeof(PopUp).GetField(popupField).GetValue(popup)).activeSelf;
+    }
+
+    // From the start to the main menu, with the server; signIn false: the intro shows no sign-in prompt.
+    void ToMainMenu(bool signIn = true)
     {
         StartServer();
-        Start(3);
+        RALVENIXGameConstants.inNBOProgram = RALVENIXGameConstants.dontShowGPGSignIn = !signIn;
+        Start(2.5f);
         Player.Press("IntroScript", "onTapped");
         Player.Wait(0.5f);
     }
 
-    // The vote list (screen 2): unlocks voting with coins through the popup.
-    void ToVoteList()
+    // The vote list (list screen 2), voting unlocked with coins through the popup.
+    void ToVoteList(bool signIn = true)
     {
-        ToMainMenu();
+        ToMainMenu(signIn);
         Player.Press("MainMenuScript", "onClickVote");
         Player.Wait(0.2f);
         Player.Press("PopUp", "onClickUnlockVote");
+        Player.Wait(0.5f);
+    }
+
+    // The winners list (list screen 3): the privacy popup's continue fetches the past events; winners unlock for 0 coins.
+    void ToWinnersList()
+    {
+        ToMainMenu();
+        Player.Press("PrivacyPolicyScript", "loadMainMenu");
+        Player.Wait(0.5f);
+        Player.Press("MainMenuScript", "onClickWin");
+        Player.Wait(0.2f);
+        Player.Press("PopUp", "onClickUnlockWinner");
         Player.Wait(0.5f);
     }
 
@@ -42,24 +63,213 @@ public class CommunityTests : GameTest
     }
 
     // A tap on a list button: its onClick, as the list wired it.
-    static void Tap(Component button) { button.GetComponent<Button>().onClick.Invoke(); Player.Wait(0.5f); }
-
-    [Fact]
-    public void VoteOnTheLooksOfAContestPaysTheReward()
+    static void Tap(Component button)
     {
-        ToVoteList();
-        Assert.Equal("OnlineEventsLists", ActiveScene);
-        var buttons = ListButtons<VoteButtonUtility>();
-        Assert.Equal(3, buttons.Length);
-        Tap(buttons[0]);
-        Assert.Equal("Voting", ActiveScene);
-        for (int i = 0; i < 5; i++)
+        button.GetComponent<Button>().onClick.Invoke();
+        Player.Wait(0.5f);
+    }
+
+    // Rates every look on screen with `hearts` and goes on; the last one sends the votes.
+    static void VoteAll(int hearts)
+    {
+        for (int i = VotingDetail.instance.modelImageCount; i > 0; i--)
         {
-            Player.Press("VotingDetail", "onVoteScoreClick", (i % 5 + 1).ToString());
+            Player.Press("VotingDetail", "onVoteScoreClick", hearts.ToString());
             Player.Press("VotingDetail", "showNextImage");
         }
-        Player.Wait(0.5f);
-        Assert.Equal(5, GameServerApp.State.Votes.Count);
+        Player.Wait(0.2f);
+    }
+
+    [Fact]
+    public void SignInAtTheIntroRegistersThePlayerAndLoadsTheProgress()
+    {
+        StartServer();
+        Start(2.5f);
+        Assert.Equal("local_player", RALVENIXGameConstants.googlePlayerId);
+        Assert.Contains("<player_image>" + GameServerApp.Url + "/uploads/avatars/local_player.png</player_image>", DataFile("GameProgress.txt"));
+    }
+
+    [Theory]
+    [InlineData("", false)]
+    [InlineData("push-1", true)]
+    public void RegistrationIsSentOnlyWithAPushRegistrationId(string pushId, bool sent)
+    {
+        StartServer();
+        RALVENIXGameConstants.PNSRegistrationID = pushId;
+        Start(2.5f);
+        for (int i = 0; i < 50 && GameServerApp.State.Registrations.Count == 0; i++) System.Threading.Thread.Sleep(10);
+        Assert.Equal(sent, GameServerApp.State.Registrations.TryGetValue("local_player", out var form));
+        if (sent)
+        {
+            Assert.Equal(("register", "Player", "contact@mail.example", "fd", "push-1"),
+                (form["contestMode"], form["googleName"], form["emailAddress"], form["game_id"], form["registration_id"]));
+        }
+    }
+
+    [Fact]
+    public void AchievementsSignInFirstThenShowTheDashboard()
+    {
+        ToMainMenu(signIn: false);
+        Player.Press("MainMenuScript", "showAchievements");
+        Player.Wait(0.2f);
+        Assert.Equal("local_player", RALVENIXGameConstants.googlePlayerId);
+        var log = new StringWriter();
+        TextWriter stdout = Console.Out;
+        Console.SetOut(log);
+        try { Player.Press("MainMenuScript", "showAchievements"); }
+        finally { Console.SetOut(stdout); }
+        Assert.Contains("PlayGameServices: showAchievements", log.ToString());
+    }
+
+    [Fact]
+    public void VotesOnTheLooksOfAContestReachTheServerAndPayTheReward()
+    {
+        ToVoteList();
+        Assert.Equal(2500 - 500, RALVENIXGameConstants.coinBalance);
+        Assert.Equal("OnlineEventsLists", ActiveScene);
+        Tap(ListButtons<VoteButtonUtility>()[0]);
+        Assert.Equal("Voting", ActiveScene);
+        Assert.Equal(5, VotingDetail.instance.modelImageCount);
+        VoteAll(4);
+        Assert.Equal(new[] { "1", "2", "3", "4", "5" }, GameServerApp.State.Votes.Select(v => v["image_id"]));
+        Assert.All(GameServerApp.State.Votes, v => Assert.Equal(("local_player", "4", "fd"), (v["user_id"], v["vote"], v["game_id"])));
+        // The reward: the contest's 20 coins for each of the 5 looks.
         Assert.Equal(2000 + 100, RALVENIXGameConstants.coinBalance);
+        Assert.True(VotingDetail.instance.voteEndScreen.activeSelf);
+    }
+
+    [Fact]
+    public void ALookWithoutHeartsCannotBePassed()
+    {
+        ToVoteList();
+        Tap(ListButtons<VoteButtonUtility>()[0]);
+        Player.Press("VotingDetail", "showNextImage");
+        Player.Wait(0.2f);
+        Assert.True(PanelShown("voteAlertPanel"));
+        Assert.Equal(1, VotingDetail.instance.currentModel);
+        Assert.Empty(GameServerApp.State.Votes);
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void VotesThatDoNotReachTheServerPayNothing(bool offline)
+    {
+        ToVoteList();
+        Tap(ListButtons<VoteButtonUtility>()[0]);
+        if (offline) Application.internetReachability = NetworkReachability.NotReachable;
+        else Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:9");
+        VoteAll(3);
+        Assert.Empty(GameServerApp.State.Votes);
+        Assert.Equal(2000, RALVENIXGameConstants.coinBalance);
+        Assert.False(VotingDetail.instance.voteEndScreen.activeSelf);
+    }
+
+    [Fact]
+    public void VotingNeedsASignInThatThePopupStarts()
+    {
+        ToVoteList(signIn: false);
+        Tap(ListButtons<VoteButtonUtility>()[0]);
+        Assert.True(PanelShown("signInPanel"));
+        Player.Press("PopUp", "signIn");
+        Player.Wait(0.2f);
+        Assert.Contains("<player_image>", DataFile("GameProgress.txt"));
+        Tap(ListButtons<VoteButtonUtility>()[0]);
+        Assert.Equal("Voting", ActiveScene);
+    }
+
+    [Fact]
+    public void KeepVotingShowsTheNextPageUntilNoLookIsLeft()
+    {
+        ToVoteList();
+        Tap(ListButtons<VoteButtonUtility>()[0]);
+        VoteAll(2);
+        Player.Press("VotingDetail", "keepVoting");
+        Player.Wait(0.5f);
+        Assert.Equal(1, VotingDetail.instance.modelImageCount);
+        VoteAll(2);
+        Assert.Equal("6", GameServerApp.State.Votes.Last()["image_id"]);
+        Player.Press("VotingDetail", "keepVoting");
+        Player.Wait(0.5f);
+        Assert.True(PanelShown("NoImageToVotePanel"));
+        Assert.Equal(1, RALVENIXGameConstants.pageNum);
+    }
+
+    [Fact]
+    public void VoteNextEventOpensTheNextContestOfTheList()
+    {
+        ToVoteList();
+        Tap(ListButtons<VoteButtonUtility>()[0]);
+        VoteAll(5);
+        Player.Press("VotingDetail", "voteNEXTEvents");
+        Player.Wait(0.5f);
+        Assert.Equal((102, "Beach Party", 3), (GameDatas.instance.contestId, VotingDetail.instance.eventName.text, VotingDetail.instance.modelImageCount));
+        VoteAll(1);
+        Assert.Equal(new[] { "7", "8", "9" }, GameServerApp.State.Votes.Skip(5).Select(v => v["image_id"]));
+    }
+
+    [Fact]
+    public void WinnersOfAContestShowTheLeaderboard()
+    {
+        ToWinnersList();
+        Assert.Equal("OnlineEventsLists", ActiveScene);
+        Tap(ListButtons<WinnerButtonUtility>()[0]);
+        Player.Wait(1f);
+        Assert.Equal("Winner", ActiveScene);
+        var rows = WinnerDetail.instance.winnerContentHolder.transform.Cast<Transform>().Select(t => t.GetComponent<WinnerBuilder>()).ToArray();
+        Assert.Equal(new[] { "Ava", "Chloe", "Sofia", "Emma", "Lucia", "Ana" }, rows.Select(r => r.playerName.text));
+        Assert.Equal(new[] { "42", "37", "35", "28", "21", "12" }, rows.Select(r => r.playerScore.text));
+    }
+
+    [Fact]
+    public void AContestWithoutLooksHasNoWinnersToShow()
+    {
+        ToWinnersList();
+        Tap(ListButtons<WinnerButtonUtility>()[2]);
+        Assert.Equal("OnlineEventsLists", ActiveScene);
+        Assert.True(PanelShown("NoImageToWinPanel"));
+    }
+
+    [Fact]
+    public void FeedbackFromThePopupReachesTheFeedbackServer()
+    {
+        ToMainMenu();
+        Player.Press("MainMenuScript", "openFeedBack");
+        Player.Wait(0.2f);
+        PopUp.instance.feedbackText.text = "Love the gowns";
+        Player.Press("PopUp", "feedbacSubmitClick");
+        Player.Wait(0.2f);
+        var form = Assert.Single(GameServerApp.State.Feedback);
+        Assert.Equal(("feedback-server.example", "fashion_diva_android", "Love the gowns", "X", "NONE"),
+            (form["host"], form["game_id"], form["feedback"], form["gender"], form["age_group"]));
+        Assert.Null(Player.Find("PopUp"));
+    }
+
+    [Fact]
+    public void FeedbackFromTheFeedbackFormReachesItsOwnServer()
+    {
+        ToMainMenu();
+        Player.Press("MainMenuScript", "openFeedBack");
+        Player.Wait(0.2f);
+        PopUp.instance.feedbackText.text = "More shoes";
+        PopUp.instance.gender.value = 1;
+        Player.Press("Feedback", "feedback");
+        Player.Wait(0.2f);
+        var form = Assert.Single(GameServerApp.State.Feedback);
+        Assert.Equal(("s01.feedback-server.example", "ifs_android", "More shoes", "F", "2.4"),
+            (form["host"], form["game_id"], form["feedback"], form["gender"], form["v"]));
+    }
+
+    [Theory]
+    [InlineData("", false)]
+    [InlineData("   ", false)]
+    [InlineData(" a", true)]
+    public void FeedbackCanBeSubmittedOnlyWithSomeText(string text, bool allowed)
+    {
+        ToMainMenu();
+        Player.Press("MainMenuScript", "openFeedBack");
+        PopUp.instance.feedbackText.text = text;
+        Player.Wait(0.1f);
+        Assert.Equal(allowed, PopUp.instance.submitButton.interactable);
     }
 }
