@@ -239,6 +239,7 @@ public class OnlineAPIHelper : MonoBehaviour
 
     public void callData()
     {
+        LoadVoteEventsData(RALVENIXGameConstants.BASE_URL + "/contest_schedules?game_id=" + RALVENIXGameConstants._gameId + "&lang=" + RALVENIXGameConstants.GameLanguage + "&v=" + Application.version + "&user_id=" + RALVENIXGameConstants.googlePlayerId + "&mode=vote");
     }
 
     void Start()
@@ -1005,6 +1006,7 @@ public class OnlineAPIHelper : MonoBehaviour
 
     public void getPastBGS()
     {
+        LoadPastBGS(RALVENIXGameConstants.BASE_URL + "/contest_schedules?game_id=" + RALVENIXGameConstants._gameId + "&lang=" + RALVENIXGameConstants.GameLanguage + "&v=" + Application.version + "&user_id=" + RALVENIXGameConstants.googlePlayerId + "&mode=winners");
     }
 
     void LoadPastBGS(string loadUrl)

@@ -71,10 +71,10 @@ public class ThreadedWWWQueue
         // Added after the caller's own handlers, so they have run when the request counts as
         // finished. A request in flight is counted in the engine's pending requests, which the
         // player waits for.
+        Interlocked.Increment(ref UnityEngine.Runtime.pendingRequests);
         www.downloadHandler.OnDownloadComplete += () => Finish(www);
         www.uploadHandler.OnUploadComplete += () => Finish(www);
         www.Send();
-        Interlocked.Increment(ref UnityEngine.Runtime.pendingRequests);
     }
 
     void Finish(ThreadedWWW www)
