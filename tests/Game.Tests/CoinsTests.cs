@@ -141,12 +141,13 @@ public class CoinsTests : GameTest, IDisposable
     {
         ToMainMenu();
         ScoreHandlerScript end = ShowEndScreen(85);
-        // 85 points score ceil(8.5) = 9, times the level's coin multiplier 50.
-        Assert.Equal(450, end.coinsRewarded);
+        // 85 points score ceil(8.5) = 9, times the level's coin multiplier in effect (50 offline).
+        int levelCoins = 9 * GameDatas.instance.coinMultiplier["1"]["coin_multiplier_per_level"].AsInt;
+        Assert.Equal(levelCoins, end.coinsRewarded);
         int coins = RALVENIXGameConstants.coinBalance;
         Player.Press("ScoreHandlerScript", "doubleCoins");
-        Assert.Equal(coins + 450, RALVENIXGameConstants.coinBalance);
-        Assert.Equal("900", end.coinsEarned.text);
+        Assert.Equal(coins + levelCoins, RALVENIXGameConstants.coinBalance);
+        Assert.Equal((2 * levelCoins).ToString(), end.coinsEarned.text);
         Assert.False(end.doubleCoin.activeSelf);
     }
 

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -16,9 +19,31 @@ public abstract class GameTest : IDisposable
 
     Microsoft.AspNetCore.Builder.WebApplication server;
 
+    // The game's static fields as a fresh process has them, restored before each test.
+    static List<(FieldInfo field, object value)> freshStatics;
+
+    static void RestoreStatics()
+    {
+        if (freshStatics != null)
+        {
+            foreach (var (field, value) in freshStatics) field.SetValue(null, value);
+            return;
+        }
+        freshStatics = new List<(FieldInfo, object)>();
+        foreach (Type type in typeof(GameDatas).Assembly.GetTypes())
+        {
+            if (type.ContainsGenericParameters || (type.Namespace ?? "").StartsWith("UnityEngine")) continue;
+            RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                if (!field.IsInitOnly && !field.IsLiteral) freshStatics.Add((field, field.GetValue(null)));
+        }
+    }
+
     protected GameTest()
     {
         Runtime.Reset();
+        Application.DataRoot = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+        RestoreStatics();
         Environment.SetEnvironmentVariable("GAME_SERVER", NoServer);
         Application.DataRoot = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;

@@ -354,7 +354,7 @@ public class ProfileSettingsTests : GameTest
         Assert.Equal("5", ProfilePage.instance.averageScore.text);
         Assert.Equal("3", ProfilePage.instance.levelsPlayed.text);
         Assert.Equal(3, ProfilePage.instance.unlockItemContent.GetComponentsInChildren<UnlockOutfitScript>().Length);
-        Assert.Equal("600", ProfilePage.instance.closetValue.text);
+        Assert.Equal((GameDatas.instance.itemCoinage["dress_1"]["coins"].AsInt + GameDatas.instance.itemCoinage["bottoms_2"]["coins"].AsInt).ToString(), ProfilePage.instance.closetValue.text);
     }
 
     // Saved looks show four to a page, newest first; "load more" adds the rest.

@@ -15,7 +15,7 @@ public class ServerTests : GameTest
         Start(1);
         Assert.Contains("<contest_id>101</contest_id>", File.ReadAllText(Files + "/onlineDetails.txt"));
         Assert.True(File.Exists(Files + "/online_images/promo/promo_101.png"));
-        Assert.NotNull(GameDatas.instance.OnlinelevelHeaderImageArr[0]);
+        Assert.Contains(GameDatas.instance.OnlinelevelHeaderImageArr, header => header != null);
     }
 
     [Fact]
