@@ -43,10 +43,18 @@ public static class Player
     }
 
     // A tap: calls the public handler `method` of the first live script of type `script`, then runs one frame.
+    // `Script@KEY` picks the script on the object named KEY or showing the text KEY, else the KEY-th one (from 0);
+    // a `method` that names an event field of the script (Button.onClick) raises it.
     public static object Press(string script, string method, params string[] args)
     {
         Component target = Find(script);
         if (target == null) throw new ArgumentException("no live script " + script);
+        if (target.GetType().GetField(method)?.GetValue(target) is UnityEngine.Events.UnityEvent tap && args.Length == 0)
+        {
+            tap.Invoke();
+            Step();
+            return null;
+        }
         MethodInfo m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public)
             .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length)
             ?? throw new ArgumentException("no public handler " + script + "." + method + " with " + args.Length + " argument(s)");
@@ -59,8 +67,13 @@ public static class Player
 
     public static Component Find(string script)
     {
-        var all = GameObject.AllLive().SelectMany(g => g.components).Where(c => !c.destroyed && c.GetType().Name == script).ToList();
-        return all.FirstOrDefault(c => c.gameObject.activeInHierarchy) ?? all.FirstOrDefault();
+        string[] parts = script.Split('@', 2);
+        var all = GameObject.AllLive().SelectMany(g => g.components).Where(c => !c.destroyed && c.GetType().Name == parts[0]).ToList();
+        if (parts.Length == 1) return all.FirstOrDefault(c => c.gameObject.activeInHierarchy) ?? all.FirstOrDefault();
+        var shown = all.Where(c => c.gameObject.activeInHierarchy).ToList();
+        return shown.FirstOrDefault(c => c.gameObject.name == parts[1])
+            ?? shown.FirstOrDefault(c => c.gameObject.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == parts[1]))
+            ?? (int.TryParse(parts[1], out int n) && n >= 0 && n < shown.Count ? shown[n] : null);
     }
 
     static object Convert(string arg, Type type)

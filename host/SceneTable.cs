@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static partial class SceneTable
 {
@@ -63,6 +64,27 @@ public static partial class SceneTable
         foreach (Type t in scripts) go.AddComponentSilently(t);
         built.Add(go);
         return go;
+    }
+
+    // Inactive child objects for the named fields (GameObject or component) of a script: what a scene keeps hidden
+    // until the code shows it. "field:Name" names the object otherwise than the field (the name the code finds it by).
+    static void Hidden(Component owner, params string[] fields)
+    {
+        foreach (string field in fields)
+        {
+            string[] parts = field.Split(':');
+            FieldInfo f = owner.GetType().GetField(parts[0]);
+            GameObject panel = f.FieldType == typeof(GameObject) ? Child(owner.gameObject, parts[parts.Length - 1])
+                : Child(owner.gameObject, parts[parts.Length - 1], f.FieldType);
+            panel.SetActive(false);
+            f.SetValue(owner, f.FieldType == typeof(GameObject) ? panel : panel.GetComponent(f.FieldType));
+        }
+    }
+
+    // A Text child that carries a MyGame.TextLocalize (the code sets its key).
+    static Text Localized(Component owner, string name)
+    {
+        return Child(owner.gameObject, name, typeof(Text), typeof(MyGame.TextLocalize)).GetComponent<Text>();
     }
 
     static TextAsset Res(string path) { return (TextAsset)Resources.Load(path, typeof(TextAsset)); }

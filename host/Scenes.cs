@@ -1,5 +1,6 @@
 // The scene table's scenes: one method a scene, named after it, creating its root objects and inspector values.
 using UnityEngine;
+using UnityEngine.UI;
 
 public static partial class SceneTable
 {
@@ -48,24 +49,37 @@ public static partial class SceneTable
 
     static void Intro()
     {
-        Root("Intro", typeof(IntroScript), typeof(FillProgressBar), typeof(LoadingAssetsTextDisplay), typeof(iOSIntroScreenManager));
+        GameObject intro = Root("Intro", typeof(IntroScript), typeof(FillProgressBar), typeof(LoadingAssetsTextDisplay), typeof(iOSIntroScreenManager));
+        Hidden(intro.GetComponent<IntroScript>(), "exitPanel");
+        arrayLengths["iOSIntroScreenManager.introSprites"] = 1;
+        arrayLengths["iOSIntroScreenManager.ratio2IntroSprites"] = 1;
+        arrayLengths["iOSIntroScreenManager.tabletSprite"] = 1;
     }
 
     static void MainMenu()
     {
-        MainMenuScript menu = Root<MainMenuScript>();
+        MainMenuScript menu = Root<MainMenuScript>("MainMenu");
         menu.offlineEventXML = Res("OfflineEvents");
         menu.onlineEventXML = Res("OnlineEvents");
         menu.privacyPolicy = Child<PrivacyPolicyScript>(menu);
         menu.modeSceneImageHandler = Child<ModeSceneImageHandler>(menu);
-        Child<RewardButton>(menu);
-        Child<HandleOfflinePage>(menu);
+        Hidden(menu, "permissionPopup", "oopsPanel");
+        arrayLengths["ModeSceneImageHandler.singlePlayerImage"] = 2;
+        arrayLengths["ModeSceneImageHandler.MultiplayerImage"] = 2;
+        GameObject reward = Child(menu.gameObject, "RewardButton", typeof(Image), typeof(Button), typeof(RewardButton));
+        reward.GetComponent<Button>().image = reward.GetComponent<Image>();
     }
 
     static void OfflineEventsLists()
     {
-        OfflineEventsListsManager list = Root<OfflineEventsListsManager>();
+        OfflineEventsListsManager list = Root<OfflineEventsListsManager>("StyleDiary");
         list.scroll = Child<ScrollerClass>(list);
+        Child<HandleOfflinePage>(list);
+        Hidden(list, "loadingPopup", "oopsPanel");
+        list.offlineLevelPrefab = Prefab("EventButton", typeof(Button), typeof(EventButtonUtility));
+        EventButtonUtility button = list.offlineLevelPrefab.GetComponent<EventButtonUtility>();
+        button.txtEvent = Localized(button, "txtEvent");
+        button.txtDescription = Localized(button, "txtDescription");
     }
 
     static void Loading()
@@ -90,8 +104,27 @@ public static partial class SceneTable
         game.timeKeep = Child<TimeKeeper>(game);
         game.ingameCoinStore = Child<IngameCoinStore>(game);
         game.togglePreviewLockPopup = Child<TogglePreviewLockedPopup>(game);
+        game.togglePreviewLockPopup.gameObject.SetActive(false);
         Child<ScoreCalculator>(game);
         Child<ResourceLoader>(game);
+        game.uiPanel = Child(game.gameObject, "Ingame_UIPanel");
+        Child(Child(game.gameObject, "LowerDesignPanel"), "Shiftable_Container");
+        game.inGameTipPanel = Child(game.gameObject, "TipPanel");
+        Child(game.inGameTipPanel, "Brief", typeof(Animator));
+        game.inGameTipPanel.SetActive(false);
+        game.cameraEffect = Child(game.gameObject, "cameraEffect", typeof(Animator));
+        Hidden(game, "lockedPopUpPanel:LockedPanel", "lockedPopUpShoePanel:LockedPanelShoes", "otherCategoryPanel:otherCategoryaPanel",
+            "previewPanel", "finishStylingPopUp:FinishStylingPanel", "sharePanel:SharePanel", "perfectSnapPanel:PerfectSnapPanel", "multiColorPanel",
+            "timeRestylePanel:TimerRestyleAlert", "PurchaseCoinPopup:TimeNoCoinPopup", "permissionPopup:Permission_Write_Poup");
+        foreach (string text in new[] { "txtEventName", "txtDetails", "eventNameDisplayOnPreviewScreenOffline", "txtEventNameOnline", "txtDetailsOnline", "noItem" })
+            typeof(InGameScript).GetField(text).SetValue(game, Localized(game, text));
+        game.sideButtonPrefab = Prefab("SideButton", typeof(Button), typeof(CanvasOptions));
+        game.lowerTabPrefab = Prefab("LowerTab", typeof(Button), typeof(CanvasCategory));
+        game.lowerTabPrefab.GetComponent<CanvasCategory>().myText = Localized(game.lowerTabPrefab.transform, "myText");
+        game.lowerContentPanel = Prefab("ThumbPanel", typeof(GridLayoutGroup));
+        game.lowerThumbPrefab = Prefab("Thumbnail", typeof(Button), typeof(ThumbnailScript));
+        Hidden(game.lowerThumbPrefab.GetComponent<ThumbnailScript>(), "tagHot", "tagRecomnded", "tagMusthave", "coinImg");
+        Child(game.previewPanel, "LowerPanel");
     }
 
     static void CompareScreen()
@@ -104,6 +137,10 @@ public static partial class SceneTable
         ScoreHandlerScript score = Root<ScoreHandlerScript>();
         Child<AlsoPlayManager>(score);
         Child<EndScreenOffer>(score);
+        Child(score.gameObject, "ResultPanel");
+        score.scoreLine = Localized(score, "scoreLine");
+        score.coinAnim = Child(score.gameObject, "coinAnim", typeof(ParticleSystem));
+        Hidden(score, "loadingPopup", "profileTutorial:ProfileTutorial", "bestScorePanel:BestScorePanel", "appRater:AppRateBox");
     }
 
     static void Voting()
@@ -118,7 +155,9 @@ public static partial class SceneTable
 
     static void PopUp()
     {
-        Root<PopUp>();
+        PopUp popUp = Root<PopUp>();
+        Hidden(popUp, "noInternetPanel", "needNetwork", "gracePlayPanel", "NoContestPanel", "unlockStyleEvent", "unlockVote",
+            "unlockWinner", "notEnoughCoin", "feedBack", "levelBonus", "firebasePromotion", "newContentAlert", "NotEnoughSpace");
     }
 
     static void Profile()
@@ -170,7 +209,7 @@ public static partial class SceneTable
 
     static void NoInternet()
     {
-        Root<NoInternetAlert>();
+        Root<NoInternetAlert>("NoInternetPanel");
     }
 
     static void AppRater()

@@ -689,6 +689,14 @@ public class GameDatas : MonoBehaviour
                 connection.Update(m);
             }
         }
+        foreach(BeachTable m in beachwears){
+            if (UserPrefs.isItemUnlockedByCoin(m.scoreMap.ToString()))
+            {
+                m.lockState = "unlocked";
+                unlockItem(m.scoreMap.ToString());
+                connection.Update(m);
+            }
+        }
         foreach(EyesTable m in eyes){            
             if (UserPrefs.isItemUnlockedByCoin(m.scoreMap.ToString()))
             {

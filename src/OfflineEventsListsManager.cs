@@ -143,11 +143,11 @@ public class OfflineEventsListsManager : MonoBehaviour
             if (GameDatas.instance.offlineOutFitCategory[(GameDatas.instance.SinglePlayerEventID + 1).ToString()] != null)
             {
                 //set Hot and Perfect
-                string recom = GameDatas.instance.offlineOutFitCategory[(GameDatas.instance.SinglePlayerEventID + 1).ToString()]["Hot"].ToString();
+                string recom = GameDatas.instance.offlineOutFitCategory[(GameDatas.instance.SinglePlayerEventID + 1).ToString()]["Hot"].Value;
                 string[] arrRecom = recom.Split(',');
                 GameDatas.instance.recommended = arrRecom;
 
-                recom = GameDatas.instance.offlineOutFitCategory[(GameDatas.instance.SinglePlayerEventID + 1).ToString()]["Perfect"].ToString();
+                recom = GameDatas.instance.offlineOutFitCategory[(GameDatas.instance.SinglePlayerEventID + 1).ToString()]["Perfect"].Value;
                 string[] arrRecom1 = recom.Split(',');
                 GameDatas.instance.mustHave = arrRecom1;
             }

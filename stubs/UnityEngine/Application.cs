@@ -50,7 +50,7 @@ namespace UnityEngine
 
         public static readonly List<string> OpenedUrls = new List<string>();
 
-        public static bool IsQuitting { get; private set; }
+        public static bool IsQuitting { get; internal set; }
 
         public static void OpenURL(string url)
         {

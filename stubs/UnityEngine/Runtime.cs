@@ -190,10 +190,11 @@ namespace UnityEngine
 
         internal static void AtEndOfFrame(Action action) { endOfFrame.Add(action); }
 
-        // A fresh start of the player: no scenes, objects, invokes or pending work.
+        // A fresh start of the player: no scenes, objects, invokes or pending work, not quitting.
         internal static void Reset()
         {
             SceneManagement.SceneManager.Reset();
+            Application.IsQuitting = false;
             invocations.Clear();
             destroyQueue.Clear();
             endOfFrame.Clear();

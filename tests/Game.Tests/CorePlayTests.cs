@@ -1,0 +1,325 @@
+using System.Linq;
+using MyGame;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// Issue 10: from the start to the main menu, the Style Diary, dressing up and buying an item with coins.
+public class CorePlayTests : GameTest
+{
+    // The game's web requests go to the stand-in server, none leaves the machine.
+    public CorePlayTests() { StartServer(); }
+
+    static void ToMainMenu()
+    {
+        FillProgressBar.SessionCounter = 0;
+        Start(2.2f);
+        Player.Press("IntroScript", "onTapped");
+        Player.Wait(0.1f);
+    }
+
+    // Level n of the Style Diary list (0: Formal, 2: Events; the first two count as played on the first visit).
+    static void ToLevel(int n)
+    {
+        ToMainMenu();
+        Player.Press("MainMenuScript", "onClickStyleDiary");
+        Player.Wait(0.1f);
+        Player.Press("EventButtonUtility@" + n, "clickedButton");
+        Player.Wait(0.2f);
+    }
+
+    static void Submit()
+    {
+        Player.Press("InGameScript", "onClickSendToClient");
+        Player.Wait(0.2f);
+    }
+
+    static bool Shown(string name) { return GameObject.Find(name) != null; }
+
+    // Puts an item on as its thumbnail does, in the event's theme.
+    static void Wear(string label)
+    {
+        var t = new Table(label) { category = InGameScript.instance.eventCategory, lockState = "unlocked" };
+        t.setPaths();
+        InGameScript.instance.takeActionFromThumbnail(t);
+    }
+
+    static void Back()
+    {
+        Input.PressKey(KeyCode.Escape);
+        Player.Wait(0.1f);
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void TheIntroGoesToTheMainMenuOnATapOrByItself(bool tap)
+    {
+        FillProgressBar.SessionCounter = 0;
+        Start(2.2f);
+        Assert.Equal("Intro", ActiveScene);
+        if (tap) Player.Press("IntroScript", "onTapped");
+        else Player.Wait(2.5f);
+        Assert.Equal("MainMenu", ActiveScene);
+    }
+
+    [Fact]
+    public void TheBackKeyOnTheIntroOpensTheExitPopup()
+    {
+        Start(2.2f);
+        Back();
+        Assert.True(Shown("exitPanel"));
+        Player.Press("IntroScript", "noExit");
+        Assert.False(Shown("exitPanel"));
+        Player.Press("IntroScript", "yesExit");
+        Assert.True(Application.IsQuitting);
+    }
+
+    [Fact]
+    public void StyleDiaryListsTheFirstFiveLevels()
+    {
+        ToMainMenu();
+        Player.Press("MainMenuScript", "onClickStyleDiary");
+        Assert.Equal("OfflineEventsLists", ActiveScene);
+        Assert.NotNull(Player.Find("EventButtonUtility@4"));
+        Assert.Null(Player.Find("EventButtonUtility@5"));
+        Player.Press("HandleOfflinePage", "showEvents", "1");
+        Assert.NotNull(Player.Find("EventButtonUtility@5"));
+    }
+
+    [Theory]
+    [InlineData("onClickOnlineEvents", 2500, "notEnoughCoin")]
+    [InlineData("onClickOnlineEvents", 10000, "unlockStyleEvent")]
+    [InlineData("onClickVote", 2500, "unlockVote")]
+    [InlineData("onClickVote", 499, "notEnoughCoin")]
+    [InlineData("onClickWin", 0, "unlockWinner")]
+    public void ALockedModeAsksToUnlockWhenTheCoinsAreEnough(string mode, int coins, string panel)
+    {
+        ToMainMenu();
+        RALVENIXGameConstants.coinBalance = coins;
+        Player.Press("MainMenuScript", mode);
+        Assert.True(Shown(panel));
+        Assert.Equal("MainMenu", ActiveScene);
+    }
+
+    [Theory]
+    [InlineData("onClickVote", "onClickUnlockVote", 2500, 2000)]
+    [InlineData("onClickOnlineEvents", "onClickUnlockStyleEvent", 10000, 0)]
+    public void UnlockingAModeTakesItsPrice(string mode, string unlock, int coins, int left)
+    {
+        ToMainMenu();
+        RALVENIXGameConstants.coinBalance = coins;
+        Player.Press("MainMenuScript", mode);
+        Player.Press("PopUp", unlock);
+        Assert.Equal(left, RALVENIXGameConstants.coinBalance);
+        Assert.True(mode == "onClickVote" ? RALVENIXGameConstants.votingUnlocked : RALVENIXGameConstants.multiPlayerUnlocked);
+    }
+
+    [Fact]
+    public void ALevelOpensTheDressUpOfItsEvent()
+    {
+        ToLevel(2);
+        Assert.Equal("Ingame", ActiveScene);
+        Assert.Equal(2, GameDatas.instance.SinglePlayerEventID);
+        Assert.Equal("Events", InGameScript.instance.eventCategory);
+        Assert.Equal(Category.Dress, GameDatas.instance.sideCanvasSelected.getMe());
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void TheLastPlayedLevelGetsTheSameHotAndPerfectItemsAsItsButton(bool byButton)
+    {
+        ToMainMenu();
+        Player.Press("MainMenuScript", "onClickStyleDiary");
+        if (byButton) Player.Press("EventButtonUtility@2", "clickedButton");
+        else Player.Press("OfflineEventsListsManager", "openLastPlayedLevel");
+        Assert.Equal(new[] { "dress_9", "shoes_9" }, GameDatas.instance.recommended);
+        Assert.Equal(new[] { "dress_3" }, GameDatas.instance.mustHave);
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void OfflineOnlyTheFirstThreeLevelsPlay(bool online)
+    {
+        ToMainMenu();
+        if (!online) Application.internetReachability = NetworkReachability.NotReachable;
+        Player.Press("MainMenuScript", "onClickStyleDiary");
+        Player.Press("EventButtonUtility@2", "clickedButton");
+        Assert.Equal("Ingame", ActiveScene);
+        Submit();
+        Player.Press("ScoreHandlerScript", "onClickNext");
+        Assert.Equal(online ? "Ingame" : "ScoreScene", ActiveScene);
+        Assert.Equal(!online, Shown("gracePlayPanel"));
+    }
+
+    [Fact]
+    public void TheTabsSwitchAndAThumbnailPutsItsItemOn()
+    {
+        ToLevel(0);
+        Player.Press("CanvasOptions@1", "clickedButton");
+        Assert.Equal(Category.Shoes, GameDatas.instance.sideCanvasSelected.getMe());
+        Assert.Equal(SubCategory.Shop, GameDatas.instance.lowerCanvasSelected.getMe());
+        Player.Press("CanvasCategory@1", "clickedButton");
+        Assert.Equal(SubCategory.Formal, GameDatas.instance.lowerCanvasSelected.getMe());
+        Player.Press("Button@0", "onClick");
+        Assert.NotEqual(-1, InGameScript.instance.myEvent.getDressIndex(Category.Shoes));
+    }
+
+    [Fact]
+    public void PreviewAndRestyleGoBackToDressing()
+    {
+        ToLevel(0);
+        Player.Press("InGameScript", "onClickPreviewButton");
+        Assert.False(Shown("Ingame_UIPanel"));
+        Player.Press("InGameScript", "onClickRestyle");
+        Assert.True(Shown("Ingame_UIPanel"));
+        Assert.False(Shown("LowerPanel"));
+    }
+
+    [Fact]
+    public void ClearAccessoryTakesItOff()
+    {
+        ToLevel(2);
+        Player.Press("CanvasOptions@3", "clickedButton");
+        Assert.Equal(Category.Accessory, GameDatas.instance.sideCanvasSelected.getMe());
+        Player.Press("Button@0", "onClick");
+        Assert.True(InGameScript.instance.ButtonClear.gameObject.activeSelf);
+        Player.Press("InGameScript", "ClearAccessory");
+        Assert.Equal(-1, InGameScript.instance.myEvent.getDressIndex(Category.Accessory));
+        Assert.False(InGameScript.instance.ButtonClear.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void BuyingALockedItemTakesItsPriceAndItStaysOwnedAfterARestart()
+    {
+        ToLevel(0);
+        Player.Press("Button@300", "onClick");
+        Assert.True(Shown("LockedPanel"));
+        Player.Press("InGameScript", "unlockSpecificItem");
+        Assert.Equal(2200, RALVENIXGameConstants.coinBalance);
+        Assert.False(Shown("LockedPanel"));
+
+        Runtime.Reset();
+        Application.DataRoot = Application.DataRoot;
+        Start(2.2f);
+        Assert.Equal("unlocked", GameDatas.instance.dresses.First(d => d.scoreMap == "dress_1").lockState);
+        Assert.True(UserPrefs.isItemUnlockedByCoin("dress_1"));
+        Assert.Equal(2200, RALVENIXGameConstants.coinBalance);
+    }
+
+    [Fact]
+    public void WithTooFewCoinsALockedItemPlaysTheRewardedVideoAndIsNotBought()
+    {
+        ToLevel(0);
+        RALVENIXGameConstants.coinBalance = 100;
+        Player.Press("Button@300", "onClick");
+        Assert.False(Shown("LockedPanel"));
+        Assert.Equal(1100, RALVENIXGameConstants.coinBalance);
+        Assert.Equal("locked", GameDatas.instance.dresses.First(d => d.scoreMap == "dress_1").lockState);
+    }
+
+    [Theory]
+    [InlineData("dress_1")]
+    [InlineData("swim_1")]
+    public void AnItemBoughtEarlierIsOwnedWhenTheDatabaseIsRebuilt(string item)
+    {
+        Start(2.2f);
+        Runtime.Reset();
+        System.IO.File.Delete(Application.persistentDataPath + "/starFD.db");
+        Prime31.P31Prefs.setBool(item, true);
+        Start(2.2f);
+        var rows = item.StartsWith("swim") ? GameDatas.instance.beachwears.Cast<ItemTable>() : GameDatas.instance.dresses;
+        Assert.Equal("unlocked", rows.First(r => r.scoreMap == item).lockState);
+    }
+
+    [Fact]
+    public void SendingTheLookScoresItAndTheEndScreenPaysCoins()
+    {
+        ToLevel(0);
+        GameObject.Find("tagRecomnded").transform.parent.GetComponent<Button>().onClick.Invoke();
+        Player.Press("CanvasOptions@1", "clickedButton");
+        GameObject.Find("tagRecomnded").transform.parent.GetComponent<Button>().onClick.Invoke();
+        Submit();
+        Assert.Equal("ScoreScene", ActiveScene);
+        Assert.Equal(58f, GameDatas.instance.myCurrentScore);
+        Assert.Equal(2800, RALVENIXGameConstants.coinBalance);
+        Assert.Equal(6f, new EventInfo(EventCategory.StyleDiary, 0).score);
+    }
+
+    // Formal (level 0): dress 45, shoes 20, bag 15, jewellery 20 points; item 1 is the best tier, item 7 the next (90%).
+    [Theory]
+    [InlineData("", 0, 0)]
+    [InlineData("DRES_007", 40, 200)]
+    [InlineData("DRES_007,SHOE_007", 58, 300)]
+    [InlineData("DRES_001,SHOE_001,BAGS_001,JWLS_001", 100, 500)]
+    public void TheScoreAddsTheItemsTiersAndPaysFiftyCoinsATenth(string look, float score, int coins)
+    {
+        ToLevel(0);
+        foreach (string label in look.Split(',', System.StringSplitOptions.RemoveEmptyEntries)) Wear(label);
+        Player.Wait(0.1f);
+        Submit();
+        Assert.Equal(score, GameDatas.instance.myCurrentScore);
+        Assert.Equal(2500 + coins, RALVENIXGameConstants.coinBalance);
+    }
+
+    [Theory]
+    [InlineData("onClickReplay", "Ingame", 0)]
+    [InlineData("onClickNext", "Ingame", 1)]
+    [InlineData("onClickHome", "MainMenu", 0)]
+    public void TheEndScreenReplaysGoesOnOrGoesHome(string button, string scene, int level)
+    {
+        ToLevel(0);
+        Submit();
+        Player.Press("ScoreHandlerScript", button);
+        Player.Wait(0.1f);
+        Assert.Equal(scene, ActiveScene);
+        Assert.Equal(level, GameDatas.instance.contestId);
+    }
+
+    [Fact]
+    public void TheFifthLevelPlayedPaysTheLevelBonus()
+    {
+        PlayerPrefs.SetInt("LevelBonusCoin", 100);
+        ToLevel(2);
+        Submit();
+        Player.Press("ScoreHandlerScript", "onClickNext");
+        Submit();
+        Player.Press("ScoreHandlerScript", "onClickNext");
+        Submit();
+        Assert.True(Shown("levelBonus"));
+        int coins = RALVENIXGameConstants.coinBalance;
+        Player.Press("PopUp", "getBonus");
+        Assert.Equal(coins + 100, RALVENIXGameConstants.coinBalance);
+        Assert.Equal(150, RALVENIXGameConstants.LevelBonus);
+        Assert.False(Shown("levelBonus"));
+    }
+
+    [Fact]
+    public void TheBackKeyLeadsFromTheDressUpToTheIntro()
+    {
+        ToLevel(0);
+        Back();
+        Assert.False(Shown("TipPanel"));
+        Back();
+        Assert.Equal("OfflineEventsLists", ActiveScene);
+        Back();
+        Assert.Equal("MainMenu", ActiveScene);
+        Back();
+        Assert.Equal("Intro", ActiveScene);
+    }
+
+    [Fact]
+    public void OfflineTheFeedbackOpensTheNoInternetAlert()
+    {
+        ToMainMenu();
+        Application.internetReachability = NetworkReachability.NotReachable;
+        Player.Press("MainMenuScript", "openFeedBack");
+        Player.Press("PopUp", "feedbacSubmitClick");
+        Assert.True(Shown("NoInternetPanel"));
+        Player.Press("NoInternetAlert", "onOkCLick");
+        Assert.False(Shown("NoInternetPanel"));
+        Assert.True(Shown("feedBack"));
+    }
+}
