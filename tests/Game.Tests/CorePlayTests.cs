@@ -1,18 +1,22 @@
 using System.Linq;
 using MyGame;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // Issue 10: from the start to the main menu, the Style Diary, dressing up and buying an item with coins.
 public class CorePlayTests : GameTest
 {
-    // The game's web requests go to the stand-in server, none leaves the machine.
-    public CorePlayTests() { StartServer(); }
+    // The game's web requests go to the stand-in server, none leaves the machine; each test downloads the tuning
+    // values again, as a fresh start of the game does.
+    public CorePlayTests()
+    {
+        StartServer();
+        RALVENIXGameConstants.isCoinageDataLoaded = false;
+        FillProgressBar.SessionCounter = 0;
+    }
 
     static void ToMainMenu()
     {
-        FillProgressBar.SessionCounter = 0;
         Start(2.2f);
         Player.Press("IntroScript", "onTapped");
         Player.Wait(0.1f);
@@ -36,6 +40,13 @@ public class CorePlayTests : GameTest
 
     static bool Shown(string name) { return GameObject.Find(name) != null; }
 
+    // The coins a level pays for each tenth of the score (tuning value; 0 or less counts as 50).
+    static int CoinMultiplier(int level)
+    {
+        int multiplier = GameDatas.instance.coinMultiplier[(level + 1).ToString()]["coin_multiplier_per_level"].AsInt;
+        return multiplier > 0 ? multiplier : 50;
+    }
+
     // Puts an item on as its thumbnail does, in the event's theme.
     static void Wear(string label)
     {
@@ -55,7 +66,6 @@ public class CorePlayTests : GameTest
     [InlineData(false)]
     public void TheIntroGoesToTheMainMenuOnATapOrByItself(bool tap)
     {
-        FillProgressBar.SessionCounter = 0;
         Start(2.2f);
         Assert.Equal("Intro", ActiveScene);
         if (tap) Player.Press("IntroScript", "onTapped");
@@ -134,8 +144,9 @@ public class CorePlayTests : GameTest
         Player.Press("MainMenuScript", "onClickStyleDiary");
         if (byButton) Player.Press("EventButtonUtility@2", "clickedButton");
         else Player.Press("OfflineEventsListsManager", "openLastPlayedLevel");
-        Assert.Equal(new[] { "dress_9", "shoes_9" }, GameDatas.instance.recommended);
-        Assert.Equal(new[] { "dress_3" }, GameDatas.instance.mustHave);
+        SimpleJSON.JSONNode tags = GameDatas.instance.offlineOutFitCategory["3"];
+        Assert.Equal(((string)tags["Hot"]).Split(','), GameDatas.instance.recommended);
+        Assert.Equal(((string)tags["Perfect"]).Split(','), GameDatas.instance.mustHave);
     }
 
     [Theory]
@@ -195,10 +206,11 @@ public class CorePlayTests : GameTest
     public void BuyingALockedItemTakesItsPriceAndItStaysOwnedAfterARestart()
     {
         ToLevel(0);
-        Player.Press("Button@300", "onClick");
+        int price = GameDatas.instance.itemCoinage["dress_1"]["coins"].AsInt, coins = RALVENIXGameConstants.coinBalance;
+        Player.Press("Button@" + price, "onClick");
         Assert.True(Shown("LockedPanel"));
         Player.Press("InGameScript", "unlockSpecificItem");
-        Assert.Equal(2200, RALVENIXGameConstants.coinBalance);
+        Assert.Equal(coins - price, RALVENIXGameConstants.coinBalance);
         Assert.False(Shown("LockedPanel"));
 
         Runtime.Reset();
@@ -206,7 +218,7 @@ public class CorePlayTests : GameTest
         Start(2.2f);
         Assert.Equal("unlocked", GameDatas.instance.dresses.First(d => d.scoreMap == "dress_1").lockState);
         Assert.True(UserPrefs.isItemUnlockedByCoin("dress_1"));
-        Assert.Equal(2200, RALVENIXGameConstants.coinBalance);
+        Assert.Equal(coins - price, RALVENIXGameConstants.coinBalance);
     }
 
     [Fact]
@@ -214,7 +226,7 @@ public class CorePlayTests : GameTest
     {
         ToLevel(0);
         RALVENIXGameConstants.coinBalance = 100;
-        Player.Press("Button@300", "onClick");
+        Player.Press("Button@" + GameDatas.instance.itemCoinage["dress_1"]["coins"].AsInt, "onClick");
         Assert.False(Shown("LockedPanel"));
         Assert.Equal(1100, RALVENIXGameConstants.coinBalance);
         Assert.Equal("locked", GameDatas.instance.dresses.First(d => d.scoreMap == "dress_1").lockState);
@@ -234,34 +246,36 @@ public class CorePlayTests : GameTest
         Assert.Equal("unlocked", rows.First(r => r.scoreMap == item).lockState);
     }
 
+    // Every dress of the Formal shop scores for level 0.
     [Fact]
     public void SendingTheLookScoresItAndTheEndScreenPaysCoins()
     {
         ToLevel(0);
-        GameObject.Find("tagRecomnded").transform.parent.GetComponent<Button>().onClick.Invoke();
-        Player.Press("CanvasOptions@1", "clickedButton");
-        GameObject.Find("tagRecomnded").transform.parent.GetComponent<Button>().onClick.Invoke();
+        int coins = RALVENIXGameConstants.coinBalance;
+        Player.Press("Button@0", "onClick");
         Submit();
         Assert.Equal("ScoreScene", ActiveScene);
-        Assert.Equal(58f, GameDatas.instance.myCurrentScore);
-        Assert.Equal(2800, RALVENIXGameConstants.coinBalance);
-        Assert.Equal(6f, new EventInfo(EventCategory.StyleDiary, 0).score);
+        int tenths = Mathf.CeilToInt(GameDatas.instance.myCurrentScore / 10);
+        Assert.True(tenths > 0);
+        Assert.Equal(coins + tenths * CoinMultiplier(0), RALVENIXGameConstants.coinBalance);
+        Assert.Equal(tenths, new EventInfo(EventCategory.StyleDiary, 0).score);
     }
 
-    // Formal (level 0): dress 45, shoes 20, bag 15, jewellery 20 points; item 1 is the best tier, item 7 the next (90%).
+    // Formal (level 0): dress 45, shoes 20, bag 15, jewellery 20 points; item 1 is the best tier, item 7 the next (90%);
+    // the end screen pays the level's coin multiplier for each tenth of the score, rounded up.
     [Theory]
     [InlineData("", 0, 0)]
-    [InlineData("DRES_007", 40, 200)]
-    [InlineData("DRES_007,SHOE_007", 58, 300)]
-    [InlineData("DRES_001,SHOE_001,BAGS_001,JWLS_001", 100, 500)]
-    public void TheScoreAddsTheItemsTiersAndPaysFiftyCoinsATenth(string look, float score, int coins)
+    [InlineData("DRES_007", 40, 4)]
+    [InlineData("DRES_007,SHOE_007", 58, 6)]
+    [InlineData("DRES_001,SHOE_001,BAGS_001,JWLS_001", 100, 10)]
+    public void TheScoreAddsTheItemsTiersAndPaysCoinsForEachTenth(string look, float score, int tenths)
     {
         ToLevel(0);
+        int before = RALVENIXGameConstants.coinBalance;
         foreach (string label in look.Split(',', System.StringSplitOptions.RemoveEmptyEntries)) Wear(label);
-        Player.Wait(0.1f);
         Submit();
         Assert.Equal(score, GameDatas.instance.myCurrentScore);
-        Assert.Equal(2500 + coins, RALVENIXGameConstants.coinBalance);
+        Assert.Equal(before + tenths * CoinMultiplier(0), RALVENIXGameConstants.coinBalance);
     }
 
     [Theory]
