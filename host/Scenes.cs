@@ -49,10 +49,8 @@ public static partial class SceneTable
 
     static void Intro()
     {
-        GameObject intro = Root("Intro", typeof(IntroScript), typeof(FillProgressBar), typeof(LoadingAssetsTextDisplay), typeof(iOSIntroScreenManager));
-        Hidden(intro.GetComponent<IntroScript>(), "exitPanel");
+        Root("Intro", typeof(IntroScript), typeof(FillProgressBar), typeof(LoadingAssetsTextDisplay), typeof(iOSIntroScreenManager));
         arrayLengths["iOSIntroScreenManager.introSprites"] = 1;
-        arrayLengths["iOSIntroScreenManager.ratio2IntroSprites"] = 1;
         arrayLengths["iOSIntroScreenManager.tabletSprite"] = 1;
     }
 
@@ -63,7 +61,7 @@ public static partial class SceneTable
         menu.onlineEventXML = Res("OnlineEvents");
         menu.privacyPolicy = Child<PrivacyPolicyScript>(menu);
         menu.modeSceneImageHandler = Child<ModeSceneImageHandler>(menu);
-        Hidden(menu, "permissionPopup", "oopsPanel");
+        Hidden(menu, "permissionPopup");
         arrayLengths["ModeSceneImageHandler.singlePlayerImage"] = 2;
         arrayLengths["ModeSceneImageHandler.MultiplayerImage"] = 2;
         GameObject reward = Child(menu.gameObject, "RewardButton", typeof(Image), typeof(Button), typeof(RewardButton));
@@ -75,7 +73,7 @@ public static partial class SceneTable
         OfflineEventsListsManager list = Root<OfflineEventsListsManager>("StyleDiary");
         list.scroll = Child<ScrollerClass>(list);
         Child<HandleOfflinePage>(list);
-        Hidden(list, "loadingPopup", "oopsPanel");
+        Hidden(list, "loadingPopup", "oopsPanel:OopsPanel");
         list.offlineLevelPrefab = Prefab("EventButton", typeof(Button), typeof(EventButtonUtility));
         EventButtonUtility button = list.offlineLevelPrefab.GetComponent<EventButtonUtility>();
         button.txtEvent = Localized(button, "txtEvent");
@@ -104,18 +102,14 @@ public static partial class SceneTable
         game.timeKeep = Child<TimeKeeper>(game);
         game.ingameCoinStore = Child<IngameCoinStore>(game);
         game.togglePreviewLockPopup = Child<TogglePreviewLockedPopup>(game);
-        game.togglePreviewLockPopup.gameObject.SetActive(false);
         Child<ScoreCalculator>(game);
         Child<ResourceLoader>(game);
         game.uiPanel = Child(game.gameObject, "Ingame_UIPanel");
         Child(Child(game.gameObject, "LowerDesignPanel"), "Shiftable_Container");
         game.inGameTipPanel = Child(game.gameObject, "TipPanel");
         Child(game.inGameTipPanel, "Brief", typeof(Animator));
-        game.inGameTipPanel.SetActive(false);
-        game.cameraEffect = Child(game.gameObject, "cameraEffect", typeof(Animator));
         Hidden(game, "lockedPopUpPanel:LockedPanel", "lockedPopUpShoePanel:LockedPanelShoes", "otherCategoryPanel:otherCategoryaPanel",
-            "previewPanel", "finishStylingPopUp:FinishStylingPanel", "sharePanel:SharePanel", "perfectSnapPanel:PerfectSnapPanel", "multiColorPanel",
-            "timeRestylePanel:TimerRestyleAlert", "PurchaseCoinPopup:TimeNoCoinPopup", "permissionPopup:Permission_Write_Poup");
+            "previewPanel", "timeRestylePanel:TimerRestyleAlert");
         foreach (string text in new[] { "txtEventName", "txtDetails", "eventNameDisplayOnPreviewScreenOffline", "txtEventNameOnline", "txtDetailsOnline", "noItem" })
             typeof(InGameScript).GetField(text).SetValue(game, Localized(game, text));
         game.sideButtonPrefab = Prefab("SideButton", typeof(Button), typeof(CanvasOptions));
@@ -123,7 +117,7 @@ public static partial class SceneTable
         game.lowerTabPrefab.GetComponent<CanvasCategory>().myText = Localized(game.lowerTabPrefab.transform, "myText");
         game.lowerContentPanel = Prefab("ThumbPanel", typeof(GridLayoutGroup));
         game.lowerThumbPrefab = Prefab("Thumbnail", typeof(Button), typeof(ThumbnailScript));
-        Hidden(game.lowerThumbPrefab.GetComponent<ThumbnailScript>(), "tagHot", "tagRecomnded", "tagMusthave", "coinImg");
+        Hidden(game.lowerThumbPrefab.GetComponent<ThumbnailScript>(), "tagRecomnded", "tagMusthave");
         Child(game.previewPanel, "LowerPanel");
     }
 
@@ -156,8 +150,7 @@ public static partial class SceneTable
     static void PopUp()
     {
         PopUp popUp = Root<PopUp>();
-        Hidden(popUp, "noInternetPanel", "needNetwork", "gracePlayPanel", "NoContestPanel", "unlockStyleEvent", "unlockVote",
-            "unlockWinner", "notEnoughCoin", "feedBack", "levelBonus", "firebasePromotion", "newContentAlert", "NotEnoughSpace");
+        Hidden(popUp, "gracePlayPanel", "unlockStyleEvent", "unlockVote", "unlockWinner", "notEnoughCoin", "feedBack", "levelBonus");
     }
 
     static void Profile()
