@@ -73,21 +73,28 @@ public static partial class SceneTable
 
     static void MainMenu()
     {
-        MainMenuScript menu = Root<MainMenuScript>();
+        MainMenuScript menu = Root<MainMenuScript>("MainMenu");
         menu.offlineEventXML = Res("OfflineEvents");
         menu.onlineEventXML = Res("OnlineEvents");
         menu.privacyPolicy = Child<PrivacyPolicyScript>(menu);
         menu.modeSceneImageHandler = Child<ModeSceneImageHandler>(menu);
+        Hidden(menu, "permissionPopup");
         arrayLengths["ModeSceneImageHandler.singlePlayerImage"] = 2;
         arrayLengths["ModeSceneImageHandler.MultiplayerImage"] = 2;
-        Child<RewardButton>(menu);
-        Child<HandleOfflinePage>(menu);
+        GameObject reward = Child(menu.gameObject, "RewardButton", typeof(Image), typeof(Button), typeof(RewardButton));
+        reward.GetComponent<Button>().image = reward.GetComponent<Image>();
     }
 
     static void OfflineEventsLists()
     {
-        OfflineEventsListsManager list = Root<OfflineEventsListsManager>();
+        OfflineEventsListsManager list = Root<OfflineEventsListsManager>("StyleDiary");
         list.scroll = Child<ScrollerClass>(list);
+        Child<HandleOfflinePage>(list);
+        Hidden(list, "loadingPopup", "oopsPanel:OopsPanel");
+        list.offlineLevelPrefab = Prefab("EventButton", typeof(Button), typeof(EventButtonUtility));
+        EventButtonUtility button = list.offlineLevelPrefab.GetComponent<EventButtonUtility>();
+        button.txtEvent = Localized(button, "txtEvent");
+        button.txtDescription = Localized(button, "txtDescription");
     }
 
     static void Loading()
@@ -124,6 +131,21 @@ public static partial class SceneTable
         game.togglePreviewLockPopup = Child<TogglePreviewLockedPopup>(game);
         Child<ScoreCalculator>(game);
         Child<ResourceLoader>(game);
+        game.uiPanel = Child(game.gameObject, "Ingame_UIPanel");
+        Child(Child(game.gameObject, "LowerDesignPanel"), "Shiftable_Container");
+        game.inGameTipPanel = Child(game.gameObject, "TipPanel");
+        Child(game.inGameTipPanel, "Brief", typeof(Animator));
+        Hidden(game, "lockedPopUpPanel:LockedPanel", "lockedPopUpShoePanel:LockedPanelShoes", "otherCategoryPanel:otherCategoryaPanel",
+            "previewPanel", "timeRestylePanel:TimerRestyleAlert");
+        foreach (string text in new[] { "txtEventName", "txtDetails", "eventNameDisplayOnPreviewScreenOffline", "txtEventNameOnline", "txtDetailsOnline", "noItem" })
+            typeof(InGameScript).GetField(text).SetValue(game, Localized(game, text));
+        game.sideButtonPrefab = Prefab("SideButton", typeof(Button), typeof(CanvasOptions));
+        game.lowerTabPrefab = Prefab("LowerTab", typeof(Button), typeof(CanvasCategory));
+        game.lowerTabPrefab.GetComponent<CanvasCategory>().myText = Localized(game.lowerTabPrefab.transform, "myText");
+        game.lowerContentPanel = Prefab("ThumbPanel", typeof(GridLayoutGroup));
+        game.lowerThumbPrefab = Prefab("Thumbnail", typeof(Button), typeof(ThumbnailScript));
+        Hidden(game.lowerThumbPrefab.GetComponent<ThumbnailScript>(), "tagRecomnded", "tagMusthave");
+        Child(game.previewPanel, "LowerPanel");
     }
 
     static void CompareScreen()
@@ -136,16 +158,13 @@ public static partial class SceneTable
         ScoreHandlerScript score = Root<ScoreHandlerScript>();
         Child<AlsoPlayManager>(score);
         Child<EndScreenOffer>(score);
+        Child(score.gameObject, "ResultPanel");
         // Read by Start before the level's coins are counted.
-        score.scoreLine = Child(score.gameObject, "scoreLine", typeof(Text), typeof(TextLocalize)).GetComponent<Text>();
+        score.scoreLine = Localized(score, "scoreLine");
         score.coinAnim = Child(score.gameObject, "coinAnim", typeof(ParticleSystem));
-        score.appRater = Child(score.gameObject, "AppRateBox");
-        score.appRater.SetActive(false);
+        Hidden(score, "loadingPopup", "profileTutorial:ProfileTutorial", "bestScorePanel:BestScorePanel", "appRater:AppRateBox");
         // The daily reward blips stay hidden until the date check shows them.
-        score.dailyRewardBlip = Child(score.gameObject, "dailyRewardBlip");
-        score.dailyRewardBlip2 = Child(score.gameObject, "dailyRewardBlip2");
-        score.dailyRewardBlip.SetActive(false);
-        score.dailyRewardBlip2.SetActive(false);
+        Hidden(score, "dailyRewardBlip", "dailyRewardBlip2");
         // The gift box button of the end screen (it logs "End Screen Reward Shown").
         GameObject gift = Child(score.gameObject, "RewardButton", typeof(Image), typeof(Button), typeof(RewardButton));
         gift.GetComponent<Button>().image = gift.GetComponent<Image>();
@@ -174,6 +193,7 @@ public static partial class SceneTable
     static void PopUp()
     {
         PopUp popup = Root<PopUp>();
+        Hidden(popup, "gracePlayPanel", "unlockStyleEvent", "unlockVote", "unlockWinner", "notEnoughCoin", "levelBonus");
         // The feedback panel, hidden until activatePanel opens it; it also carries the Feedback form script.
         popup.feedBack = Child(popup.gameObject, "feedBack");
         popup.feedBack.SetActive(false);
@@ -285,7 +305,7 @@ public static partial class SceneTable
 
     static void NoInternet()
     {
-        Root<NoInternetAlert>();
+        Root<NoInternetAlert>("NoInternetPanel");
     }
 
     static void AppRater()

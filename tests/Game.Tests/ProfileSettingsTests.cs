@@ -60,7 +60,8 @@ public class ProfileSettingsTests : GameTest
         Player.Wait(0.1f);
         Assert.True(Loaded("Profile"));
         Assert.False(Loaded("Loading"));
-        Assert.Equal("1", ProfilePage.instance.levelsPlayed.text);
+        // The level list marks the default-unlocked levels before the last one as played; then the one played.
+        Assert.Equal("3", ProfilePage.instance.levelsPlayed.text);
         Player.Press("ProfilePage", "openStyleEvent");
         Player.Wait(0.6f);
         Assert.True(ProfilePage.instance.styleEventLooksPanel.activeSelf);
@@ -73,14 +74,14 @@ public class ProfileSettingsTests : GameTest
 
         Player.Press("CreationScript", "openFullScreenView");
         Assert.True(ProfilePage.instance.sharePanel.activeSelf);
-        Assert.Equal(0, ProfilePage.instance.singlePlayerLevelToReplay);
+        Assert.Equal(2, ProfilePage.instance.singlePlayerLevelToReplay);
         Player.Press("ProfilePage", "MoreDesigns");
         Assert.True(Loaded("MoreDesigns"));
 
         Player.Press("ProfilePage", "ReplayStyleDiary");
         Player.Wait(0.1f);
         Assert.Equal("Ingame", ActiveScene);
-        Assert.Equal(new[] { 0 }, GameDatas.instance.replayedLevelIndex);
+        Assert.Equal(new[] { 2 }, GameDatas.instance.replayedLevelIndex);
     }
 
     [Fact]
