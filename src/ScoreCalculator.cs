@@ -509,7 +509,7 @@ public class ScoreCalculator : MonoBehaviour
                 else
                 {
 
-                    // OfflineScoring.ScoreArray has the same [event][category][tier] layout as the
+                    // OffScore.ScoreArray has the same [event][category][tier] layout as the
                     // online table, with tier 9 the highest.
                     foreach (int Single_category_itemIndex in OffScore.instance.ScoreArray[GameDatas.instance.SinglePlayerEventID][i][9])
                     {
