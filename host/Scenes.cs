@@ -74,6 +74,8 @@ public static partial class SceneTable
     static void MainMenu()
     {
         MainMenuScript menu = Root<MainMenuScript>("MainMenu");
+        // Lays out the won-contests list of the PopUp scene opened over the menu.
+        Root<ScrollerClass>();
         menu.offlineEventXML = Res("OfflineEvents");
         menu.onlineEventXML = Res("OnlineEvents");
         menu.privacyPolicy = Child<PrivacyPolicyScript>(menu);
@@ -115,11 +117,20 @@ public static partial class SceneTable
         // The vote (screen 2) and winners (screen 3) lists: one button a VotingDetails.txt / WinnerDetails.txt event.
         list.voteButtonPrefab = Prefab("VoteButton", typeof(Button), typeof(VoteButtonUtility));
         list.winnerButtonPrefab = Prefab("WinnerButton", typeof(Button), typeof(WinnerButtonUtility));
+        // The Style Event list (screen 1): a pool of event buttons the scroller fills in list order.
+        list.styleButtonPrefab = Prefab("StyleButton", typeof(Button), typeof(StyleEventUtility));
+        StyleEventUtility button = list.styleButtonPrefab.GetComponent<StyleEventUtility>();
+        button.txtEvent = Localized(button, "txtEvent");
+        button.txtDescription = Localized(button, "txtDescription");
     }
 
     static void OpponentSearch()
     {
-        Root<SearchOpponent>();
+        SearchOpponent search = Root<SearchOpponent>();
+        search.eventName = Localized(search, "eventName");
+        search.eventDescription = Localized(search, "eventDescription");
+        Hidden(search, "loadingPopup");
+        arrayLengths["SearchOpponent.botUserImagePool"] = 5;
     }
 
     static void Ingame()
@@ -146,6 +157,14 @@ public static partial class SceneTable
         game.lowerThumbPrefab = Prefab("Thumbnail", typeof(Button), typeof(ThumbnailScript));
         Hidden(game.lowerThumbPrefab.GetComponent<ThumbnailScript>(), "tagRecomnded", "tagMusthave");
         Child(game.previewPanel, "LowerPanel");
+        // The contest timer: its popups stay hidden until time runs out or the player leaves; the
+        // back key finds the leave popup by name.
+        TimeKeeper timer = game.timeKeep;
+        Hidden(timer, "timeOutPopup", "leavePopup:LeaveGamePopup", "purchaseSuccessPopup", "blinkTimer");
+        Hidden(game, "PurchaseCoinPopup:TimeNoCoinPopup");
+        timer.submitButton = Child(timer.gameObject, "submitButton", typeof(Image), typeof(Button));
+        timer.submitButton.GetComponent<Button>().image = timer.submitButton.GetComponent<Image>();
+        arrayLengths["TimeKeeper.clockTickSprites"] = 4;
     }
 
     static void CompareScreen()
@@ -202,6 +221,9 @@ public static partial class SceneTable
         form.submitButton = popup.submitButton = Child(popup.feedBack, "submitButton", typeof(Button), typeof(Image)).GetComponent<Button>();
         form.gender = popup.gender = Choice(popup.feedBack, "gender");
         form.age = popup.age = Choice(popup.feedBack, "age");
+        // The won-contests list (activePanel "winnersList"): one row a WonEvents.txt event.
+        Hidden(popup, "winnerList");
+        popup.resultPrefab = Prefab("ResultRow", typeof(Button), typeof(ResultButtonUtility));
     }
 
     // A dropdown whose first child is its label.
@@ -296,6 +318,12 @@ public static partial class SceneTable
         AssetPurchase purchase = Root<AssetPurchase>();
         purchase.ingameCoinStore = Child<IngameCoinStore>(purchase);
         purchase.ingameCoinStore.coinPackPrefab = Prefab("CoinPack", typeof(CoinPackHandler));
+        Hidden(purchase, "enoughCoinPopup", "freeItemTag");
+        // One tile an item of the look; its price shows on the tile, its "selection" child marks the tapped one.
+        BuyBotLook tile = Prefab("LockedItem", typeof(Image), typeof(Button), typeof(BuyBotLook)).GetComponent<BuyBotLook>();
+        tile.coins = Child<Text>(tile, "coins");
+        Hidden(tile, "selectionPatch:selection");
+        purchase.lockedItemPrefab = tile.gameObject;
     }
 
     static void Store()

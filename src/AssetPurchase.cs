@@ -366,7 +366,7 @@ public class AssetPurchase : MonoBehaviour
                     }
                 }
                 break;
-            case "pant":
+            case "bottoms":
                 foreach (PantTable temp in GameDatas.instance.pants)
                 {
                     if (temp.scoreMap.Equals(GameDatas.currentItem))
@@ -388,7 +388,7 @@ public class AssetPurchase : MonoBehaviour
                     }
                 }
                 break;
-            case "jewellery":
+            case "jewelry":
                 foreach (JewelleryTable temp in GameDatas.instance.jewelleries)
                 {
                     if (temp.scoreMap.Equals(GameDatas.currentItem))
@@ -421,7 +421,7 @@ public class AssetPurchase : MonoBehaviour
                     }
                 }
                 break;
-            case "beach":
+            case "swim":
                 foreach (BeachTable temp in GameDatas.instance.beachwears)
                 {
                     if (temp.scoreMap.Equals(GameDatas.currentItem))

@@ -1192,7 +1192,7 @@ public class ScoreHandlerScript : MonoBehaviour
 	{
 		if (GameDatas.instance.onlineContest) 
 		{
-			makeOnlineXml ();
+			processTheXml ();
 			GAHelper.LogEvent ("SE Start - Event " + (int.Parse (GameDatas.instance.EventCount) + 1), "Tap");
 			GAHelper.LogFireBaseEvent ("select_se_level", "position", int.Parse (GameDatas.instance.EventCount) + 1, false);
 			GAHelper.LogFireBaseEvent ("select_se_level", "event_name", InGameScript.instance.EventName.ToString (), true);
@@ -1203,7 +1203,7 @@ public class ScoreHandlerScript : MonoBehaviour
 				XNList = GameDatas.instance.OnlineXML;
 				for (int i = 0; i < XNList.Count; i++) {				
 					string EventID = XNList [i].ChildNodes.Item (0).InnerText.Trim ();
-					if (GameDatas.instance.MultiplayerOfflineScoreMapId - 1 == int.Parse (EventID)) {
+					if (GameDatas.instance.MultiPlayerEventID == int.Parse (EventID)) {
 						XmlNodeList look=XNList [i].ChildNodes.Item (10).ChildNodes;
 						int randomNo=new System.Random ().Next(0,9);
 
@@ -1548,6 +1548,7 @@ public class ScoreHandlerScript : MonoBehaviour
 		inGameBG.gameObject.SetActive (true);
 		mainPanel.SetActive (false);
 
+		loadHigherModels ();
 		currentBest = currentIndex;
 		removeAssets ();
 		loadimages ();
