@@ -117,7 +117,9 @@ public static partial class SceneTable
         // The vote (screen 2) and winners (screen 3) lists: one button a VotingDetails.txt / WinnerDetails.txt event.
         list.voteButtonPrefab = Prefab("VoteButton", typeof(Button), typeof(VoteButtonUtility));
         list.winnerButtonPrefab = Prefab("WinnerButton", typeof(Button), typeof(WinnerButtonUtility));
-        // The Style Event list (screen 1): a pool of event buttons the scroller fills in list order.
+        // The Style Event list (screen 1): a pool of event buttons the scroller fills in list order; a locked
+        // event shows the oops panel, which the back key finds by name.
+        Hidden(list, "oopsPanel:OopsPanel");
         list.styleButtonPrefab = Prefab("StyleButton", typeof(Button), typeof(StyleEventUtility));
         StyleEventUtility button = list.styleButtonPrefab.GetComponent<StyleEventUtility>();
         button.txtEvent = Localized(button, "txtEvent");
@@ -169,7 +171,8 @@ public static partial class SceneTable
 
     static void CompareScreen()
     {
-        Root<CompareScreen>();
+        CompareScreen compare = Root<CompareScreen>();
+        Hidden(compare, "compareExitPopup", "winPatch");
     }
 
     static void ScoreScene()

@@ -105,6 +105,23 @@ public class ContestTests : GameTest
         Assert.InRange(TimeKeeper.instance.GetTimeRemaining(), RALVENIXGameConstants.multiplayerTimer - 11, RALVENIXGameConstants.multiplayerTimer - 9);
     }
 
+    // Events past the played ones are locked: the oops panel offers the next event to play instead.
+    [Fact]
+    public void ALockedStyleEventOffersTheNextOneToPlay()
+    {
+        ToMainMenu();
+        RALVENIXGameConstants.multiPlayerUnlocked = true;
+        Player.Press("MainMenuScript", "onClickOnlineEvents");
+        Player.Wait(0.2f);
+        Player.Press("StyleEventUtility@3", "clickedButton");
+        Assert.True(Shown("OopsPanel"));
+        Assert.Null(Player.Find("SearchOpponent"));
+        Player.Press("OnlineEventsListsManager", "openLastPlayedLevel");
+        Assert.False(Shown("OopsPanel"));
+        Assert.NotNull(Player.Find("SearchOpponent"));
+        Assert.Equal(RALVENIXGameConstants.MultiPlayerLevelsPlayed, GameDatas.instance.MultiPlayerEventID);
+    }
+
     [Theory]
     [InlineData(true)]
     [InlineData(false)]
@@ -156,7 +173,7 @@ public class ContestTests : GameTest
         Player.Wait(0.3f);
         Assert.Equal(scene, ActiveScene);
         Assert.Equal(coins, RALVENIXGameConstants.coinBalance);
-        if (scene == "ScoreScene") Assert.True(ScoreHandlerScript.instance.timerLoseTextPatch.activeSelf || GameDatas.instance.botScore > GameDatas.instance.myCurrentScore);
+        if (scene == "ScoreScene") Assert.Equal(how == "wait", ScoreHandlerScript.instance.timerLoseTextPatch.activeSelf);
     }
 
     [Fact]
@@ -235,16 +252,17 @@ public class ContestTests : GameTest
         Assert.Equal(GameDatas.instance.myCurrentScore - 10, GameDatas.instance.botScore);
     }
 
-    // Without sign-in the look is not sent and the sign-in prompt opens; once it has been shown, a submit goes through.
+    // Without sign-in the look is not sent and the sign-in prompt opens; signing in there lets it go.
     [Fact]
-    public void ALookIsSentOnlyAfterTheSignInPromptWasShown()
+    public void ALookIsSentOnlyWhenSignedIn()
     {
         ToEvent(0);
         Prime31.PlayGameServices.signOut();
         Submit();
         Assert.Equal("Ingame", ActiveScene);
         Assert.True(RALVENIXGameConstants.isSignInPopupAppeared);
-        GameMethods.unloadAdditive("PopUp");
+        Player.Press("PopUp", "signIn");
+        Assert.True(Prime31.PlayGameServices.isSignedIn());
         Submit();
         Assert.Equal("CompareScreen", ActiveScene);
     }
