@@ -52,7 +52,8 @@ public static class GameServerApp
     public static WebApplication Start(string url, string dataDir = null)
     {
         dataDir ??= Path.Combine(AppContext.BaseDirectory, "data");
-        var builder = WebApplication.CreateBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory });
+        // No configuration file watcher: a test run starts a server per test, and each watcher holds an inotify instance.
+        var builder = WebApplication.CreateBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory, Args = new[] { "--hostBuilder:reloadConfigOnChange=false" } });
         builder.Logging.ClearProviders();
         builder.WebHost.UseUrls(url);
         // Proxied requests arrive in absolute form; their target's host wins over a differing Host header.
