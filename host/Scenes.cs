@@ -323,8 +323,7 @@ public static partial class SceneTable
         purchase.ingameCoinStore.coinPackPrefab = Prefab("CoinPack", typeof(CoinPackHandler));
         Hidden(purchase, "enoughCoinPopup", "freeItemTag");
         // One tile an item of the look; its price shows on the tile, its "selection" child marks the tapped one.
-        BuyBotLook tile = Prefab("LockedItem", typeof(Image), typeof(Button), typeof(BuyBotLook)).GetComponent<BuyBotLook>();
-        tile.coins = Child<Text>(tile, "coins");
+        BuyBotLook tile = Prefab("LockedItem", typeof(Button), typeof(BuyBotLook)).GetComponent<BuyBotLook>();
         Hidden(tile, "selectionPatch:selection");
         purchase.lockedItemPrefab = tile.gameObject;
     }
