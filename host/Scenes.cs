@@ -148,6 +148,7 @@ public static partial class SceneTable
         Child(Child(game.gameObject, "LowerDesignPanel"), "Shiftable_Container");
         game.inGameTipPanel = Child(game.gameObject, "TipPanel");
         Child(game.inGameTipPanel, "Brief", typeof(Animator));
+        game.cameraEffect = Child(game.gameObject, "cameraEffect", typeof(Animator));
         Hidden(game, "lockedPopUpPanel:LockedPanel", "lockedPopUpShoePanel:LockedPanelShoes", "otherCategoryPanel:otherCategoryaPanel",
             "previewPanel", "timeRestylePanel:TimerRestyleAlert");
         foreach (string text in new[] { "txtEventName", "txtDetails", "eventNameDisplayOnPreviewScreenOffline", "txtEventNameOnline", "txtDetailsOnline", "noItem" })
