@@ -10,17 +10,6 @@ public class BackgroundTests : GameTest
 {
     static string Files { get { return Application.persistentDataPath; } }
 
-    // The game's log lines while `play` runs.
-    static string Log(Action play)
-    {
-        TextWriter console = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(TextWriter.Synchronized(log));
-        try { play(); }
-        finally { Console.SetOut(console); }
-        return log.ToString();
-    }
-
     static void PressButtons(params string[] labels)
     {
         foreach (string label in labels)
@@ -109,7 +98,7 @@ public class BackgroundTests : GameTest
     public void RemindersAreScheduledInThePlayersLanguage()
     {
         RALVENIXGameConstants.currentLanguage = 1;
-        string log = Log(() => Start());
+        string log = Logged(() => Start());
         Assert.Contains("Fashion Stylist: Va être la styliste ! (dataForGA1)", log);
         Assert.Contains("Fashion Stylist: Les gagnants sont annoncés ! (dataForGA2)", log);
     }
@@ -118,9 +107,9 @@ public class BackgroundTests : GameTest
     public void TheBannerIsHiddenOnTheIntroAndShownOnTheMenu()
     {
         Start(1);
-        string intro = Log(() => Player.Wait(1.5f));
+        string intro = Logged(() => Player.Wait(1.5f));
         Assert.Contains("MoPub: ShowBanner YOUR_MOPUB_BANNER_PHONE_AD_UNIT_ID False", intro);
-        string menu = Log(() => { Player.Press("IntroScript", "onTapped"); Player.Wait(0.2f); });
+        string menu = Logged(() => { Player.Press("IntroScript", "onTapped"); Player.Wait(0.2f); });
         Assert.Contains("MoPub: CreateBanner YOUR_MOPUB_BANNER_PHONE_AD_UNIT_ID", menu);
         Assert.Contains("MoPub: ShowBanner YOUR_MOPUB_BANNER_PHONE_AD_UNIT_ID True", menu);
     }
@@ -132,7 +121,7 @@ public class BackgroundTests : GameTest
     {
         RALVENIXGameConstants.removeAds = removeAds;
         RALVENIXGameConstants.isInterstitialRequested = RALVENIXGameConstants.isInterstitialLoaded = false;
-        string log = Log(() => { Start(3); RALVENIXAdHelper.CheckForInterstitial(); });
+        string log = Logged(() => { Start(3); RALVENIXAdHelper.CheckForInterstitial(); });
         Assert.Equal(!removeAds, log.Contains("MoPub: CreateBanner"));
         Assert.Equal(!removeAds, log.Contains("MoPub: RequestInterstitialAd"));
         Assert.Equal(removeAds ? 0 : 1, RALVENIXGameConstants.InterstitialCounter);
@@ -158,7 +147,7 @@ public class BackgroundTests : GameTest
     [Fact]
     public void TheStartIsReportedToAnalyticsAndTheOffersService()
     {
-        string log = Log(() => Start(1));
+        string log = Logged(() => Start(1));
         Assert.Contains("Firebase event app_open", log);
         Assert.Contains("Firebase event session_count {Count=1}", log);
         Assert.Contains("Offers: Init GooglePlay", log);
@@ -211,7 +200,7 @@ public class BackgroundTests : GameTest
     {
         Start();
         new GameObject("EvreToWrapperTest", typeof(EvreToWrapperTest));
-        string log = Log(() => PressButtons("Check Offers", "Init", "FB Login", "Is FB Logged In", "LoadBasicDetails"));
+        string log = Logged(() => PressButtons("Check Offers", "Init", "FB Login", "Is FB Logged In", "LoadBasicDetails"));
         Assert.Contains("FBWrapper --> OnInitSuccess", log);
         Assert.Contains("FBWrapper --> LoginSuccess: User ID : local_player", log);
         Assert.Contains("Etcetera: toast True", log);

@@ -7,30 +7,17 @@ using UnityEngine.UI;
 using Xunit;
 
 // Coins, store, offers and rewards (issue 12), from the start through the game's own classes.
-public class CoinsTests : GameTest, IDisposable
+public class CoinsTests : GameTest
 {
     // An upsell sequence as remote config would give it (no code of this version fills UpsellIAPData):
     // offer 1 sells the 35 000 coins of coin pack 4 as "offers1" until 2099.
     static readonly string Upsell = "{\"1\":{\"promoted_iap\":\"store_hotdeal\",\"promoted_iap_id\":\"" + RALVENIXGameConstants.purchaseIDs[4]
         + "\",\"promoted_iap_cost\":\"" + RALVENIXGameConstants.purchaseIDs[10] + "\",\"end_time\":\"2099-01-01 00:00:00\"}}";
 
-    void IDisposable.Dispose()
-    {
-        // The offer statics outlive a start of the player; the next test starts without them.
-        PromotionsManager.UpsellIAPData = string.Empty;
-        PromotionsManager.UpsellSequence = null;
-        PromotionsManager.PromotionSequence = null;
-        PromoCaching.promoLoaded = false;
-        Dispose();
-    }
-
     // With the stand-in server: the game's time feeds and downloads stay on this machine.
-    void ToMainMenu()
+    public CoinsTests()
     {
         StartServer();
-        Start(3);
-        Player.Press("IntroScript", "onTapped");
-        Player.Wait(1);
     }
 
     // Style Diary level 1 as the game plays it: the level screen is loaded, then
@@ -46,16 +33,6 @@ public class CoinsTests : GameTest, IDisposable
         SceneManager.LoadSceneAsync("ScoreScene");
         Player.Wait(0.5f);
         return ScoreHandlerScript.instance;
-    }
-
-    static string Logged(Action action)
-    {
-        TextWriter console = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        try { action(); }
-        finally { Console.SetOut(console); }
-        return log.ToString();
     }
 
     [Fact]

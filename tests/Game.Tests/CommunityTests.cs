@@ -8,14 +8,6 @@ using Xunit;
 // Sign-in, voting, winners and leaderboard, feedback: the community jobs against the stand-in game server.
 public class CommunityTests : GameTest
 {
-    public CommunityTests()
-    {
-        // As in a fresh process: nobody signed in, no sign-in prompt shown yet, no vote or winners screen open.
-        Prime31.PlayGameServices.signOut();
-        RALVENIXGameConstants.isSignInCalled = false;
-        RALVENIXGameConstants.showVoteWinPanel = false;
-    }
-
     static string DataFile(string name) { return File.ReadAllText(Path.Combine(Application.persistentDataPath, name)); }
 
     static bool PanelShown(string popupField)
@@ -29,9 +21,7 @@ public class CommunityTests : GameTest
     {
         StartServer();
         RALVENIXGameConstants.inNBOProgram = RALVENIXGameConstants.dontShowGPGSignIn = !signIn;
-        Start(2.5f);
-        Player.Press("IntroScript", "onTapped");
-        Player.Wait(0.5f);
+        GameTest.ToMainMenu();
     }
 
     // The vote list (list screen 2), voting unlocked with coins through the popup.
@@ -113,12 +103,7 @@ public class CommunityTests : GameTest
         Player.Press("MainMenuScript", "showAchievements");
         Player.Wait(0.2f);
         Assert.Equal("local_player", RALVENIXGameConstants.googlePlayerId);
-        var log = new StringWriter();
-        TextWriter stdout = Console.Out;
-        Console.SetOut(log);
-        try { Player.Press("MainMenuScript", "showAchievements"); }
-        finally { Console.SetOut(stdout); }
-        Assert.Contains("PlayGameServices: showAchievements", log.ToString());
+        Assert.Contains("PlayGameServices: showAchievements", Logged(() => Player.Press("MainMenuScript", "showAchievements")));
     }
 
     [Fact]

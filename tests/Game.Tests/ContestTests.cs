@@ -15,13 +15,6 @@ public class ContestTests : GameTest
         StartServer();
     }
 
-    static void ToMainMenu()
-    {
-        Start(2.2f);
-        Player.Press("IntroScript", "onTapped");
-        Player.Wait(0.1f);
-    }
-
     // Style Events unlocked as a saved game holds it; the event at list position n, after the opponent search.
     static void ToEvent(int n)
     {

@@ -15,13 +15,6 @@ public class CorePlayTests : GameTest
         FillProgressBar.SessionCounter = 0;
     }
 
-    static void ToMainMenu()
-    {
-        Start(2.2f);
-        Player.Press("IntroScript", "onTapped");
-        Player.Wait(0.1f);
-    }
-
     // Level n of the Style Diary list (0: Formal, 2: Events; the first two count as played on the first visit).
     static void ToLevel(int n)
     {

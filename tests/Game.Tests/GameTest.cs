@@ -69,5 +69,24 @@ public abstract class GameTest : IDisposable
         if (seconds > 0) Player.Wait(seconds);
     }
 
+    // From the start to the main menu by the intro's tap.
+    protected static void ToMainMenu()
+    {
+        Start(2.2f);
+        Player.Press("IntroScript", "onTapped");
+        Player.Wait(0.2f);
+    }
+
+    // The game's log lines while `play` runs.
+    protected static string Logged(Action play)
+    {
+        TextWriter console = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(TextWriter.Synchronized(log));
+        try { play(); }
+        finally { Console.SetOut(console); }
+        return log.ToString();
+    }
+
     protected static string ActiveScene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }
 }

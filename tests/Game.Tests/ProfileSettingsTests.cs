@@ -14,13 +14,6 @@ public class ProfileSettingsTests : GameTest
         StartServer();
     }
 
-    static void ToMainMenu()
-    {
-        Start(2.5f);
-        Player.Press("IntroScript", "onTapped");
-        Player.Wait(0.2f);
-    }
-
     // From the main menu or the score screen: the next Style Diary level, submitted as it is; ends on the score screen.
     static void PlayDiaryLevel(bool fromScoreScreen = false)
     {
