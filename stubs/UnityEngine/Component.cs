@@ -17,8 +17,6 @@ namespace UnityEngine
 
         public override string name { get { return owner != null ? owner.name : base.name; } set { if (owner != null) owner.name = value; else base.name = value; } }
 
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
-
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
 
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
@@ -26,10 +24,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive = false) { return owner.GetComponentInChildren<T>(includeInactive); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
-
-        public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-
-        public bool CompareTag(string value) { return owner.CompareTag(value); }
 
         // Set by the runtime once Awake has been sent.
         internal bool awoken;
@@ -94,11 +88,7 @@ namespace UnityEngine
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Runtime.ScheduleInvoke(this, methodName, time, repeatRate); }
 
-        public void CancelInvoke() { Runtime.CancelInvoke(this, null); }
-
         public void CancelInvoke(string methodName) { Runtime.CancelInvoke(this, methodName); }
-
-        public bool IsInvoking(string methodName) { return Runtime.IsInvoking(this, methodName); }
 
         public static void print(object message) { Debug.Log(message); }
     }

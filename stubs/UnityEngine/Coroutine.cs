@@ -36,15 +36,7 @@ namespace UnityEngine
         // Volatile: a web request completes it on a worker thread.
         volatile bool done;
         public bool isDone { get { return done; } internal set { done = value; } }
-        public float progress { get { return isDone ? 1f : 0f; } }
-        public bool allowSceneActivation { get; set; } = true;
-        public event Action<AsyncOperation> completed;
-
-        internal void Complete()
-        {
-            isDone = true;
-            completed?.Invoke(this);
-        }
+        internal void Complete() { isDone = true; }
     }
 
     public sealed class Coroutine : YieldInstruction

@@ -35,10 +35,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return this; } }
 
-        public string tag { get; set; } = "Untagged";
-
-        public int layer { get; set; }
-
         public SceneManagement.Scene scene { get { return transform.root.gameObject.sceneField; } }
 
         public bool activeSelf { get { return activeSelfField; } }
@@ -117,8 +113,6 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children) Collect(child.gameObject, includeInactive, found);
         }
 
-        public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
-
         // Finds an active object by name (or by path "a/b") in the loaded scenes.
         public static GameObject Find(string name)
         {
@@ -154,7 +148,5 @@ namespace UnityEngine
                 foreach (GameObject g in Walk(child.gameObject))
                     yield return g;
         }
-
-        public bool CompareTag(string value) { return tag == value; }
     }
 }

@@ -81,16 +81,13 @@ namespace UnityEngine
     {
         public RenderTexture targetTexture;
 
-        // The enabled camera tagged MainCamera, else any enabled camera; a scene that has none gets one, as a new scene does.
+        // The first enabled camera; a scene that has none gets one, as a new scene does.
         public static Camera main
         {
             get
             {
-                Camera[] all = GameObject.AllLive().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Camera>()).Where(c => c.enabled).ToArray();
-                Camera found = all.FirstOrDefault(c => c.CompareTag("MainCamera")) ?? all.FirstOrDefault();
-                if (found != null) return found;
-                var go = new GameObject("Main Camera") { tag = "MainCamera" };
-                return go.AddComponent<Camera>();
+                Camera found = GameObject.AllLive().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
+                return found ?? new GameObject("Main Camera").AddComponent<Camera>();
             }
         }
 

@@ -100,16 +100,11 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random generator = new System.Random();
-
-        // Seeds the generator, so a run or a test can repeat its draws.
-        public static void InitState(int seed) { generator = new System.Random(seed); }
+        static readonly System.Random generator = new System.Random();
 
         // The maximum is excluded.
         public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
 
         public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
-
-        public static float value { get { return (float)generator.NextDouble(); } }
     }
 }

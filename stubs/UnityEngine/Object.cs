@@ -123,8 +123,6 @@ namespace UnityEngine
         {
             var go = new GameObject(source.name, false);
             go.activeSelfField = source.activeSelf;
-            go.tag = source.tag;
-            go.layer = source.layer;
             map[source] = go;
             map[source.transform] = go.transform;
             foreach (Component c in source.components)

@@ -183,11 +183,6 @@ namespace UnityEngine
             invocations.RemoveAll(i => i.target == (object)target && (method == null || i.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return invocations.Any(i => i.target == (object)target && i.method == method);
-        }
-
         internal static void AtEndOfFrame(Action action) { endOfFrame.Add(action); }
 
         // A fresh start of the player: no scenes, objects, invokes or pending work, not quitting.

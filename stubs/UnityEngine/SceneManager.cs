@@ -17,8 +17,6 @@ namespace UnityEngine.SceneManagement
 
         public string name { get { return Entry?.name; } }
 
-        public int buildIndex { get { return Entry?.buildIndex ?? -1; } }
-
         public bool isLoaded { get { return Entry != null && Entry.loaded; } }
 
         public bool IsValid() { return Entry != null; }
@@ -94,8 +92,6 @@ namespace UnityEngine.SceneManagement
         internal static void Detach(GameObject go) { Lookup(go.sceneField.handle)?.roots.Remove(go); }
 
         internal static IEnumerable<GameObject> AllRoots() { return scenes.Where(s => s.loaded).SelectMany(s => s.roots).ToList(); }
-
-        public static int sceneCount { get { return scenes.Count(s => s.loaded && s != dontDestroy); } }
 
         public static Scene GetActiveScene() { return Of(active); }
 

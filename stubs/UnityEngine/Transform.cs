@@ -61,8 +61,6 @@ namespace UnityEngine
             return t;
         }
 
-        public int GetSiblingIndex() { return parentField == null ? 0 : parentField.children.IndexOf(this); }
-
         public void SetSiblingIndex(int index)
         {
             if (parentField == null) return;
@@ -70,10 +68,6 @@ namespace UnityEngine
             list.Remove(this);
             list.Insert(System.Math.Max(0, System.Math.Min(index, list.Count)), this);
         }
-
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
 
         // Enumerates a snapshot, so children may be destroyed or moved while iterating.
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
