@@ -29,12 +29,17 @@ public static class Player
         Step();
     }
 
-    // One frame; while web requests are in flight the frame waits for them, so a download takes no game time.
+    static readonly string[] Queues = { ThreadedWWWManager.NAME_GENERAL, ThreadedWWWManager.NAME_ASSET_DOWNLOAD_ASSET_DOWNLOAD_HELPER, ThreadedWWWManager.NAME_CONTEST_DATA_DOWNLOADING_CONTENT, ThreadedWWWManager.NAME_IMG_DOWNLOADER_ONLINE_API_HELPER };
+
+    // One frame; while web requests (the engine's and the game's queued ones) are in flight the frame waits for them,
+    // so a download takes no game time.
     static void Step()
     {
         Runtime.Step();
-        for (int i = 0; i < 5000 && Volatile.Read(ref Runtime.pendingRequests) > 0; i++) Thread.Sleep(2);
+        for (int i = 0; i < 5000 && (Volatile.Read(ref Runtime.pendingRequests) > 0 || Queues.Any(Sending)); i++) Thread.Sleep(2);
     }
+
+    static bool Sending(string queue) => ThreadedWWWManager.instance != null && ThreadedWWWManager.instance.GetQueueWithName(queue).isSending;
 
     public static void Wait(float seconds)
     {

@@ -49,23 +49,9 @@ public static partial class SceneTable
         Root<FetchInterstitialLinkData>();
     }
 
-    // The loading texts of a LoadingAssetsTextDisplay, one a language it picks from.
-    static GameObject LoadingTexts(GameObject go)
-    {
-        var display = go.GetComponent<LoadingAssetsTextDisplay>();
-        display.textsEnglish = new[] { "Getting the runway ready..." };
-        display.textsFrench = new[] { "Préparation du podium..." };
-        display.textsItalian = new[] { "Preparazione della passerella..." };
-        display.textsSpanish = new[] { "Preparando la pasarela..." };
-        display.textsPortuguese = new[] { "Preparando a passarela..." };
-        display.textsGerman = new[] { "Der Laufsteg wird vorbereitet..." };
-        display.textsIndonesian = new[] { "Menyiapkan landasan pacu..." };
-        return go;
-    }
-
     static void Intro()
     {
-        LoadingTexts(Root("Intro", typeof(IntroScript), typeof(FillProgressBar), typeof(LoadingAssetsTextDisplay), typeof(iOSIntroScreenManager)));
+        Root("Intro", typeof(IntroScript), typeof(FillProgressBar), typeof(LoadingAssetsTextDisplay), typeof(iOSIntroScreenManager));
         arrayLengths["iOSIntroScreenManager.introSprites"] = 1;
         arrayLengths["iOSIntroScreenManager.ratio2IntroSprites"] = 1;
         arrayLengths["iOSIntroScreenManager.tabletSprite"] = 1;
@@ -101,7 +87,7 @@ public static partial class SceneTable
 
     static void Loading()
     {
-        LoadingScript loading = LoadingTexts(Root("Loading", typeof(LoadingScript), typeof(LoadingAssetsTextDisplay))).GetComponent<LoadingScript>();
+        LoadingScript loading = Root("Loading", typeof(LoadingScript), typeof(LoadingAssetsTextDisplay)).GetComponent<LoadingScript>();
         // Start shows one of five tips and keys the loading text.
         arrayLengths["LoadingScript.loadingTextAtr"] = 5;
         loading.loadingText = Child(loading.gameObject, "loadingText", typeof(Text), typeof(TextLocalize)).GetComponent<Text>();

@@ -1,4 +1,4 @@
-// The game's own global enums and constant holders, which src uses but does not define.
+// The game's global enums and constant holders.
 
 /// <summary>
 /// Music and effects SoundManager.PlaySound can play.

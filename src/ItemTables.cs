@@ -1,4 +1,4 @@
-// Written for the missing wardrobe row classes: one row of a table of src/Resources/starFD.db.bytes.
+// The wardrobe row classes: one row of a table of the item database (Resources/starFD.db.bytes).
 
 /// <summary>
 /// The columns every wardrobe table has (DataClass insert queries). label is the key that Update

@@ -48,7 +48,7 @@ public class LoadingAssetsTextDisplay : MonoBehaviour
 
         if (this.textBox != null)
         {
-            this.textBox.text = textsToDisplay[iter];
+            this.textBox.text = "加载中...";
             Debug.Log("yyxx: LoadingAssetsTextDisplay this.textBox.text: " + this.textBox.text);
         }
 

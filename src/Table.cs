@@ -1,4 +1,4 @@
-// Written for the missing Table class: one clothing item of a look or of a wardrobe tab.
+// One clothing item of a look or of a wardrobe tab.
 using System;
 
 /// <summary>

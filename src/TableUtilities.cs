@@ -1,4 +1,4 @@
-// Written for the missing TableUtilities class: builds the item lists of the wardrobe tabs.
+// Builds the item lists of the wardrobe tabs.
 using System.Collections.Generic;
 
 public static class TableUtilities

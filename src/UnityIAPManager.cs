@@ -194,16 +194,7 @@ public class UnityIAPManager : MonoBehaviour, IStoreListener
         }
         if (callback != null)
         {
-            // The purchase is complete whatever the screen does, so an error there must not leave
-            // it pending, to be delivered and credited again.
-            try
-            {
-                callback(productId, true);
-            }
-            catch (Exception e)
-            {
-                Debug.LogException(e);
-            }
+            callback(productId, true);
         }
         else if (MainMenuScript.instance != null)
         {

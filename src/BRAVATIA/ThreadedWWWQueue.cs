@@ -1,6 +1,5 @@
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Threading;
 
 /// <summary>
 /// A named queue of ThreadedWWW requests, sent one after another in the order they were added.
@@ -16,6 +15,10 @@ public class ThreadedWWWQueue
     // Filled on the WebClient thread, read on the main thread.
     readonly ConcurrentQueue<ThreadedWWW> finished = new ConcurrentQueue<ThreadedWWW>();
     ThreadedWWW current;
+    volatile bool sending;
+
+    /// <summary>True from sending a request until its worker-thread handlers have run.</summary>
+    public bool isSending { get { return sending; } }
 
     public ThreadedWWWQueue(string queueName)
     {
@@ -69,9 +72,8 @@ public class ThreadedWWWQueue
             www.uploadHandler = new BRAVATIA.UploadHandler();
         }
         // Added after the caller's own handlers, so they have run when the request counts as
-        // finished. A request in flight is counted in the engine's pending requests, which the
-        // player waits for.
-        Interlocked.Increment(ref UnityEngine.Runtime.pendingRequests);
+        // finished.
+        sending = true;
         www.downloadHandler.OnDownloadComplete += () => Finish(www);
         www.uploadHandler.OnUploadComplete += () => Finish(www);
         www.Send();
@@ -80,7 +82,7 @@ public class ThreadedWWWQueue
     void Finish(ThreadedWWW www)
     {
         finished.Enqueue(www);
-        Interlocked.Decrement(ref UnityEngine.Runtime.pendingRequests);
+        sending = false;
     }
 
     /// <summary>

@@ -1,4 +1,4 @@
-// The game's own MyGame enums, which src uses but does not define.
+// The MyGame enums.
 namespace MyGame
 {
     /// <summary>

@@ -117,7 +117,6 @@ public static class GameServerApp
                 case "/uploads/vote": return Vote(p);
                 case "/uploads/leaderboard": return Leaderboard(p);
                 case "/update_inventory": return UpdateInventory(p);
-                case "/games/interim_custom": return Results.Text("coin_balance=" + Data("remote_config.json")["result"]["extras"]["coin_balance"]);
                 case "/contest/claim": return Json(new JsonObject { ["result"] = new JsonArray() });
                 case "/games/init": return Json(Data("remote_config.json"));
                 case "/feeds/utcnow": return Json(new JsonObject { ["currentDateTime"] = DateTimeOffset.UtcNow.ToString("yyyy-MM-dd'T'HH:mmzzz", CultureInfo.InvariantCulture) });

@@ -51,14 +51,12 @@ namespace UnityEngine
         }
     }
 
-    // Public fields are read and written, as by the engine's JSON serializer.
+    // Public fields are read, as by the engine's JSON serializer.
     public static class JsonUtility
     {
         static readonly JsonSerializerOptions Options = new JsonSerializerOptions { IncludeFields = true };
 
         public static T FromJson<T>(string json) { return JsonSerializer.Deserialize<T>(json, Options); }
-
-        public static string ToJson(object obj) { return JsonSerializer.Serialize(obj, obj.GetType(), Options); }
     }
 
     public static class Caching

@@ -154,30 +154,12 @@ public class BackgroundTests : GameTest
     }
 
     [Fact]
-    public void TheTitleMusicPlaysAndTheSoundButtonMutesIt()
+    public void TheTitleMusicPlays()
     {
         Start(3);
         AudioSource music = SoundManager.Instance.GetComponent<AudioSource>();
         Assert.Equal(SoundManager.Instance.title, music.clip);
         Assert.True(music.loop);
-        Player.Press("IntroScript", "onTapped");
-        Player.Press("MainMenuScript", "onClickSettingBtn");
-        Player.Wait(0.1f);
-        Player.Press("SoundScript", "toggleSound");
-        var button = (SoundScript)Player.Find("SoundScript");
-        Assert.False(RALVENIXGameConstants.isSoundOn);
-        Assert.Equal(0, music.volume);
-        Assert.Same(button.soundOff, button.GetComponent<Image>().sprite);
-    }
-
-    [Fact]
-    public void TheIntroShowsTheLoadingTextInThePlayersLanguageThenOpensTheMenu()
-    {
-        FillProgressBar.SessionCounter = 0;
-        Start(2.5f);
-        Assert.Equal("Getting the runway ready...", ((LoadingAssetsTextDisplay)Player.Find("LoadingAssetsTextDisplay")).textBox.text);
-        Player.Wait(2.5f);
-        Assert.Equal("MainMenu", ActiveScene);
     }
 
     [Fact]

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Coins, store, offers and rewards (issue 12), from the start through the game's own classes.
+// Coins, store, offers and rewards, from the start through the game's own classes.
 public class CoinsTests : GameTest
 {
     // An upsell sequence as remote config would give it (no code of this version fills UpsellIAPData):

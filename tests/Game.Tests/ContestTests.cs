@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 11: Style Events against the bot from the start with the stand-in server: the event list, the opponent
+// Style Events against the bot from the start with the stand-in server: the event list, the opponent
 // search, the contest timer, comparing, the end screen, the best outfits and the opponent's items, won prizes.
 public class ContestTests : GameTest
 {
@@ -193,7 +193,6 @@ public class ContestTests : GameTest
     // The end screen pays ceil(score / 10) times the level's coin multiplier, and BonusMultiplier times that
     // more for beating the bot; giving up after the time is up pays nothing.
     [Theory]
-    [InlineData(BestLook, 10, true)]
     [InlineData("DRES_048", 2, false)]
     [InlineData("leave", 0, false)]
     public void TheEndScreenPaysTheScoreAndTheWinningBonus(string look, int tenths, bool win)

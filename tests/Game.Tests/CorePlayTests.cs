@@ -3,7 +3,7 @@ using MyGame;
 using UnityEngine;
 using Xunit;
 
-// Issue 10: from the start to the main menu, the Style Diary, dressing up and buying an item with coins.
+// From the start to the main menu, the Style Diary, dressing up and buying an item with coins.
 public class CorePlayTests : GameTest
 {
     // The game's web requests go to the stand-in server, none leaves the machine; each test downloads the tuning

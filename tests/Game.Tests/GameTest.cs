@@ -45,7 +45,6 @@ public abstract class GameTest : IDisposable
         Application.DataRoot = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         RestoreStatics();
         Environment.SetEnvironmentVariable("GAME_SERVER", NoServer);
-        Application.DataRoot = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
     }
 
