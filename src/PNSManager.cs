@@ -1,4 +1,4 @@
-// Push notification registration; the push service is stood in, so enabling it only records the choice and logs.
+// Push notification registration: enabling push registers this device with the push service and keeps its registration id.
 using UnityEngine;
 
 public class PNSManager : MonoBehaviour
@@ -28,12 +28,13 @@ public class PNSManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Turns push notifications on. No registration id comes back from the stood-in service, so
-    /// RALVENIXGameConstants.PNSRegistrationID stays empty.
+    /// Turns push notifications on and keeps the registration id in RALVENIXGameConstants.PNSRegistrationID;
+    /// the next sign-in sends it with the player's registration.
     /// </summary>
     public void EnablePNSScript()
     {
         PNSActivated = 1;
+        RALVENIXGameConstants.PNSRegistrationID = PushService.Register(RALVENIXGameConstants._gameId);
         Debug.Log("PNSManager: push notifications enabled");
     }
 }

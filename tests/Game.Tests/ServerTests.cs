@@ -29,16 +29,26 @@ public class ServerTests : GameTest
         Assert.Equal(55, GameDatas.instance.coinMultiplier["1"]["coin_multiplier_per_level"].AsInt);
     }
 
-    // A sign-in registers the player (a POST the server keeps); the next sign-in's player progress (a GET) returns the name.
+    // Four Style Diary levels turn push on; the next sign-in registers the player with the push registration id
+    // (a POST the server keeps), and the player progress read after it returns the name.
     [Fact]
-    public void TheRegistrationPostedAtSignInComesBackInTheNextProgress()
+    public void AfterFourLevelsTheSignInRegistersThePlayerWithThePushIdAndTheProgressHasTheName()
     {
         StartServer();
-        RALVENIXGameConstants.PNSRegistrationID = "push-1";
-        Start(3);
+        ToMainMenu();
+        Player.Press("MainMenuScript", "onClickStyleDiary");
+        Player.Press("EventButtonUtility@0", "clickedButton");
+        for (int level = 0; level < 4; level++)
+        {
+            if (level > 0) Player.Press("ScoreHandlerScript", "onClickNext");
+            Player.Press("InGameScript", "onClickSendToClient");
+            Player.Wait(0.2f);
+        }
+        Assert.Equal(1, PNSManager.PNSActivated);
         Player.Press("GooglePlus", "SignIn");
         for (int i = 0; i < 100 && !Registered(); i++) Thread.Sleep(20);
         Assert.True(Registered());
+        Assert.Equal(RALVENIXGameConstants.PNSRegistrationID, GameServerApp.State.Registrations["local_player"]["registration_id"]);
         Player.Press("GooglePlus", "SignIn");
         Player.Wait(0.5f);
         Assert.Contains("<player_name>Player</player_name>", File.ReadAllText(Files + "/GameProgress.txt"));
