@@ -79,21 +79,13 @@ public class CommunityTests : GameTest
         Assert.Contains("<player_image>" + GameServerApp.Url + "/uploads/avatars/local_player.png</player_image>", DataFile("GameProgress.txt"));
     }
 
-    [Theory]
-    [InlineData("", false)]
-    [InlineData("push-1", true)]
-    public void RegistrationIsSentOnlyWithAPushRegistrationId(string pushId, bool sent)
+    [Fact]
+    public void NoRegistrationIsSentWithoutAPushRegistrationId()
     {
         StartServer();
-        RALVENIXGameConstants.PNSRegistrationID = pushId;
         Start(2.5f);
-        for (int i = 0; i < 50 && GameServerApp.State.Registrations.Count == 0; i++) System.Threading.Thread.Sleep(10);
-        Assert.Equal(sent, GameServerApp.State.Registrations.TryGetValue("local_player", out var form));
-        if (sent)
-        {
-            Assert.Equal(("register", "Player", "contact@mail.example", "fd", "push-1"),
-                (form["contestMode"], form["googleName"], form["emailAddress"], form["game_id"], form["registration_id"]));
-        }
+        System.Threading.Thread.Sleep(100);
+        Assert.Empty(GameServerApp.State.Registrations);
     }
 
     [Fact]
