@@ -364,6 +364,8 @@ public class OnlineAPIHelper : MonoBehaviour
 
     public void getWins()
     {
+        getPastBGS();
+        StartCoroutine(announceWinner(string.Format("{0}/contest/wins?game_id={1}&lang={2}&user_id={3}", RALVENIXGameConstants.BASE_URL, RALVENIXGameConstants._gameId, RALVENIXGameConstants.GameLanguage, RALVENIXGameConstants.googlePlayerId)));
     }
 
     public IEnumerator announceWinner(string load_url)

@@ -864,6 +864,7 @@ public class PopUp : MonoBehaviour
 		public void getReward ()
 		{
 				RALVENIXGameConstants.coinBalance = RALVENIXGameConstants.coinBalance + MainMenuScript.instance.totalReward;
+				OnlineAPIHelper.instance.ClaimPrize ();
                                 
 				RALVENIXGameConstants.coinsEarnedOverall = RALVENIXGameConstants.coinsEarnedOverall + MainMenuScript.instance.totalReward;
                                 

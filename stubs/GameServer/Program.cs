@@ -26,6 +26,7 @@ public class ServerState
     public readonly List<Dictionary<string, string>> Inventory = new();    // /update_inventory forms
     public readonly List<Dictionary<string, string>> Feedback = new();     // feedback forms, plus "host"
     public readonly Dictionary<string, byte[]> Images = new();             // uploaded look images by file name
+    public readonly List<string> Claims = new();                           // "user_id contest_id" per prize claimed at /contest/claim
 }
 
 public static class GameServerApp
@@ -40,16 +41,18 @@ public static class GameServerApp
 
     public static void Main(string[] args)
     {
-        string url = Environment.GetEnvironmentVariable("GAME_SERVER");
+        string url = Environment.GetEnvironmentVariable("GAME_SERVER"), claims = null;
         for (int i = 0; i + 1 < args.Length; i++)
             if (args[i] == "--urls") url = args[i + 1];
-        var app = Start(string.IsNullOrEmpty(url) ? "http://127.0.0.1:5080" : url);
+            else if (args[i] == "--claims") claims = args[i + 1];
+        var app = Start(string.IsNullOrEmpty(url) ? "http://127.0.0.1:5080" : url, null, claims);
         Console.WriteLine("GameServer listening on " + Url);
         app.WaitForShutdown();
     }
 
-    /// <summary>Starts listening on url (port 0 takes a free port) and returns once it listens; Url then holds the actual address.</summary>
-    public static WebApplication Start(string url, string dataDir = null)
+    /// <summary>Starts listening on url (port 0 takes a free port) and returns once it listens; Url then holds the actual address.
+    /// A claims file, when given, keeps the claimed prizes from one server run to the next.</summary>
+    public static WebApplication Start(string url, string dataDir = null, string claimsFile = null)
     {
         dataDir ??= Path.Combine(AppContext.BaseDirectory, "data");
         // No configuration file watcher: a test run starts a server per test, and each watcher holds an inotify instance.
@@ -59,7 +62,8 @@ public static class GameServerApp
         // Proxied requests arrive in absolute form; their target's host wins over a differing Host header.
         builder.WebHost.ConfigureKestrel(o => o.AllowHostHeaderOverride = true);
         var app = builder.Build();
-        var server = new Server { DataDir = dataDir, State = new ServerState() };
+        var server = new Server { DataDir = dataDir, ClaimsFile = claimsFile, State = new ServerState() };
+        if (File.Exists(claimsFile)) server.State.Claims.AddRange(File.ReadAllLines(claimsFile));
         foreach (var e in JsonNode.Parse(File.ReadAllText(Path.Combine(dataDir, "entries.json"))).AsArray())
             server.State.Entries.Add(new Entry { Id = S(e["id"]), ContestId = S(e["contest_id"]), PlayerId = S(e["player_id"]), PlayerName = S(e["player_name"]), CountryCode = S(e["country_code"]), Score = Int(S(e["score"])) });
         app.Run(server.Handle);
@@ -75,7 +79,7 @@ public static class GameServerApp
 
     class Server
     {
-        public string DataDir, Url;
+        public string DataDir, Url, ClaimsFile;
         public ServerState State;
 
         public async Task Handle(HttpContext ctx)
@@ -118,7 +122,8 @@ public static class GameServerApp
                 case "/uploads/leaderboard": return Leaderboard(p);
                 case "/update_inventory": return UpdateInventory(p);
                 case "/games/interim_custom": return Results.Text("coin_balance=" + Data("remote_config.json")["result"]["extras"]["coin_balance"]);
-                case "/contest/claim": return Json(new JsonObject { ["result"] = new JsonArray() });
+                case "/contest/wins": return Json(new JsonObject { ["result"] = Wins(Get(p, "user_id")) });
+                case "/contest/claim": return Claim(Get(p, "user_id"));
                 case "/games/init": return Json(Data("remote_config.json"));
                 case "/feeds/utcnow": return Json(new JsonObject { ["currentDateTime"] = DateTimeOffset.UtcNow.ToString("yyyy-MM-dd'T'HH:mmzzz", CultureInfo.InvariantCulture) });
                 case "/feedback/submit": return Feedback(req, p);
@@ -155,6 +160,29 @@ public static class GameServerApp
                 }
             }
             return Json(contests.Count > 0 ? new JsonObject { ["result"] = contests } : Error("-1", "no contests"));
+        }
+
+        /// <summary>The contests where the user's entry ranks on the leaderboard, with that position's prize as "C", less those the user claimed.</summary>
+        JsonArray Wins(string user)
+        {
+            var wins = new JsonArray();
+            foreach (var c in Data("contests.json").AsArray())
+            {
+                var top = State.Entries.Where(e => e.ContestId == S(c["contest_id"])).OrderByDescending(e => e.Score).ThenBy(e => Int(e.Id)).Take(LeaderboardSize).ToList();
+                int pos = top.FindIndex(e => e.PlayerId == user) + 1;
+                if (pos > 0 && !State.Claims.Contains(user + " " + S(c["contest_id"])))
+                    wins.Add(new JsonObject { ["contest_id"] = S(c["contest_id"]), ["wins"] = new JsonObject { ["theme"] = S(c["theme"]), ["score"] = top[pos - 1].Score.ToString(), ["position"] = pos.ToString(), ["C"] = S(c["prizes"][pos.ToString()]["c"]) } });
+            }
+            return wins;
+        }
+
+        /// <summary>Records every prize the user has won and not claimed as claimed, in the claims file too when there is one.</summary>
+        IResult Claim(string user)
+        {
+            var claimed = Wins(user).Select(w => user + " " + S(w["contest_id"])).ToList();
+            State.Claims.AddRange(claimed);
+            if (ClaimsFile != null) File.AppendAllLines(ClaimsFile, claimed);
+            return Json(new JsonObject { ["result"] = new JsonArray(claimed.Select(c => (JsonNode)c).ToArray()) });
         }
 
         IResult PlayerProgress(Dictionary<string, string> p)
