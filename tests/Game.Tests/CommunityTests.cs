@@ -34,12 +34,10 @@ public class CommunityTests : GameTest
         Player.Wait(0.5f);
     }
 
-    // The winners list (list screen 3): the privacy popup's continue fetches the past events; winners unlock for 0 coins.
+    // The winners list (list screen 3): the main menu's start fetches the past events; winners unlock for 0 coins.
     void ToWinnersList()
     {
         ToMainMenu();
-        Player.Press("PrivacyPolicyScript", "loadMainMenu");
-        Player.Wait(0.5f);
         Player.Press("MainMenuScript", "onClickWin");
         Player.Wait(0.2f);
         Player.Press("PopUp", "onClickUnlockWinner");
@@ -202,8 +200,8 @@ public class CommunityTests : GameTest
         Player.Wait(1f);
         Assert.Equal("Winner", ActiveScene);
         var rows = WinnerDetail.instance.winnerContentHolder.transform.Cast<Transform>().Select(t => t.GetComponent<WinnerBuilder>()).ToArray();
-        Assert.Equal(new[] { "Ava", "Chloe", "Sofia", "Emma", "Lucia", "Ana" }, rows.Select(r => r.playerName.text));
-        Assert.Equal(new[] { "42", "37", "35", "28", "21", "12" }, rows.Select(r => r.playerScore.text));
+        Assert.Equal(new[] { "Ava", "Chloe", "Sofia", "Player", "Emma", "Lucia", "Ana" }, rows.Select(r => r.playerName.text));
+        Assert.Equal(new[] { "42", "37", "35", "30", "28", "21", "12" }, rows.Select(r => r.playerScore.text));
     }
 
     [Fact]
@@ -218,7 +216,8 @@ public class CommunityTests : GameTest
     [Fact]
     public void FeedbackFromThePopupReachesTheFeedbackServer()
     {
-        ToMainMenu();
+        // Not signed in: the player's won contests do not open their list over the menu.
+        ToMainMenu(signIn: false);
         Player.Press("MainMenuScript", "openFeedBack");
         Player.Wait(0.2f);
         PopUp.instance.feedbackText.text = "Love the gowns";

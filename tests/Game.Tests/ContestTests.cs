@@ -337,23 +337,31 @@ public class ContestTests : GameTest
         Assert.Equal(item, GameDatas.currentItem);
     }
 
-    // Won prizes as the server's won-events reply leaves them in WonEvents.txt: the list pays their sum once claimed.
-    [Theory]
-    [InlineData("1000,300", 1300)]
-    [InlineData("", 0)]
-    public void ClaimingWonContestsPaysTheirPrizes(string prizes, int paid)
+    // The main menu's start asks for the player's won contests (101: 4th, 400 coins; 102: 2nd, 700) and lists them;
+    // the claim pays their sum and the server records it.
+    [Fact]
+    public void ClaimingWonContestsPaysTheirPrizes()
     {
         ToMainMenu();
-        string events = string.Concat(prizes.Split(',', System.StringSplitOptions.RemoveEmptyEntries).Select((c, i) =>
-            "<event><contest_id>" + (101 + i) + "</contest_id><assignment>Gala Night</assignment><score>9</score><position>" + (i + 1) + "</position><coins>" + c + "</coins></event>"));
-        File.WriteAllText(Path.Combine(Application.persistentDataPath, "WonEvents.txt"), "<data>" + events + "</data>");
-        int coins = RALVENIXGameConstants.coinBalance;
-        Player.Press("MainMenuScript", "ShowWonEventList");
-        Assert.Equal(paid > 0, Shown("winnerList"));
-        if (paid == 0) return;
+        Assert.True(Shown("winnerList"));
         Assert.Equal(2, ((PopUp)Player.Find("PopUp")).resultHolder.transform.childCount);
+        int coins = RALVENIXGameConstants.coinBalance;
         Player.Press("PopUp", "getReward");
-        Assert.Equal(coins + paid, RALVENIXGameConstants.coinBalance);
+        Player.Wait(0.2f);
+        Assert.Equal(coins + 1100, RALVENIXGameConstants.coinBalance);
+        Assert.False(Shown("winnerList"));
+        Assert.Equal(new[] { "local_player 101", "local_player 102" }, GameServerApp.State.Claims);
+    }
+
+    [Fact]
+    public void AClaimedPrizeIsNotOfferedAgainAfterARestart()
+    {
+        ToMainMenu();
+        Player.Press("PopUp", "getReward");
+        Player.Wait(0.2f);
+        Runtime.Reset();
+        ToMainMenu();
+        Assert.Equal("MainMenu", ActiveScene);
         Assert.False(Shown("winnerList"));
     }
 }

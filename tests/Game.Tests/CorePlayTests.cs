@@ -306,6 +306,8 @@ public class CorePlayTests : GameTest
     [Fact]
     public void TheBackKeyLeadsFromTheDressUpToTheIntro()
     {
+        // Not signed in: the player's won contests do not open their list over the menu.
+        RALVENIXGameConstants.inNBOProgram = RALVENIXGameConstants.dontShowGPGSignIn = true;
         ToLevel(0);
         Back();
         Assert.False(Shown("TipPanel"));
