@@ -65,6 +65,20 @@ public static class Player
         return result;
     }
 
+    // Opens a scene of the scene table by name, as the only one loaded (the Preloader's lasting objects stay).
+    public static void Open(string scene)
+    {
+        SceneManager.LoadScene(scene);
+        Step();
+    }
+
+    // A tap on the IMGUI button with this label (GUI.Button) during the next frame.
+    public static void Tap(string label)
+    {
+        GUI.PressButton(label);
+        Step();
+    }
+
     public static Component Find(string script)
     {
         string[] parts = script.Split('@', 2);

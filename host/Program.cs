@@ -1,4 +1,4 @@
-// The start: `press Script.method [arg ...]`, `wait SECONDS`, `scenes`, `quit`, one command a line on standard input.
+// The start: `press Script.method [arg ...]`, `open SCENE`, `tap LABEL`, `wait SECONDS`, `scenes`, `quit`, one command a line on standard input.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -23,6 +23,12 @@ public static class Program
                         object result = Player.Press(target[0], target[1], words[2..]);
                         if (result != null && !(result is System.Collections.IEnumerator)) Console.WriteLine("= " + result);
                         break;
+                    case "open":
+                        Player.Open(words[1]);
+                        break;
+                    case "tap":
+                        Player.Tap(string.Join(" ", words[1..]));
+                        break;
                     case "wait":
                         Player.Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
                         break;
@@ -33,7 +39,7 @@ public static class Program
                         Application.Quit();
                         break;
                     default:
-                        Console.WriteLine("commands: press Script.method [arg ...] | wait SECONDS | scenes | quit");
+                        Console.WriteLine("commands: press Script.method [arg ...] | open SCENE | tap LABEL | wait SECONDS | scenes | quit");
                         break;
                 }
             }

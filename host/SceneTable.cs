@@ -14,7 +14,9 @@ public static partial class SceneTable
     {
         "Preloader", "Intro", "MainMenu", "OfflineEventsLists", "Loading", "OnlineEventsLists", "OpponentSearch", "Ingame",
         "CompareScreen", "ScoreScene", "Voting", "Winner", "PopUp", "Profile", "MoreDesigns", "Settings", "Tutorial",
-        "Rewards", "DailyReward", "PromotionPopUp", "AssetPurchase", "Store", "NoInternet", "AppRater"
+        "Rewards", "DailyReward", "PromotionPopUp", "AssetPurchase", "Store", "NoInternet", "AppRater",
+        // The in-game test harnesses: no scene of the game loads them, `open` does.
+        "ByteBufferTest", "EvreToWrapperTest"
     };
 
     static readonly List<GameObject> built = new List<GameObject>();

@@ -343,4 +343,19 @@ public static partial class SceneTable
     {
         Root<AppRaterHelper>();
     }
+
+    // "Create Sprites" fills the SpriteRenderer of the Sprites child named after each sample PNG.
+    static void ByteBufferTest()
+    {
+        Root<ByteBufferTest>();
+        GameObject sprites = Root("Sprites");
+        Child(sprites, "sample1", typeof(SpriteRenderer));
+        Child(sprites, "sample2", typeof(SpriteRenderer));
+    }
+
+    // Its buttons reach FBWrapper.instance and EvreToWrapper.instance, which the Preloader made.
+    static void EvreToWrapperTest()
+    {
+        Root<EvreToWrapperTest>();
+    }
 }

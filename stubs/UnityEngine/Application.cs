@@ -38,7 +38,8 @@ namespace UnityEngine
 
         public static string temporaryCachePath { get { return Folder("cache"); } }
 
-        public static string dataPath { get { return Folder("data"); } }
+        // The game's own data folder: the program's folder, where src/AssetPacks is copied.
+        public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
 
         public static string version { get; set; } = "2.8";
 

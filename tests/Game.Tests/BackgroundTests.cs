@@ -10,15 +10,6 @@ public class BackgroundTests : GameTest
 {
     static string Files { get { return Application.persistentDataPath; } }
 
-    static void PressButtons(params string[] labels)
-    {
-        foreach (string label in labels)
-        {
-            GUI.PressButton(label);
-            Player.Wait(Runtime.FrameTime);
-        }
-    }
-
     [Fact]
     public void WithoutTheServerTheTuningJsonFallsBackToTheResourcesCopies()
     {
@@ -183,27 +174,24 @@ public class BackgroundTests : GameTest
     [Fact]
     public void TheByteBufferHarnessMakesSpritesFromPngFiles()
     {
-        Start();
-        string samples = Path.Combine(Application.dataPath, "AssetPacks/ByteBuffer/Samples");
-        Directory.CreateDirectory(samples);
-        File.WriteAllBytes(Path.Combine(samples, "hero.png"), new Texture2D(8, 4).EncodeToPNG());
-        new GameObject("ByteBufferTest", typeof(ByteBufferTest));
-        PressButtons("Set Buffer size", "Init Buffer", "Create Sprites");
-        GameObject hero = GameObject.Find("hero");
-        Assert.Equal("Sprites", hero.transform.parent.name);
-        Assert.Equal(8, hero.GetComponent<SpriteRenderer>().sprite.texture.width);
-        Assert.True(ByteBuffer.HasBytes(Path.Combine(samples, "hero.png")));
+        Start(1);
+        Player.Open("ByteBufferTest");
+        string log = Logged(() => { Player.Tap("Set Buffer size"); Player.Tap("Init Buffer"); Player.Tap("Create Sprites"); });
+        Assert.Contains("Buffer usage is now", log);
+        Assert.Equal(1, GameObject.Find("sample2").GetComponent<SpriteRenderer>().sprite.texture.width);
+        Assert.True(ByteBuffer.HasBytes(Application.dataPath + "/AssetPacks/ByteBuffer/Samples/sample1.png"));
     }
 
     [Fact]
     public void TheOffersHarnessButtonsRun()
     {
-        Start();
-        new GameObject("EvreToWrapperTest", typeof(EvreToWrapperTest));
-        string log = Logged(() => PressButtons("Check Offers", "Init", "FB Login", "Is FB Logged In", "LoadBasicDetails"));
+        Start(1);
+        Player.Open("EvreToWrapperTest");
+        string log = Logged(() => { foreach (string label in new[] { "Init", "FB Login", "LoadBasicDetails", "Is FB Logged In", "Check Offers" }) Player.Tap(label); });
         Assert.Contains("FBWrapper --> OnInitSuccess", log);
         Assert.Contains("FBWrapper --> LoginSuccess: User ID : local_player", log);
         Assert.Contains("Etcetera: toast True", log);
+        Assert.Contains("EVRETO : CheckForSpecialOffersTest --> Offer is NULL for com.ralnovan.fashiondiva.coinpack1", log);
         Assert.Equal("local_player", FBWrapper.instance.UserId);
     }
 }
