@@ -304,7 +304,12 @@ public static partial class SceneTable
 
     static void DailyReward()
     {
-        Root<NiobiumStudios.DailyRewardsInterface>();
+        NiobiumStudios.DailyRewardsInterface daily = Root<NiobiumStudios.DailyRewardsInterface>();
+        // The window's canvas holds the day's prize and the claim button.
+        daily.canvas = Child<Canvas>(daily, "canvas");
+        daily.textReward = Child<Text>(daily.canvas, "textReward");
+        daily.btnClaim = Child<Button>(daily.canvas, "btnClaim");
+        daily.btnClaim.onClick.AddListener(daily.ClaimPrize);
     }
 
     static void PromotionPopUp()

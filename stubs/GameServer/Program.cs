@@ -120,7 +120,7 @@ public static class GameServerApp
                 case "/games/interim_custom": return Results.Text("coin_balance=" + Data("remote_config.json")["result"]["extras"]["coin_balance"]);
                 case "/contest/claim": return Json(new JsonObject { ["result"] = new JsonArray() });
                 case "/games/init": return Json(Data("remote_config.json"));
-                case "/feeds/utcnow": return Json(new JsonObject { ["currentDateTime"] = DateTimeOffset.UtcNow.ToString("yyyy-MM-dd'T'HH:mmzzz", CultureInfo.InvariantCulture) });
+                case "/feeds/utcnow": return Json(new JsonObject { ["currentDateTime"] = DateTimeOffset.UtcNow.AddDays(Int(Environment.GetEnvironmentVariable("GAME_CLOCK_DAYS"))).ToString("yyyy-MM-dd'T'HH:mmzzz", CultureInfo.InvariantCulture) });
                 case "/feedback/submit": return Feedback(req, p);
             }
             if (route.StartsWith("/dynamic_values/")) return TuningFile(route);

@@ -177,6 +177,29 @@ public class CoinsTests : GameTest
         Assert.InRange(RALVENIXGameConstants.RewardStoredDate, DateTime.Now.AddMinutes(-2), DateTime.Now.AddMinutes(1));
     }
 
+    // Each end screen opens the window and taps its claim button: day 1 pays the remote config's first prize
+    // and closes the window, the same day pays nothing, the next day of the server's clock pays day 2.
+    [Fact]
+    public void TheDailyRewardPaysEachDaysPrizeOnceADayOnTheWorldClock()
+    {
+        void ClaimPays(int prize)
+        {
+            ShowEndScreen();
+            int coins = RALVENIXGameConstants.coinBalance;
+            Player.Press("ScoreHandlerScript", "openDailyRewards");
+            Player.Press("Button@btnClaim", "onClick");
+            Assert.Equal(coins + prize, RALVENIXGameConstants.coinBalance);
+            Assert.Equal(coins + prize, int.Parse(ScoreHandlerScript.instance.totalCoin.text));
+        }
+        ToMainMenu();
+        ClaimPays(250);
+        Assert.False(UnityEngine.Object.FindObjectOfType<NiobiumStudios.DailyRewardsInterface>().canvas.gameObject.activeSelf);
+        ClaimPays(0);
+        Environment.SetEnvironmentVariable("GAME_CLOCK_DAYS", "1");
+        ClaimPays(300);
+        Assert.Equal(2, PlayerPrefs.GetInt("currentDay"));
+    }
+
     [Theory]
     [InlineData(2, 3, true)]
     [InlineData(0.5, 3, false)]

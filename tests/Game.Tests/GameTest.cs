@@ -59,6 +59,7 @@ public abstract class GameTest : IDisposable
     public void Dispose()
     {
         server?.StopAsync().Wait();
+        Environment.SetEnvironmentVariable("GAME_CLOCK_DAYS", null);
         Environment.SetEnvironmentVariable("GAME_SERVER", NoServer);
     }
 
