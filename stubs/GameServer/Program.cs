@@ -124,7 +124,7 @@ public static class GameServerApp
                 case "/contest/wins": return Json(new JsonObject { ["result"] = Wins(Get(p, "user_id")) });
                 case "/contest/claim": return Claim(Get(p, "user_id"));
                 case "/games/init": return Json(Data("remote_config.json"));
-                case "/feeds/utcnow": return Json(new JsonObject { ["currentDateTime"] = DateTimeOffset.UtcNow.ToString("yyyy-MM-dd'T'HH:mmzzz", CultureInfo.InvariantCulture) });
+                case "/feeds/utcnow": return Json(new JsonObject { ["currentDateTime"] = DateTimeOffset.UtcNow.AddDays(Int(Environment.GetEnvironmentVariable("GAME_CLOCK_DAYS"))).ToString("yyyy-MM-dd'T'HH:mmzzz", CultureInfo.InvariantCulture) });
                 case "/feedback/submit": return Feedback(req, p);
             }
             if (route.StartsWith("/dynamic_values/")) return TuningFile(route);
