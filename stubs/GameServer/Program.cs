@@ -1,4 +1,4 @@
-// Stand-in for the game's servers (contest server, remote config, tuning CDN, content and promo art, time feed, feedback) on 127.0.0.1.
+// Stand-in for the game's servers (contest server, remote config, Firebase Remote Config, tuning CDN, content and promo art, time feed, feedback) on 127.0.0.1.
 using System.Buffers.Binary;
 using System.Globalization;
 using System.IO.Compression;
@@ -123,6 +123,9 @@ public static class GameServerApp
                 case "/feedback/submit": return Feedback(req, p);
             }
             if (route.StartsWith("/dynamic_values/")) return TuningFile(route);
+            // Firebase Remote Config's fetch: the "firebase" values of remote_config.json as text (objects as their JSON).
+            if (route.EndsWith("/namespaces/firebase:fetch"))
+                return Json(new JsonObject { ["entries"] = new JsonObject(Data("remote_config.json")["firebase"].AsObject().Select(e => KeyValuePair.Create(e.Key, (JsonNode)e.Value.ToString()))), ["state"] = "UPDATE" });
             // No content packs exist: C.AssetUploadedVersion is 0 and src has no unzip code.
             if (route.EndsWith(".zip")) return Results.NotFound();
             string name = route.Substring(route.LastIndexOf('/') + 1);

@@ -14,5 +14,4 @@ namespace Stores { }
 namespace Xiaomi.Unity.IAP { }
 namespace Firebase { }
 namespace Firebase.Messaging { }
-namespace Firebase.RemoteConfig { }
 namespace UnityEngine.Scripting { }
