@@ -42,7 +42,6 @@ public static partial class SceneTable
         Root<UnityIAPManager>();
         Root<PNSManager>();
         Root<RALVENIXAdHelper>();
-        Root<PromoCaching>();
         Root<RewardSystem>();
         Root<MessengerHelper>();
         Root<LocalNotificationManager>();
@@ -52,6 +51,8 @@ public static partial class SceneTable
     static void Intro()
     {
         Root("Intro", typeof(IntroScript), typeof(FillProgressBar), typeof(LoadingAssetsTextDisplay), typeof(iOSIntroScreenManager));
+        // Kept across scenes; it reads the promotion data that Remote Config fetched during the Preloader.
+        Root<PromoCaching>();
         arrayLengths["iOSIntroScreenManager.introSprites"] = 1;
         arrayLengths["iOSIntroScreenManager.ratio2IntroSprites"] = 1;
         arrayLengths["iOSIntroScreenManager.tabletSprite"] = 1;

@@ -1,5 +1,8 @@
-// Firebase start-up and Remote Config; the Firebase SDK is stood in, so it is ready at once and Remote Config has no values.
+// Firebase start-up and Remote Config; the Firebase SDK is stood in, so it is ready at once, then Remote Config is fetched.
 using System;
+using System.Collections;
+using System.Threading.Tasks;
+using Firebase.RemoteConfig;
 using UnityEngine;
 
 /// <summary>
@@ -37,14 +40,31 @@ public class RemoteConfigHelper : MonoBehaviour
         {
             queued();
         }
+        StartCoroutine(FetchRemoteConfig());
     }
 
     /// <summary>
-    /// The starting coin balance set in Remote Config; 0 means no override. Remote Config has no
-    /// fetched values here, so this is always 0.
+    /// Applies the fetched level bonus, upsell sequence and end-screen also-play data; after a failed
+    /// fetch they stay as the code starts them.
+    /// </summary>
+    IEnumerator FetchRemoteConfig()
+    {
+        Task<bool> fetch = FirebaseRemoteConfig.DefaultInstance.FetchAndActivateAsync();
+        yield return new WaitUntil(() => fetch.IsCompleted);
+        if (fetch.IsFaulted)
+        {
+            yield break;
+        }
+        RALVENIXGameConstants.LevelBonusCoin = (int)FirebaseRemoteConfig.DefaultInstance.GetValue("LevelBonusCoin").LongValue;
+        PromotionsManager.UpsellIAPData = FirebaseRemoteConfig.DefaultInstance.GetValue("UpsellIAPData").StringValue;
+        RALVENIXGameConstants.endScreenAlsoPlay = FirebaseRemoteConfig.DefaultInstance.GetValue("endScreenAlsoPlay").StringValue;
+    }
+
+    /// <summary>
+    /// The starting coin balance set in Remote Config; 0 (also before a fetch) means no override.
     /// </summary>
     public int FetchDefaultCoinValue()
     {
-        return 0;
+        return (int)FirebaseRemoteConfig.DefaultInstance.GetValue("DefaultCoinValue").LongValue;
     }
 }

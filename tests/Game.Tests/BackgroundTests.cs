@@ -49,7 +49,7 @@ public class BackgroundTests : GameTest
     {
         StartServer();
         PromoCaching.promoLoaded = false;
-        Start(2);
+        Start(3);
         Assert.True(PromoCaching.promoLoaded);
         Assert.True(File.Exists(Files + "/promoImg_7.promo"));
         Assert.Equal("coins:250", PlayerPrefsX.GetStringArray("DailyRewards")[0]);

@@ -9,11 +9,6 @@ using Xunit;
 // Coins, store, offers and rewards, from the start through the game's own classes.
 public class CoinsTests : GameTest
 {
-    // An upsell sequence as remote config would give it (no code of this version fills UpsellIAPData):
-    // offer 1 sells the 35 000 coins of coin pack 4 as "offers1" until 2099.
-    static readonly string Upsell = "{\"1\":{\"promoted_iap\":\"store_hotdeal\",\"promoted_iap_id\":\"" + RALVENIXGameConstants.purchaseIDs[4]
-        + "\",\"promoted_iap_cost\":\"" + RALVENIXGameConstants.purchaseIDs[10] + "\",\"end_time\":\"2099-01-01 00:00:00\"}}";
-
     // With the stand-in server: the game's time feeds and downloads stay on this machine.
     public CoinsTests()
     {
@@ -59,7 +54,6 @@ public class CoinsTests : GameTest
                 Player.Press("AssetPurchase", "handleNotEnoughCoinText");
                 return () => GameObject.Find("store_buyall").GetComponent<CoinPackHandler>().buyProduct();
             case "special offer":
-                PromotionsManager.UpsellIAPData = Upsell;
                 Player.Press("MainMenuScript", "openUpsellPopup");
                 return () => PromotionsManager.instance.multipleOfferImage[0].GetComponent<Button>().onClick.Invoke();
             case "promotion":
@@ -70,26 +64,24 @@ public class CoinsTests : GameTest
                 Player.Wait(0.1f);
                 return () => Player.Press("PromotionsManager", "BuyPromotionOffer");
             default:
-                // The upsell popup reads the sequence that the end screen's offer then sells.
-                PromotionsManager.UpsellIAPData = Upsell;
-                Player.Press("MainMenuScript", "openUpsellPopup");
-                Player.Press("PromotionsManager", "LaterClicked", "UpSell");
+                // AlsoPlayManager selects it for an "iap" slot of its sequence.
                 ShowEndScreen();
                 Player.Press("EndScreenOffer", "SelectOfferSequence");
                 return () => Player.Press("EndScreenOffer", "buyProduct");
         }
     }
 
+    // The upsell offers sell "offers1", the product of offer 1 in Remote Config's upsell sequence (stand-in server's data).
     [Theory]
-    [InlineData("coin pack")]
-    [InlineData("special offer")]
-    [InlineData("promotion")]
-    [InlineData("end-screen offer")]
-    public void UnpaidPurchasesChangeNothing(string offer)
+    [InlineData("coin pack", "com.ralnovan.fashiondiva.coinpack6")]
+    [InlineData("special offer", "com.ralnovan.fashiondiva.offers1")]
+    [InlineData("promotion", "com.ralnovan.fashiondiva.coinpack6")]
+    [InlineData("end-screen offer", "com.ralnovan.fashiondiva.offers1")]
+    public void UnpaidPurchasesChangeNothing(string offer, string product)
     {
         Action buy = OpenOffer(offer);
         int coins = RALVENIXGameConstants.coinBalance, bought = RALVENIXGameConstants.BoughtCoin;
-        Assert.Contains("PurchaseFailureReason: PaymentDeclined", Logged(buy));
+        Assert.Contains("Product: '" + product + "', PurchaseFailureReason: PaymentDeclined", Logged(buy));
         Assert.Equal(coins, RALVENIXGameConstants.coinBalance);
         Assert.Equal(bought, RALVENIXGameConstants.BoughtCoin);
         Assert.False(RALVENIXGameConstants.removeAds);

@@ -285,10 +285,10 @@ public class CorePlayTests : GameTest
         Assert.Equal(level, GameDatas.instance.contestId);
     }
 
+    // The bonus starts at Remote Config's LevelBonusCoin (100 in the stand-in server's data) and grows by 50.
     [Fact]
     public void TheFifthLevelPlayedPaysTheLevelBonus()
     {
-        PlayerPrefs.SetInt("LevelBonusCoin", 100);
         ToLevel(2);
         Submit();
         Player.Press("ScoreHandlerScript", "onClickNext");
