@@ -180,7 +180,7 @@ public static partial class SceneTable
     {
         ScoreHandlerScript score = Root<ScoreHandlerScript>();
         Child<AlsoPlayManager>(score);
-        Child<EndScreenOffer>(score);
+        Hidden(Child<EndScreenOffer>(score), "offerSinglePlayer", "offerMultiplayer");
         Child(score.gameObject, "ResultPanel");
         // Read by Start before the level's coins are counted.
         score.scoreLine = Localized(score, "scoreLine");
@@ -188,9 +188,14 @@ public static partial class SceneTable
         Hidden(score, "loadingPopup", "profileTutorial:ProfileTutorial", "bestScorePanel:BestScorePanel", "appRater:AppRateBox");
         // The daily reward blips stay hidden until the date check shows them.
         Hidden(score, "dailyRewardBlip", "dailyRewardBlip2");
+        // The best outfit's patch and buy buttons, and the doubled coins, until shown.
+        Hidden(score, "eventPatch", "buyButtonExpanded", "buyButtonLock", "offline_coinDoubled");
         // The gift box button of the end screen (it logs "End Screen Reward Shown").
         GameObject gift = Child(score.gameObject, "RewardButton", typeof(Image), typeof(Button), typeof(RewardButton));
         gift.GetComponent<Button>().image = gift.GetComponent<Image>();
+        // The thumbnails of the five best outfits.
+        score.bestScorePatchArr = new System.Collections.Generic.List<RawImage>();
+        for (int i = 0; i < 5; i++) score.bestScorePatchArr.Add(Child<RawImage>(score, "bestScorePatch_" + i));
     }
 
     static void Voting()

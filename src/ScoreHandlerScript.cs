@@ -300,6 +300,7 @@ public class ScoreHandlerScript : MonoBehaviour
 			GAHelper.UserProperty ("total_coins_balance", RALVENIXGameConstants.coinBalance);
 
 			bestOutFits = new List<Table>[5];
+			loadHigherModels ();
 
 			if(GameDatas.instance.onlineContest)
 			{
@@ -1548,7 +1549,6 @@ public class ScoreHandlerScript : MonoBehaviour
 		inGameBG.gameObject.SetActive (true);
 		mainPanel.SetActive (false);
 
-		loadHigherModels ();
 		currentBest = currentIndex;
 		removeAssets ();
 		loadimages ();

@@ -20,10 +20,11 @@ public class CoinsTests : GameTest
         StartServer();
     }
 
-    // Style Diary level 1 as the game plays it: the level screen is loaded, then
+    // Style Diary level 1 as the game plays it: the list, the level screen, then
     // InGameScript.uploadPicOnOfflineServer sets the score and loads the end screen.
     static ScoreHandlerScript ShowEndScreen(float score = 85)
     {
+        Player.Press("MainMenuScript", "onClickStyleDiary");
         GameDatas.instance.onlineContest = false;
         GameDatas.instance.contestId = 0;
         GameMethods.changeScene("Ingame", "InGameOfflineMenu");

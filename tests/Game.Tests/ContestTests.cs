@@ -327,6 +327,8 @@ public class ContestTests : GameTest
         Player.Press("MainMenuScript", "onClickStyleDiary");
         Player.Press("EventButtonUtility@" + level, "clickedButton");
         Submit();
+        Player.Press("ScoreHandlerScript", "manageBestOutfitButton");
+        Assert.All(ScoreHandlerScript.instance.bestScorePatchArr, thumbnail => Assert.NotNull(thumbnail.texture));
         Player.Press("ScoreHandlerScript", "onClickSeeMoreOutfits", "0");
         for (int i = 0; i < outfit; i++) Player.Press("ScoreHandlerScript", "onClickRightArrow");
         Assert.Equal(outfit, ScoreHandlerScript.instance.currentBest);
