@@ -81,6 +81,8 @@ public static partial class SceneTable
         menu.privacyPolicy = Child<PrivacyPolicyScript>(menu);
         menu.modeSceneImageHandler = Child<ModeSceneImageHandler>(menu);
         Hidden(menu, "permissionPopup");
+        // Shown on demand: the Style Diary panel and the patches of unlocked modes.
+        Hidden(menu, "offlinePlayPanel", "offlineUnlockpatch", "onlineUnlockpatch", "voteUnlockPatch", "winUnlockPatch");
         arrayLengths["ModeSceneImageHandler.singlePlayerImage"] = 2;
         arrayLengths["ModeSceneImageHandler.MultiplayerImage"] = 2;
         GameObject reward = Child(menu.gameObject, "RewardButton", typeof(Image), typeof(Button), typeof(RewardButton));
@@ -114,6 +116,8 @@ public static partial class SceneTable
         OnlineEventsListsManager list = Root<OnlineEventsListsManager>();
         list.scroll = scroll;
         list.headTxtWinner = Child(list.gameObject, "headTxtWinner", typeof(Text), typeof(MyGame.TextLocalize)).GetComponent<Text>();
+        // The Style Event list and the vote/winners list: the screen shown turns its panel on; the back key finds them by name.
+        Hidden(list, "onlinePlayPanel:StyleEvents", "voteWinnersPanel:Vote_Winners");
         // The vote (screen 2) and winners (screen 3) lists: one button a VotingDetails.txt / WinnerDetails.txt event.
         list.voteButtonPrefab = Prefab("VoteButton", typeof(Button), typeof(VoteButtonUtility));
         list.winnerButtonPrefab = Prefab("WinnerButton", typeof(Button), typeof(WinnerButtonUtility));
@@ -151,6 +155,8 @@ public static partial class SceneTable
         game.cameraEffect = Child(game.gameObject, "cameraEffect", typeof(Animator));
         Hidden(game, "lockedPopUpPanel:LockedPanel", "lockedPopUpShoePanel:LockedPanelShoes", "otherCategoryPanel:otherCategoryaPanel",
             "previewPanel", "timeRestylePanel:TimerRestyleAlert");
+        Hidden(game, "multiColorPanel", "sharePanel", "perfectSnapPanel", "finishStylingPopUp");
+        Hidden(game.ingameCoinStore, "ingameStorePatch", "ingameStoreShoePatch", "IAPText");
         foreach (string text in new[] { "txtEventName", "txtDetails", "eventNameDisplayOnPreviewScreenOffline", "txtEventNameOnline", "txtDetailsOnline", "noItem" })
             typeof(InGameScript).GetField(text).SetValue(game, Localized(game, text));
         game.sideButtonPrefab = Prefab("SideButton", typeof(Button), typeof(CanvasOptions));
@@ -207,6 +213,7 @@ public static partial class SceneTable
         for (int i = 1; i <= 5; i++) voting.voteSelectedState.Add(Child<Image>(voting, "heart_" + i));
         voting.voteEndScreen = Child(voting.gameObject, "voteEndScreen");
         voting.voteEndScreen.SetActive(false);
+        Hidden(voting, "VotingTutorialPanel");
     }
 
     static void Winner()
@@ -222,6 +229,9 @@ public static partial class SceneTable
     {
         PopUp popup = Root<PopUp>();
         Hidden(popup, "gracePlayPanel", "unlockStyleEvent", "unlockVote", "unlockWinner", "notEnoughCoin", "levelBonus");
+        Hidden(popup, "sorryNoFeatured", "noInternetPanel", "assignmentPending", "needNetwork", "NotEnoughSpace", "HijabAlertHair",
+            "HijabAlertAccessory", "HijabAlertJewel", "cancelDownload", "showCaseBrand", "firebasePromotion", "newContentAlert", "signInPanel",
+            "voteAlertPanel", "voteBackAlertPanel", "VotingTutorialPanel", "NoContestPanel", "NoImageToVotePanel", "NoImageToWinPanel");
         // The feedback panel, hidden until activatePanel opens it; it also carries the Feedback form script.
         popup.feedBack = Child(popup.gameObject, "feedBack");
         popup.feedBack.SetActive(false);
@@ -251,6 +261,7 @@ public static partial class SceneTable
         profile.myClosetButton = Child(profile.gameObject, "myClosetButton", typeof(Image), typeof(Button)).GetComponent<Image>();
         profile.myLookButton = Child(profile.gameObject, "myLookButton", typeof(Image), typeof(Button)).GetComponent<Image>();
         profile.unlockedItemPrefab = Prefab("UnlockedItem", typeof(UnlockOutfitScript));
+        Hidden(profile, "sharePanel");
         // A saved look: the share panel finds its labels by these names.
         CreationScript look = Prefab("Creation", typeof(CreationScript)).GetComponent<CreationScript>();
         look.eventNameText = Child(look.gameObject, "EventName_Text", typeof(Text), typeof(TextLocalize)).GetComponent<Text>();
@@ -270,6 +281,7 @@ public static partial class SceneTable
     {
         Settings settings = Root<Settings>();
         settings.settingPanel = Child(settings.gameObject, "settingPanel", typeof(AspectRatioHelper));
+        Hidden(settings, "languageAlertPanel");
         Child(settings.gameObject, "SoundButton", typeof(Image), typeof(SoundScript));
         // One toggle a language, in the order of Settings.changelanguage.
         for (int i = 0; i < 11; i++) settings.currentSelectedLanguage.Add(Child<Toggle>(settings, "Language_" + i));
@@ -319,6 +331,7 @@ public static partial class SceneTable
         GameObject slot = Child(promotions.gameObject, "Offer_1");
         slot.SetActive(false);
         promotions.multipleOffers = new[] { slot };
+        Hidden(promotions, "iap_panel", "also_play_panel", "multipleUpsellOffers_panel");
         promotions.multipleOfferImage = new[] { Child(slot, "OfferImage", typeof(RawImage), typeof(Button)).GetComponent<RawImage>() };
     }
 
@@ -327,6 +340,7 @@ public static partial class SceneTable
         AssetPurchase purchase = Root<AssetPurchase>();
         purchase.ingameCoinStore = Child<IngameCoinStore>(purchase);
         purchase.ingameCoinStore.coinPackPrefab = Prefab("CoinPack", typeof(CoinPackHandler));
+        Hidden(purchase.ingameCoinStore, "ingameStorePatch", "ingameStoreShoePatch", "IAPText");
         Hidden(purchase, "enoughCoinPopup", "freeItemTag");
         // One tile an item of the look; its price shows on the tile, its "selection" child marks the tapped one.
         BuyBotLook tile = Prefab("LockedItem", typeof(Button), typeof(BuyBotLook)).GetComponent<BuyBotLook>();
@@ -336,7 +350,7 @@ public static partial class SceneTable
 
     static void Store()
     {
-        Root("Store", typeof(Store), typeof(StoreShuffle));
+        Hidden(Root("Store", typeof(Store), typeof(StoreShuffle)).GetComponent<StoreShuffle>(), "CoinAddedPanelWithFB");
     }
 
     static void NoInternet()

@@ -213,6 +213,14 @@ public class CommunityTests : GameTest
         Tap(ListButtons<WinnerButtonUtility>()[2]);
         Assert.Equal("OnlineEventsLists", ActiveScene);
         Assert.True(PanelShown("NoImageToWinPanel"));
+        Assert.False(PanelShown("NoContestPanel") || PanelShown("signInPanel") || PanelShown("noInternetPanel"));
+        // The back key closes the popup, then leaves the list for the main menu.
+        for (int i = 0; i < 2; i++)
+        {
+            Input.PressKey(KeyCode.Escape);
+            Player.Wait(0.2f);
+        }
+        Assert.Equal("MainMenu", ActiveScene);
     }
 
     [Fact]

@@ -142,7 +142,7 @@ public class ContestTests : GameTest
         Assert.InRange(CompareScreen.instance.timeRemaining, left - 1, left);
     }
 
-    // Leaving by the back key goes back to the Style Event list; leaving or waiting after the time is up loses.
+    // Leaving by the back key goes back to the Style Event list, and back again to the main menu; leaving or waiting after the time is up loses.
     [Theory]
     [InlineData("back", "OnlineEventsLists")]
     [InlineData("leave", "ScoreScene")]
@@ -167,6 +167,9 @@ public class ContestTests : GameTest
         Assert.Equal(scene, ActiveScene);
         Assert.Equal(coins, RALVENIXGameConstants.coinBalance);
         if (scene == "ScoreScene") Assert.Equal(how == "wait", ScoreHandlerScript.instance.timerLoseTextPatch.activeSelf);
+        if (how != "back") return;
+        Back();
+        Assert.Equal("MainMenu", ActiveScene);
     }
 
     [Fact]
