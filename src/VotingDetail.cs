@@ -446,6 +446,7 @@ public class VotingDetail : MonoBehaviour
                         GameDatas.instance.contestId = int.Parse(list[i + 1].ChildNodes.Item(0).InnerText.Trim());
                         GameDatas.instance.onlineInGameBG = list[i + 1].ChildNodes.Item(6).InnerText.Trim();
                         GameDatas.instance.eventName = list[i + 1].ChildNodes.Item(1).InnerText.Trim();
+                        RALVENIXGameConstants.votingRewardCoin = int.Parse(list[i + 1].ChildNodes.Item(9).InnerText.Trim());
                         Debug.Log("<color=yellow>GameDatas.instance.eventName::::::::::::::::::</color>" + GameDatas.instance.contestId + "DLDKLD:::" + GameDatas.instance.eventName + GameDatas.instance.onlineInGameBG);
                         RALVENIXGameConstants.pageNum = 1;
                         GameMethods.unloadAdditive("Voting");

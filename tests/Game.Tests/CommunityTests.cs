@@ -189,8 +189,11 @@ public class CommunityTests : GameTest
         Player.Press("VotingDetail", "voteNEXTEvents");
         Player.Wait(0.5f);
         Assert.Equal((102, "Beach Party", 3), (GameDatas.instance.contestId, VotingDetail.instance.eventName.text, VotingDetail.instance.modelImageCount));
+        int coins = RALVENIXGameConstants.coinBalance;
         VoteAll(1);
         Assert.Equal(new[] { "7", "8", "9" }, GameServerApp.State.Votes.Skip(5).Select(v => v["image_id"]));
+        // The next contest's reward: 10 coins for each of its 3 looks.
+        Assert.Equal(coins + 30, RALVENIXGameConstants.coinBalance);
     }
 
     [Fact]
