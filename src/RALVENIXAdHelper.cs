@@ -409,7 +409,7 @@ public class RALVENIXAdHelper : MonoBehaviour
 					GAHelper.LogFireBaseEvent("double_coins", "chapter_name", "style_diary", false);
 					GAHelper.LogFireBaseEvent("double_coins", "level",(int)(GameDatas.instance.contestId + 1), false);
 				}
-				GAHelper.LogFireBaseEvent("double_coins", "event_name", InGameScript.instance.EventName.ToString(), false);
+				GAHelper.LogFireBaseEvent("double_coins", "event_name", InGameScript.instance?.EventName, false);
 			}
 			RALVENIXGameConstants.VideoCount++;
 				RALVENIXGameConstants.RewardVideoCounter++;
@@ -435,7 +435,7 @@ public class RALVENIXAdHelper : MonoBehaviour
 					GAHelper.LogFireBaseEvent("double_coins", "chapter_name", "style_diary", false);
 					GAHelper.LogFireBaseEvent("double_coins", "level",(int)(GameDatas.instance.contestId + 1), false);
 				}
-				GAHelper.LogFireBaseEvent("double_coins", "event_name", InGameScript.instance.EventName.ToString(), false);
+				GAHelper.LogFireBaseEvent("double_coins", "event_name", InGameScript.instance?.EventName, false);
 			GAHelper.LogFireBaseEvent("double_coins", "no_ads_available" , "1", true);
 			}
 
@@ -678,7 +678,7 @@ public class RALVENIXAdHelper : MonoBehaviour
 			}
 		}else if(placement.getPlacementName() == RALVENIXGameConstants.CollectNow_ID) {
 			EvreToWrapper.instance.ConversionOnWatchVideoToGift (!GameDatas.instance.onlineContest,"rewards");
-			ScoreHandlerScript.instance.handleRewardButton ();
+			ScoreHandlerScript.instance?.handleRewardButton ();
 			RewardInterface.instance.isRewardsUnlockablebyVideo = false;
 			RewardSystem.instance.isRewardAvailablebyVideo = true;
 			RewardInterface.instance.ShowRewardScreen (true);

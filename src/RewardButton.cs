@@ -82,7 +82,7 @@ public class RewardButton : MonoBehaviour
                 if (GameDatas.instance.onlineContest)
                 {
                     GAHelper.LogFireBaseEvent("gift_box_open", "chapter_name", "style_events");
-                    GAHelper.LogFireBaseEvent("gift_box_open", "event_name", InGameScript.instance.EventName.ToString());
+                    GAHelper.LogFireBaseEvent("gift_box_open", "event_name", InGameScript.instance?.EventName);
                     // EventCount is a string, so a non-numeric value makes int.Parse throw before
                     // the scene loads.
                     GAHelper.LogFireBaseEvent("gift_box_open", "level", int.Parse(GameDatas.instance.EventCount) + 1, true);
@@ -90,7 +90,7 @@ public class RewardButton : MonoBehaviour
                 else
                 {
                     GAHelper.LogFireBaseEvent("gift_box_open", "chapter_name", "style_diary");
-                    GAHelper.LogFireBaseEvent("gift_box_open", "event_name", InGameScript.instance.EventName.ToString());
+                    GAHelper.LogFireBaseEvent("gift_box_open", "event_name", InGameScript.instance?.EventName);
                     GAHelper.LogFireBaseEvent("gift_box_open", "level", int.Parse(GameDatas.instance.contestId.ToString()) + 1, true);
                 }
 			}

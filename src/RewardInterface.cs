@@ -270,7 +270,7 @@ public class RewardInterface : MonoBehaviour
             GAHelper.LogFireBaseEvent("gift_box_coins_collected", "chapter_name", "style_diary");
             GAHelper.LogFireBaseEvent("gift_box_coins_collected", "level", int.Parse(GameDatas.instance.contestId.ToString()) + 1);
         }
-        GAHelper.LogFireBaseEvent("gift_box_coins_collected", "event_name", InGameScript.instance.EventName.ToString());
+        GAHelper.LogFireBaseEvent("gift_box_coins_collected", "event_name", InGameScript.instance?.EventName);
         GAHelper.LogFireBaseEvent("gift_box_coins_collected", "coins", coins, true);
         EvreToWrapper.instance.ConversionOnGiftOpened(coins, !GameDatas.instance.onlineContest, "gift_box");
         // Resets the running total so the won panel counts only this gift plus an optional double.
@@ -398,13 +398,13 @@ public class RewardInterface : MonoBehaviour
         if (GameDatas.instance.onlineContest)
         {
             GAHelper.LogFireBaseEvent("reset_gift_by_video", "chapter_name", "style_events");
-            GAHelper.LogFireBaseEvent("reset_gift_by_video", "event_name", InGameScript.instance.EventName.ToString());
+            GAHelper.LogFireBaseEvent("reset_gift_by_video", "event_name", InGameScript.instance?.EventName);
             GAHelper.LogFireBaseEvent("reset_gift_by_video", "level", int.Parse(GameDatas.instance.EventCount) + 1, true);
         }
         else
         {
             GAHelper.LogFireBaseEvent("reset_gift_by_video", "chapter_name", "style_diary");
-            GAHelper.LogFireBaseEvent("reset_gift_by_video", "event_name", InGameScript.instance.EventName.ToString());
+            GAHelper.LogFireBaseEvent("reset_gift_by_video", "event_name", InGameScript.instance?.EventName);
             GAHelper.LogFireBaseEvent("reset_gift_by_video", "level", int.Parse(GameDatas.instance.contestId.ToString()) + 1, true);
         }
         RALVENIXAdHelper.ShowRewardedVideo(RALVENIXGameConstants.CollectNow_ID);

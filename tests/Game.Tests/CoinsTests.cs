@@ -132,8 +132,8 @@ public class CoinsTests : GameTest
     [Fact]
     public void TheGiftBoxGivesABoxPrizeDoublesItByVideoAndWaitsOutItsTimer()
     {
+        // The menu's gift button, before any level is played.
         ToMainMenu();
-        ShowEndScreen();
         Player.Press("RewardButton", "OpenRewardScreen");
         RewardInterface gifts = RewardInterface.instance;
         RewardBox box = gifts.Rboxes[2];
