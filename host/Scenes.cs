@@ -68,6 +68,8 @@ public static partial class SceneTable
         menu.privacyPolicy = Child<PrivacyPolicyScript>(menu);
         menu.modeSceneImageHandler = Child<ModeSceneImageHandler>(menu);
         Hidden(menu, "permissionPopup");
+        // Shown on demand: the Style Diary panel and the patches of unlocked modes.
+        Hidden(menu, "offlinePlayPanel", "offlineUnlockpatch", "onlineUnlockpatch", "voteUnlockPatch", "winUnlockPatch");
         arrayLengths["ModeSceneImageHandler.singlePlayerImage"] = 2;
         arrayLengths["ModeSceneImageHandler.MultiplayerImage"] = 2;
         GameObject reward = Child(menu.gameObject, "RewardButton", typeof(Image), typeof(Button), typeof(RewardButton));
@@ -101,6 +103,8 @@ public static partial class SceneTable
         OnlineEventsListsManager list = Root<OnlineEventsListsManager>();
         list.scroll = scroll;
         list.headTxtWinner = Child(list.gameObject, "headTxtWinner", typeof(Text), typeof(MyGame.TextLocalize)).GetComponent<Text>();
+        // The Style Event list and the vote/winners list: the screen shown turns its panel on; the back key finds them by name.
+        Hidden(list, "onlinePlayPanel:StyleEvents", "voteWinnersPanel:Vote_Winners");
         // The vote (screen 2) and winners (screen 3) lists: one button a VotingDetails.txt / WinnerDetails.txt event.
         list.voteButtonPrefab = Prefab("VoteButton", typeof(Button), typeof(VoteButtonUtility));
         list.winnerButtonPrefab = Prefab("WinnerButton", typeof(Button), typeof(WinnerButtonUtility));
@@ -138,6 +142,8 @@ public static partial class SceneTable
         game.cameraEffect = Child(game.gameObject, "cameraEffect", typeof(Animator));
         Hidden(game, "lockedPopUpPanel:LockedPanel", "lockedPopUpShoePanel:LockedPanelShoes", "otherCategoryPanel:otherCategoryaPanel",
             "previewPanel", "timeRestylePanel:TimerRestyleAlert");
+        Hidden(game, "multiColorPanel", "sharePanel", "perfectSnapPanel", "finishStylingPopUp");
+        Hidden(game.ingameCoinStore, "ingameStorePatch", "ingameStoreShoePatch", "IAPText");
         foreach (string text in new[] { "txtEventName", "txtDetails", "eventNameDisplayOnPreviewScreenOffline", "txtEventNameOnline", "txtDetailsOnline", "noItem" })
             typeof(InGameScript).GetField(text).SetValue(game, Localized(game, text));
         game.sideButtonPrefab = Prefab("SideButton", typeof(Button), typeof(CanvasOptions));
@@ -167,7 +173,7 @@ public static partial class SceneTable
     {
         ScoreHandlerScript score = Root<ScoreHandlerScript>();
         Child<AlsoPlayManager>(score);
-        Child<EndScreenOffer>(score);
+        Hidden(Child<EndScreenOffer>(score), "offerSinglePlayer", "offerMultiplayer");
         Child(score.gameObject, "ResultPanel");
         // Read by Start before the level's coins are counted.
         score.scoreLine = Localized(score, "scoreLine");
@@ -175,9 +181,14 @@ public static partial class SceneTable
         Hidden(score, "loadingPopup", "profileTutorial:ProfileTutorial", "bestScorePanel:BestScorePanel", "appRater:AppRateBox");
         // The daily reward blips stay hidden until the date check shows them.
         Hidden(score, "dailyRewardBlip", "dailyRewardBlip2");
+        // The best outfit's patch and buy buttons, and the doubled coins, until shown.
+        Hidden(score, "eventPatch", "buyButtonExpanded", "buyButtonLock", "offline_coinDoubled");
         // The gift box button of the end screen (it logs "End Screen Reward Shown").
         GameObject gift = Child(score.gameObject, "RewardButton", typeof(Image), typeof(Button), typeof(RewardButton));
         gift.GetComponent<Button>().image = gift.GetComponent<Image>();
+        // The thumbnails of the five best outfits.
+        score.bestScorePatchArr = new System.Collections.Generic.List<RawImage>();
+        for (int i = 0; i < 5; i++) score.bestScorePatchArr.Add(Child<RawImage>(score, "bestScorePatch_" + i));
     }
 
     static void Voting()
@@ -189,6 +200,7 @@ public static partial class SceneTable
         for (int i = 1; i <= 5; i++) voting.voteSelectedState.Add(Child<Image>(voting, "heart_" + i));
         voting.voteEndScreen = Child(voting.gameObject, "voteEndScreen");
         voting.voteEndScreen.SetActive(false);
+        Hidden(voting, "VotingTutorialPanel");
     }
 
     static void Winner()
@@ -204,6 +216,9 @@ public static partial class SceneTable
     {
         PopUp popup = Root<PopUp>();
         Hidden(popup, "gracePlayPanel", "unlockStyleEvent", "unlockVote", "unlockWinner", "notEnoughCoin", "levelBonus");
+        Hidden(popup, "sorryNoFeatured", "noInternetPanel", "assignmentPending", "needNetwork", "NotEnoughSpace", "HijabAlertHair",
+            "HijabAlertAccessory", "HijabAlertJewel", "cancelDownload", "showCaseBrand", "firebasePromotion", "newContentAlert", "signInPanel",
+            "voteAlertPanel", "voteBackAlertPanel", "VotingTutorialPanel", "NoContestPanel", "NoImageToVotePanel", "NoImageToWinPanel");
         // The feedback panel, hidden until activatePanel opens it; it also carries the Feedback form script.
         popup.feedBack = Child(popup.gameObject, "feedBack");
         popup.feedBack.SetActive(false);
@@ -233,6 +248,7 @@ public static partial class SceneTable
         profile.myClosetButton = Child(profile.gameObject, "myClosetButton", typeof(Image), typeof(Button)).GetComponent<Image>();
         profile.myLookButton = Child(profile.gameObject, "myLookButton", typeof(Image), typeof(Button)).GetComponent<Image>();
         profile.unlockedItemPrefab = Prefab("UnlockedItem", typeof(UnlockOutfitScript));
+        Hidden(profile, "sharePanel");
         // A saved look: the share panel finds its labels by these names.
         CreationScript look = Prefab("Creation", typeof(CreationScript)).GetComponent<CreationScript>();
         look.eventNameText = Child(look.gameObject, "EventName_Text", typeof(Text), typeof(TextLocalize)).GetComponent<Text>();
@@ -252,6 +268,7 @@ public static partial class SceneTable
     {
         Settings settings = Root<Settings>();
         settings.settingPanel = Child(settings.gameObject, "settingPanel", typeof(AspectRatioHelper));
+        Hidden(settings, "languageAlertPanel");
         Child(settings.gameObject, "SoundButton", typeof(Image), typeof(SoundScript));
         // One toggle a language, in the order of Settings.changelanguage.
         for (int i = 0; i < 11; i++) settings.currentSelectedLanguage.Add(Child<Toggle>(settings, "Language_" + i));
@@ -306,6 +323,7 @@ public static partial class SceneTable
         GameObject slot = Child(promotions.gameObject, "Offer_1");
         slot.SetActive(false);
         promotions.multipleOffers = new[] { slot };
+        Hidden(promotions, "iap_panel", "also_play_panel", "multipleUpsellOffers_panel");
         promotions.multipleOfferImage = new[] { Child(slot, "OfferImage", typeof(RawImage), typeof(Button)).GetComponent<RawImage>() };
     }
 
@@ -314,6 +332,7 @@ public static partial class SceneTable
         AssetPurchase purchase = Root<AssetPurchase>();
         purchase.ingameCoinStore = Child<IngameCoinStore>(purchase);
         purchase.ingameCoinStore.coinPackPrefab = Prefab("CoinPack", typeof(CoinPackHandler));
+        Hidden(purchase.ingameCoinStore, "ingameStorePatch", "ingameStoreShoePatch", "IAPText");
         Hidden(purchase, "enoughCoinPopup", "freeItemTag");
         // One tile an item of the look; its price shows on the tile, its "selection" child marks the tapped one.
         BuyBotLook tile = Prefab("LockedItem", typeof(Button), typeof(BuyBotLook)).GetComponent<BuyBotLook>();
@@ -323,7 +342,7 @@ public static partial class SceneTable
 
     static void Store()
     {
-        Root("Store", typeof(Store), typeof(StoreShuffle));
+        Hidden(Root("Store", typeof(Store), typeof(StoreShuffle)).GetComponent<StoreShuffle>(), "CoinAddedPanelWithFB");
     }
 
     static void NoInternet()

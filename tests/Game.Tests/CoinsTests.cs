@@ -15,10 +15,11 @@ public class CoinsTests : GameTest
         StartServer();
     }
 
-    // Style Diary level 1 as the game plays it: the level screen is loaded, then
+    // Style Diary level 1 as the game plays it: the list, the level screen, then
     // InGameScript.uploadPicOnOfflineServer sets the score and loads the end screen.
     static ScoreHandlerScript ShowEndScreen(float score = 85)
     {
+        Player.Press("MainMenuScript", "onClickStyleDiary");
         GameDatas.instance.onlineContest = false;
         GameDatas.instance.contestId = 0;
         GameMethods.changeScene("Ingame", "InGameOfflineMenu");
@@ -123,8 +124,8 @@ public class CoinsTests : GameTest
     [Fact]
     public void TheGiftBoxGivesABoxPrizeDoublesItByVideoAndWaitsOutItsTimer()
     {
+        // The menu's gift button, before any level is played.
         ToMainMenu();
-        ShowEndScreen();
         Player.Press("RewardButton", "OpenRewardScreen");
         RewardInterface gifts = RewardInterface.instance;
         RewardBox box = gifts.Rboxes[2];
