@@ -177,6 +177,8 @@ public class CoinsTests : GameTest
     {
         void ClaimPays(int prize)
         {
+            SceneManager.LoadScene("MainMenu");
+            Player.Wait(0.2f);
             ShowEndScreen();
             int coins = RALVENIXGameConstants.coinBalance;
             Player.Press("ScoreHandlerScript", "openDailyRewards");
