@@ -1,4 +1,4 @@
-// Firebase start-up and Remote Config; the Firebase SDK is stood in, so it is ready at once, then Remote Config is fetched.
+// Firebase start-up and Remote Config: once Firebase is ready, the Remote Config values are fetched and applied.
 using System;
 using System.Collections;
 using System.Threading.Tasks;
