@@ -67,7 +67,7 @@ public static partial class SceneTable
         menu.onlineEventXML = Res("OnlineEvents");
         menu.privacyPolicy = Child<PrivacyPolicyScript>(menu);
         menu.modeSceneImageHandler = Child<ModeSceneImageHandler>(menu);
-        Hidden(menu, "permissionPopup");
+        Hidden(menu, "permissionPopup:PermissionPoup");
         // Shown on demand: the Style Diary panel and the patches of unlocked modes.
         Hidden(menu, "offlinePlayPanel", "offlineUnlockpatch", "onlineUnlockpatch", "voteUnlockPatch", "winUnlockPatch");
         arrayLengths["ModeSceneImageHandler.singlePlayerImage"] = 2;
@@ -142,7 +142,7 @@ public static partial class SceneTable
         game.cameraEffect = Child(game.gameObject, "cameraEffect", typeof(Animator));
         Hidden(game, "lockedPopUpPanel:LockedPanel", "lockedPopUpShoePanel:LockedPanelShoes", "otherCategoryPanel:otherCategoryaPanel",
             "previewPanel", "timeRestylePanel:TimerRestyleAlert");
-        Hidden(game, "multiColorPanel", "sharePanel", "perfectSnapPanel", "finishStylingPopUp");
+        Hidden(game, "permissionPopup:Permission_Write_Poup", "multiColorPanel", "sharePanel:SharePanel", "perfectSnapPanel:PerfectSnapPanel", "finishStylingPopUp:FinishStylingPanel");
         Hidden(game.ingameCoinStore, "ingameStorePatch", "ingameStoreShoePatch", "IAPText");
         foreach (string text in new[] { "txtEventName", "txtDetails", "eventNameDisplayOnPreviewScreenOffline", "txtEventNameOnline", "txtDetailsOnline", "noItem" })
             typeof(InGameScript).GetField(text).SetValue(game, Localized(game, text));
@@ -166,7 +166,7 @@ public static partial class SceneTable
     static void CompareScreen()
     {
         CompareScreen compare = Root<CompareScreen>();
-        Hidden(compare, "compareExitPopup", "winPatch");
+        Hidden(compare, "compareExitPopup:CompareExit", "winPatch");
     }
 
     static void ScoreScene()
@@ -205,7 +205,7 @@ public static partial class SceneTable
 
     static void Winner()
     {
-        WinnerDetail winner = Root<WinnerDetail>();
+        WinnerDetail winner = Root<WinnerDetail>("Winner");
         winner.winnerImagePrefab = Prefab("WinnerImage", typeof(WinnerBuilder));
         // One page toggle a leaderboard place (ten places).
         winner.toggleButton = new System.Collections.Generic.List<GameObject>();
@@ -217,8 +217,8 @@ public static partial class SceneTable
         PopUp popup = Root<PopUp>();
         Hidden(popup, "gracePlayPanel", "unlockStyleEvent", "unlockVote", "unlockWinner", "notEnoughCoin", "levelBonus");
         Hidden(popup, "sorryNoFeatured", "noInternetPanel", "assignmentPending", "needNetwork", "NotEnoughSpace", "HijabAlertHair",
-            "HijabAlertAccessory", "HijabAlertJewel", "cancelDownload", "showCaseBrand", "firebasePromotion", "newContentAlert", "signInPanel",
-            "voteAlertPanel", "voteBackAlertPanel", "VotingTutorialPanel", "NoContestPanel", "NoImageToVotePanel", "NoImageToWinPanel");
+            "HijabAlertAccessory", "HijabAlertJewel", "cancelDownload", "showCaseBrand", "firebasePromotion", "newContentAlert", "signInPanel:SignInPanel",
+            "voteAlertPanel:VoteAlertPanel", "voteBackAlertPanel", "VotingTutorialPanel", "NoContestPanel", "NoImageToVotePanel", "NoImageToWinPanel");
         // The feedback panel, hidden until activatePanel opens it; it also carries the Feedback form script.
         popup.feedBack = Child(popup.gameObject, "feedBack");
         popup.feedBack.SetActive(false);
@@ -242,13 +242,13 @@ public static partial class SceneTable
 
     static void Profile()
     {
-        ProfilePage profile = Root<ProfilePage>();
+        ProfilePage profile = Root<ProfilePage>("ProfilePanel");
         profile.xmlFile = Res("OfflineEvents");
         profile.closetScroller = Child(profile.gameObject, "closetScroller", typeof(iOSResolutionHandler));
         profile.myClosetButton = Child(profile.gameObject, "myClosetButton", typeof(Image), typeof(Button)).GetComponent<Image>();
         profile.myLookButton = Child(profile.gameObject, "myLookButton", typeof(Image), typeof(Button)).GetComponent<Image>();
         profile.unlockedItemPrefab = Prefab("UnlockedItem", typeof(UnlockOutfitScript));
-        Hidden(profile, "sharePanel");
+        Hidden(profile, "sharePanel:ProfileSharePanel");
         // A saved look: the share panel finds its labels by these names.
         CreationScript look = Prefab("Creation", typeof(CreationScript)).GetComponent<CreationScript>();
         look.eventNameText = Child(look.gameObject, "EventName_Text", typeof(Text), typeof(TextLocalize)).GetComponent<Text>();
@@ -267,7 +267,7 @@ public static partial class SceneTable
     static void Settings()
     {
         Settings settings = Root<Settings>();
-        settings.settingPanel = Child(settings.gameObject, "settingPanel", typeof(AspectRatioHelper));
+        settings.settingPanel = Child(settings.gameObject, "SettingsPanel", typeof(AspectRatioHelper));
         Hidden(settings, "languageAlertPanel");
         Child(settings.gameObject, "SoundButton", typeof(Image), typeof(SoundScript));
         // One toggle a language, in the order of Settings.changelanguage.
@@ -277,7 +277,7 @@ public static partial class SceneTable
     static void Tutorial()
     {
         Root<DynamicAlsoPlay>();
-        TutorialHandler tutorial = Root<TutorialHandler>();
+        TutorialHandler tutorial = Root<TutorialHandler>("TutorialPanel");
         tutorial.panel1 = Child(tutorial.gameObject, "panel1", typeof(Image));
         tutorial.panel2 = Child(tutorial.gameObject, "panel2", typeof(Image));
         tutorial.panel3 = Child(tutorial.gameObject, "panel3", typeof(Image));
@@ -323,17 +323,17 @@ public static partial class SceneTable
         GameObject slot = Child(promotions.gameObject, "Offer_1");
         slot.SetActive(false);
         promotions.multipleOffers = new[] { slot };
-        Hidden(promotions, "iap_panel", "also_play_panel", "multipleUpsellOffers_panel");
+        Hidden(promotions, "iap_panel:IAP", "also_play_panel:AlsoPlay", "multipleUpsellOffers_panel:MultipleUpsellOffers");
         promotions.multipleOfferImage = new[] { Child(slot, "OfferImage", typeof(RawImage), typeof(Button)).GetComponent<RawImage>() };
     }
 
     static void AssetPurchase()
     {
-        AssetPurchase purchase = Root<AssetPurchase>();
+        AssetPurchase purchase = Root<AssetPurchase>("PurchaseBotLook");
         purchase.ingameCoinStore = Child<IngameCoinStore>(purchase);
         purchase.ingameCoinStore.coinPackPrefab = Prefab("CoinPack", typeof(CoinPackHandler));
         Hidden(purchase.ingameCoinStore, "ingameStorePatch", "ingameStoreShoePatch", "IAPText");
-        Hidden(purchase, "enoughCoinPopup", "freeItemTag");
+        Hidden(purchase, "enoughCoinPopup:EnoughCoinAlert", "freeItemTag");
         // One tile an item of the look; its price shows on the tile, its "selection" child marks the tapped one.
         BuyBotLook tile = Prefab("LockedItem", typeof(Button), typeof(BuyBotLook)).GetComponent<BuyBotLook>();
         Hidden(tile, "selectionPatch:selection");
@@ -342,7 +342,7 @@ public static partial class SceneTable
 
     static void Store()
     {
-        Hidden(Root("Store", typeof(Store), typeof(StoreShuffle)).GetComponent<StoreShuffle>(), "CoinAddedPanelWithFB");
+        Hidden(Root("PurchasePanel", typeof(Store), typeof(StoreShuffle)).GetComponent<StoreShuffle>(), "CoinAddedPanelWithFB");
     }
 
     static void NoInternet()

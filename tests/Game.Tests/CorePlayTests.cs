@@ -315,6 +315,11 @@ public class CorePlayTests : GameTest
         Assert.Equal("OfflineEventsLists", ActiveScene);
         Back();
         Assert.Equal("MainMenu", ActiveScene);
+        // Over the menu, the settings close first.
+        Player.Press("MainMenuScript", "onClickSettingBtn");
+        Back();
+        Assert.False(UnityEngine.SceneManagement.SceneManager.GetSceneByName("Settings").isLoaded);
+        Assert.Equal("MainMenu", ActiveScene);
         Back();
         Assert.Equal("Intro", ActiveScene);
     }
