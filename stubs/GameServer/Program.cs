@@ -156,7 +156,7 @@ public static class GameServerApp
                     c["images_to_vote_on"] = entries.Count(e => e.PlayerId != user && !State.Votes.Any(v => v["user_id"] == user && v["image_id"] == e.Id)).ToString();
                 if (mode == "winners")
                 {
-                    int rank = entries.OrderByDescending(e => e.Score).ThenBy(e => Int(e.Id)).Take(LeaderboardSize).ToList().FindIndex(e => e.PlayerId == user) + 1;
+                    int rank = Ranked(S(c["contest_id"])).ToList().FindIndex(e => e.PlayerId == user) + 1;
                     c["Themebackground"] = S(c["themebackground"]);
                     c["rank"] = rank > 0 ? rank.ToString() : "--";
                 }
@@ -170,7 +170,7 @@ public static class GameServerApp
             var wins = new JsonArray();
             foreach (var c in Data("contests.json").AsArray())
             {
-                var top = State.Entries.Where(e => e.ContestId == S(c["contest_id"])).OrderByDescending(e => e.Score).ThenBy(e => Int(e.Id)).Take(LeaderboardSize).ToList();
+                var top = Ranked(S(c["contest_id"])).ToList();
                 int pos = top.FindIndex(e => e.PlayerId == user) + 1;
                 if (pos > 0 && !State.Claims.Contains(user + " " + S(c["contest_id"])))
                     wins.Add(new JsonObject { ["contest_id"] = S(c["contest_id"]), ["wins"] = new JsonObject { ["theme"] = S(c["theme"]), ["score"] = top[pos - 1].Score.ToString(), ["position"] = pos.ToString(), ["C"] = S(c["prizes"][pos.ToString()]["c"]) } });
@@ -263,13 +263,16 @@ public static class GameServerApp
             return Json(new JsonObject { ["result"] = new JsonObject { ["status"] = "ok", ["counted"] = counted } });
         }
 
+        /// <summary>The leaderboard of a contest: its best entries by score, the earlier entry first on a tie.</summary>
+        IEnumerable<Entry> Ranked(string contest) => State.Entries.Where(e => e.ContestId == contest).OrderByDescending(e => e.Score).ThenBy(e => Int(e.Id)).Take(LeaderboardSize);
+
         IResult Leaderboard(Dictionary<string, string> p)
         {
             string contest = Get(p, "contest_id");
             if (contest == "") return Json(Error("400", "contest_id missing"));
             var list = new JsonArray();
             int rank = 0;
-            foreach (var e in State.Entries.Where(e => e.ContestId == contest).OrderByDescending(e => e.Score).ThenBy(e => Int(e.Id)).Take(LeaderboardSize))
+            foreach (var e in Ranked(contest))
                 list.Add(new JsonObject
                 {
                     ["contest_id"] = e.ContestId, ["rank"] = (++rank).ToString(), ["player_id"] = e.PlayerId, ["player_name"] = e.PlayerName,
