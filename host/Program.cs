@@ -1,4 +1,4 @@
-// The start: `press Script.method [arg ...]`, `open SCENE`, `tap LABEL`, `wait SECONDS`, `scenes`, `quit`, one command a line on standard input.
+// The start: `press Script.method [arg ...]`, `open SCENE`, `tap LABEL`, `wait SECONDS`, `network off|on`, `scenes`, `quit`, one command a line on standard input.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -32,6 +32,10 @@ public static class Program
                     case "wait":
                         Player.Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
                         break;
+                    case "network":
+                        // The device's connection, as Application.internetReachability reports it.
+                        Application.internetReachability = words[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+                        break;
                     case "scenes":
                         Console.WriteLine(Player.Scenes());
                         break;
@@ -39,7 +43,7 @@ public static class Program
                         Application.Quit();
                         break;
                     default:
-                        Console.WriteLine("commands: press Script.method [arg ...] | open SCENE | tap LABEL | wait SECONDS | scenes | quit");
+                        Console.WriteLine("commands: press Script.method [arg ...] | open SCENE | tap LABEL | wait SECONDS | network off|on | scenes | quit");
                         break;
                 }
             }

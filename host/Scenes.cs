@@ -1,4 +1,6 @@
 // The scene table's scenes: one method a scene, named after it, creating its root objects and inspector values.
+using System.Collections.Generic;
+using System.Reflection;
 using MyGame;
 using UnityEngine;
 using UnityEngine.UI;
@@ -70,6 +72,10 @@ public static partial class SceneTable
         Hidden(menu, "permissionPopup:PermissionPoup");
         // Shown on demand: the Style Diary panel and the patches of unlocked modes.
         Hidden(menu, "offlinePlayPanel", "offlineUnlockpatch", "onlineUnlockpatch", "voteUnlockPatch", "winUnlockPatch");
+        // While special offers run: the upsell button, which opens the offers popup, and the sale mark.
+        Hidden(menu, "IAPUpsellYOYO", "evretoSaleIndicator");
+        menu.IAPUpsellYOYO.AddComponent<Button>().onClick.AddListener(menu.openUpsellPopup);
+        menu.evretoSaleIndicator.AddComponent<Image>();
         arrayLengths["ModeSceneImageHandler.singlePlayerImage"] = 2;
         arrayLengths["ModeSceneImageHandler.MultiplayerImage"] = 2;
         GameObject reward = Child(menu.gameObject, "RewardButton", typeof(Image), typeof(Button), typeof(RewardButton));
@@ -131,7 +137,7 @@ public static partial class SceneTable
         InGameScript game = Root<InGameScript>();
         game.timeKeep = Child<TimeKeeper>(game);
         game.ingameCoinStore = Child<IngameCoinStore>(game);
-        game.ingameCoinStore.coinPackPrefab = Prefab("CoinPack", typeof(CoinPackHandler));
+        game.ingameCoinStore.coinPackPrefab = CoinPack();
         game.togglePreviewLockPopup = Child<TogglePreviewLockedPopup>(game);
         Child<ScoreCalculator>(game);
         Child<ResourceLoader>(game);
@@ -319,25 +325,54 @@ public static partial class SceneTable
     static void PromotionPopUp()
     {
         PromotionsManager promotions = Root<PromotionsManager>();
-        // An upsell offer slot, hidden until an offer fills it; its button buys the offer numbered after '_'.
-        GameObject slot = Child(promotions.gameObject, "Offer_1");
-        slot.SetActive(false);
-        promotions.multipleOffers = new[] { slot };
         Hidden(promotions, "iap_panel:IAP", "also_play_panel:AlsoPlay", "multipleUpsellOffers_panel:MultipleUpsellOffers");
-        promotions.multipleOfferImage = new[] { Child(slot, "OfferImage", typeof(RawImage), typeof(Button)).GetComponent<RawImage>() };
+        // Three offer slots, hidden until an offer fills them. A slot's image buys the upsell offer numbered after '_';
+        // its special-offer view (the buy button first, "Offline" the coin size mark) shows a running special offer.
+        promotions.multipleOffers = new GameObject[3];
+        promotions.multipleOfferImage = new RawImage[3];
+        promotions.timerRemaining = new Text[3];
+        promotions.evreToOfferGos = new List<GameObject>();
+        var expiredOverlays = new List<GameObject>();
+        for (int i = 0; i < 3; i++)
+        {
+            GameObject slot = promotions.multipleOffers[i] = Child(promotions.gameObject, "Offer_" + (i + 1));
+            slot.SetActive(false);
+            promotions.multipleOfferImage[i] = Child(slot, "OfferImage", typeof(RawImage), typeof(Button)).GetComponent<RawImage>();
+            GameObject view = Child(slot, "EvreToOffer");
+            view.SetActive(false);
+            Child(view, "BuyOffer_" + (i + 1), typeof(Image), typeof(Button));
+            Child(view, "Offline");
+            foreach (string label in new[] { "BaseCoins", "OfferCoins", "offer_price", "PercentageTxt" }) Child(view, label, typeof(Text));
+            promotions.evreToOfferGos.Add(view);
+            expiredOverlays.Add(Child(view, "ExpiredOverlay"));
+            expiredOverlays[i].SetActive(false);
+            promotions.timerRemaining[i] = Child(view, "TimerRemaining", typeof(Text)).GetComponent<Text>();
+            promotions.timerRemaining[i].gameObject.SetActive(false);
+        }
+        typeof(PromotionsManager).GetField("expiredOverlays", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(promotions, expiredOverlays);
     }
 
     static void AssetPurchase()
     {
         AssetPurchase purchase = Root<AssetPurchase>("PurchaseBotLook");
         purchase.ingameCoinStore = Child<IngameCoinStore>(purchase);
-        purchase.ingameCoinStore.coinPackPrefab = Prefab("CoinPack", typeof(CoinPackHandler));
+        purchase.ingameCoinStore.coinPackPrefab = CoinPack();
         Hidden(purchase.ingameCoinStore, "ingameStorePatch", "ingameStoreShoePatch", "IAPText");
         Hidden(purchase, "enoughCoinPopup:EnoughCoinAlert", "freeItemTag");
         // One tile an item of the look; its price shows on the tile, its "selection" child marks the tapped one.
         BuyBotLook tile = Prefab("LockedItem", typeof(Button), typeof(BuyBotLook)).GetComponent<BuyBotLook>();
         Hidden(tile, "selectionPatch:selection");
         purchase.lockedItemPrefab = tile.gameObject;
+    }
+
+    // A coin pack tile of the in-game store; its offer view (hidden) shows a running special offer on the pack.
+    static GameObject CoinPack()
+    {
+        CoinPackHandler tile = Prefab("CoinPack", typeof(CoinPackHandler)).GetComponent<CoinPackHandler>();
+        Hidden(tile, "evreToOfferGos:EvreToOffer");
+        tile.evreToOfferGos.AddComponent<Button>();
+        foreach (string label in new[] { "coinPack", "coinPack (1)", "LocalizedCoinPackPrize" }) Child(tile.evreToOfferGos, label, typeof(Text));
+        return tile.gameObject;
     }
 
     static void Store()

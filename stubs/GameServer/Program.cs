@@ -1,4 +1,4 @@
-// Stand-in for the game's servers (contest server, remote config, Firebase Remote Config, tuning CDN, content and promo art, time feed, feedback) on 127.0.0.1.
+// Stand-in for the game's servers (contest server, remote config, Firebase Remote Config, special offers, tuning CDN, content and promo art, time feed, feedback) on 127.0.0.1.
 using System.Buffers.Binary;
 using System.Globalization;
 using System.IO.Compression;
@@ -126,6 +126,7 @@ public static class GameServerApp
                 case "/games/init": return Json(Data("remote_config.json"));
                 case "/feeds/utcnow": return Json(new JsonObject { ["currentDateTime"] = DateTimeOffset.UtcNow.AddDays(Int(Environment.GetEnvironmentVariable("GAME_CLOCK_DAYS"))).ToString("yyyy-MM-dd'T'HH:mmzzz", CultureInfo.InvariantCulture) });
                 case "/feedback/submit": return Feedback(req, p);
+                case "/special_offers": return SpecialOffers();
             }
             if (route.StartsWith("/dynamic_values/")) return TuningFile(route);
             // Firebase Remote Config's fetch: the "firebase" values of remote_config.json as text (objects as their JSON).
@@ -280,6 +281,19 @@ public static class GameServerApp
                     ["votes"] = e.Votes.ToString(), ["country_code"] = e.CountryCode,
                 });
             return Json(new JsonObject { ["result"] = list });
+        }
+
+        /// <summary>The special offers of data/special_offers.json, each running from now for its hours.</summary>
+        IResult SpecialOffers()
+        {
+            var offers = Data("special_offers.json").AsArray();
+            DateTime now = DateTime.UtcNow;
+            foreach (var o in offers.Select(o => o.AsObject()))
+            {
+                o["activated"] = now.ToString("o", CultureInfo.InvariantCulture);
+                o["finished"] = now.AddHours((double)o["hours"]).ToString("o", CultureInfo.InvariantCulture);
+            }
+            return Json(new JsonObject { ["result"] = offers });
         }
 
         IResult UpdateInventory(Dictionary<string, string> p)

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
@@ -104,6 +105,29 @@ public class CoinsTests : GameTest
         Assert.Equal(bought + packCoins, RALVENIXGameConstants.BoughtCoin);
         Assert.True(RALVENIXGameConstants.removeAds);
         Assert.Equal(1000, RALVENIXGameConstants.GracePlay);
+    }
+
+    // The stand-in server's data runs two special offers: coin pack 2 (5,000 coins) x1.25 and coin pack 4 (35,000) x1.5.
+    [Fact]
+    public void RunningSpecialOffersShowOnTheMenuAndSellTheirPackTimesTheCountFactor()
+    {
+        ToMainMenu();
+        MainMenuScript menu = MainMenuScript.instance;
+        Assert.True(menu.IAPUpsellYOYO.activeSelf);
+        Assert.True(menu.evretoSaleIndicator.activeSelf);
+        Player.Press("Button@IAPUpsellYOYO", "onClick");
+        Assert.Equal(new[] { true, true, false }, PromotionsManager.instance.multipleOffers.Select(slot => slot.activeSelf));
+        int coins = RALVENIXGameConstants.coinBalance;
+        Assert.Contains("Product: 'com.ralnovan.fashiondiva.coinpack2', PurchaseFailureReason: PaymentDeclined", Logged(() => Player.Press("Button@BuyOffer_1", "onClick")));
+        Assert.Equal(coins, RALVENIXGameConstants.coinBalance);
+        StoreStandIn.ApproveNextPurchase();
+        Player.Press("Button@BuyOffer_2", "onClick");
+        Assert.Equal(coins + 52500, RALVENIXGameConstants.coinBalance);
+        // Offline, the menu hides both.
+        Application.internetReachability = NetworkReachability.NotReachable;
+        Player.Wait(1);
+        Assert.False(menu.IAPUpsellYOYO.activeSelf);
+        Assert.False(menu.evretoSaleIndicator.activeSelf);
     }
 
     [Fact]
