@@ -178,8 +178,9 @@ public static partial class SceneTable
     static void ScoreScene()
     {
         ScoreHandlerScript score = Root<ScoreHandlerScript>();
-        Child<AlsoPlayManager>(score);
+        // The offer starts first: the also-play manager's Start selects it at an "iap" place of the sequence.
         Hidden(Child<EndScreenOffer>(score), "offerSinglePlayer", "offerMultiplayer");
+        Child<AlsoPlayManager>(score);
         Child(score.gameObject, "ResultPanel");
         // Read by Start before the level's coins are counted.
         score.scoreLine = Localized(score, "scoreLine");

@@ -362,10 +362,17 @@ public class OnlineAPIHelper : MonoBehaviour
         ThreadedWWWManager.instance.AddToQueue(ThreadedWWWManager.NAME_GENERAL, www);
     }
 
+    // The running wins poll; a new one replaces it.
+    Coroutine winsPoll;
+
     public void getWins()
     {
         getPastBGS();
-        StartCoroutine(announceWinner(string.Format("{0}/contest/wins?game_id={1}&lang={2}&user_id={3}", RALVENIXGameConstants.BASE_URL, RALVENIXGameConstants._gameId, RALVENIXGameConstants.GameLanguage, RALVENIXGameConstants.googlePlayerId)));
+        if (winsPoll != null)
+        {
+            StopCoroutine(winsPoll);
+        }
+        winsPoll = StartCoroutine(announceWinner(string.Format("{0}/contest/wins?game_id={1}&lang={2}&user_id={3}", RALVENIXGameConstants.BASE_URL, RALVENIXGameConstants._gameId, RALVENIXGameConstants.GameLanguage, RALVENIXGameConstants.googlePlayerId)));
     }
 
     public IEnumerator announceWinner(string load_url)

@@ -44,8 +44,8 @@ public class RemoteConfigHelper : MonoBehaviour
     }
 
     /// <summary>
-    /// Applies the fetched level bonus, upsell sequence and end-screen also-play data; after a failed
-    /// fetch they stay as the code starts them.
+    /// Applies the fetched level bonus, upsell sequence, end-screen also-play data and the end screens'
+    /// also-play/offer sequence (when given); after a failed fetch they stay as the code starts them.
     /// </summary>
     IEnumerator FetchRemoteConfig()
     {
@@ -58,6 +58,12 @@ public class RemoteConfigHelper : MonoBehaviour
         RALVENIXGameConstants.LevelBonusCoin = (int)FirebaseRemoteConfig.DefaultInstance.GetValue("LevelBonusCoin").LongValue;
         PromotionsManager.UpsellIAPData = FirebaseRemoteConfig.DefaultInstance.GetValue("UpsellIAPData").StringValue;
         RALVENIXGameConstants.endScreenAlsoPlay = FirebaseRemoteConfig.DefaultInstance.GetValue("endScreenAlsoPlay").StringValue;
+        string alsoPlaySeqList = FirebaseRemoteConfig.DefaultInstance.GetValue("AlsoPlaySeqList").StringValue;
+        if (alsoPlaySeqList != string.Empty)
+        {
+            RALVENIXGameConstants.AlsoPlaySeqList = alsoPlaySeqList;
+            RALVENIXGameConstants.AlsoPlaySeq = alsoPlaySeqList.Split(',');
+        }
     }
 
     /// <summary>

@@ -130,6 +130,22 @@ public class CoinsTests : GameTest
         Assert.False(menu.evretoSaleIndicator.activeSelf);
     }
 
+    // Remote Config's end-screen sequence (stand-in server's data) is "alsoplay,iap,...": the second end screen shows
+    // upsell offer 1 instead of the also-play banner.
+    [Fact]
+    public void TheEndScreenAtAnIapPlaceOfItsSequenceShowsTheUpsellOffer()
+    {
+        ToMainMenu();
+        ShowEndScreen();
+        Assert.False(EndScreenOffer.instance.offerSinglePlayer.activeSelf);
+        SceneManager.LoadScene("MainMenu");
+        Player.Wait(0.2f);
+        ShowEndScreen();
+        Assert.True(EndScreenOffer.instance.offerSinglePlayer.activeSelf);
+        Assert.False(AlsoPlayManager.instance.AlsoPlayRawImage_SinglePlayer.gameObject.activeSelf);
+        Assert.Contains("Product: 'com.ralnovan.fashiondiva.offers1'", Logged(() => Player.Press("EndScreenOffer", "buyProduct")));
+    }
+
     [Fact]
     public void TheDoubleCoinsVideoAddsTheLevelCoinsAgain()
     {

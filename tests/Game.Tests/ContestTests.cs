@@ -357,6 +357,17 @@ public class ContestTests : GameTest
         Assert.Equal(new[] { "local_player 101", "local_player 102" }, GameServerApp.State.Claims);
     }
 
+    // Opening the menu again starts the wins poll (every 300 s) anew instead of adding another one.
+    [Fact]
+    public void TheWinsArePolledOnceEveryFiveMinutesHoweverOftenTheMenuOpens()
+    {
+        ToMainMenu();
+        UnityEngine.SceneManagement.SceneManager.LoadScene("MainMenu");
+        Player.Wait(0.2f);
+        string log = Logged(() => Player.Wait(300));
+        Assert.Single(log.Split('\n'), line => line.StartsWith("GET ") && line.Contains("/contest/wins"));
+    }
+
     [Fact]
     public void AClaimedPrizeIsNotOfferedAgainAfterARestart()
     {
