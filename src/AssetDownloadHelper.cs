@@ -152,8 +152,16 @@ public class AssetDownloadHelper : MonoBehaviour {
             string downloadFileName = string.Format("{0}/allAssets_v{1}.zip", Application.temporaryCachePath, packIndex);
             ThreadedWWW www = ThreadedWWW.GetFile(fileUrl, downloadFileName);
             // Status and current version are saved before unzipping, so the pack counts as
-            // downloaded even if the unzip step fails.
+            // downloaded even if the unzip step fails; with too little free space it stays not
+            // downloaded and the last pack does not end loading.
+            bool installed = false;
             www.mainThreadDownloadHandler.OnDownloadComplete += () => {
+                if (!HasEnoughDiskSpace) {
+                    SetPackStatus(packIndex, NOT_DOWNLOADED);
+                    GameMethods.loadAdditive("PopUp", "NotEnoughSpace");
+                    return;
+                }
+                installed = true;
                 SetPackStatus(packIndex, IS_DOWNLOADED);
                 CurrentPackVersion = packIndex;
 
@@ -161,7 +169,7 @@ public class AssetDownloadHelper : MonoBehaviour {
             };
 
             // Only the last pack's completion ends loading and leaves the download screen.
-            if (packIndex >= RALVENIXGameConstants.AssetUploadedVersion) www.mainThreadDownloadHandler.OnDownloadComplete += changeScene;
+            if (packIndex >= RALVENIXGameConstants.AssetUploadedVersion) www.mainThreadDownloadHandler.OnDownloadComplete += () => { if (installed) changeScene(); };
 
             ThreadedWWWManager.instance.AddToQueue(ThreadedWWWManager.NAME_ASSET_DOWNLOAD_ASSET_DOWNLOAD_HELPER, www);
         }
