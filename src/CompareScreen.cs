@@ -222,7 +222,7 @@ public class CompareScreen : MonoBehaviour
     public void handleEffectPos()
     {
 
-        if (GameDatas.instance.myCurrentScore >= 100 && GameDatas.instance.myCurrentScore < 80)
+        if (GameDatas.instance.myCurrentScore > 80)
         {
             playerBarAnim.GetComponent<RectTransform>().anchoredPosition = new Vector2(0.17f, -3.3f);
         }
@@ -235,7 +235,7 @@ public class CompareScreen : MonoBehaviour
             playerBarAnim.GetComponent<RectTransform>().anchoredPosition = new Vector2(-0.83f, -3.3f);
         }
 
-        if (GameDatas.instance.botScore >= 100 && GameDatas.instance.botScore < 80)
+        if (GameDatas.instance.botScore > 80)
         {
             opponentBarAnim.GetComponent<RectTransform>().anchoredPosition = new Vector2(2.5f, -3.3f);
         }
