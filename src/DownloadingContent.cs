@@ -171,9 +171,8 @@ public class DownloadingContent : MonoBehaviour
 
             if (SystemInfo.systemMemorySize <= SYSTEM_MEMORY_SIZE)
             {
-                // If the low-end count is larger than the result count, indexing past the end
-                // makes the catch end the loop, leaving the file unclosed.
-                totalMultiplayerEventCount = RALVENIXGameConstants.LowEndDeviceEventCount;
+                // The low-end count is capped at the result count.
+                totalMultiplayerEventCount = Math.Min(RALVENIXGameConstants.LowEndDeviceEventCount, N["result"].Count);
             }
             else {
                 totalMultiplayerEventCount = N["result"].Count;
@@ -184,7 +183,8 @@ public class DownloadingContent : MonoBehaviour
                 tw.WriteLine("<event>");
                 JSONNode node = N["result"][i];
                 writeThings(node, tw);
-                LoadImages(false, (string)node[event_image], (string)node["contest_id"], i);
+                if ((string)node[event_image] != null)
+                    LoadImages(false, (string)node[event_image], (string)node["contest_id"], i);
                 // These lists are appended to and never cleared here, so each repeated fetch adds
                 // more entries.
                 EventHeaderURL.Add((string)node[event_image]);
@@ -204,9 +204,9 @@ public class DownloadingContent : MonoBehaviour
     }
     /// <summary>
     /// Null or empty gives an empty string; otherwise each "&amp;" becomes "and", e.g. "Rock &amp;
-    /// Roll" gives "Rock and Roll".
+    /// Roll" gives "Rock and Roll"; "&lt;" and "&gt;" are written as markup entities.
     /// </summary>
-    string @_(string old) { return !string.IsNullOrEmpty(old) ? old.Replace("&", "and") : string.Empty; }
+    string @_(string old) { return !string.IsNullOrEmpty(old) ? old.Replace("&", "and").Replace("<", "&lt;").Replace(">", "&gt;") : string.Empty; }
     void writeThings(JSONNode node, TextWriter tw)
     {
         tw.WriteLine("<contest_id>" + @_((string)node["contest_id"]) + "</contest_id>");
