@@ -109,8 +109,9 @@ public class EventButtonUtility : MonoBehaviour
                 OfflineEventsListsManager.instance.displayOopsPanel();
             }
         }
-        catch
+        catch (System.Exception e)
         {
+            Debug.Log("Style Event Utiltiy ::: " + e);
         }
     }
 
