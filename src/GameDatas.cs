@@ -462,7 +462,7 @@ public class GameDatas : MonoBehaviour
         if (UserPrefs.isFirstRun())
         {
             float versionNum = 0f;
-            if (float.TryParse(PlayerPrefs.GetString("versionNum"), out versionNum))
+            if (float.TryParse(PlayerPrefs.GetString("versionNum"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out versionNum))
             {
                 if (versionNum < 2.5f)
                 {
@@ -479,7 +479,10 @@ public class GameDatas : MonoBehaviour
         }
         if (RALVENIXGameConstants.V1_3_ContentUpdated && !UserPrefs.isFirstRun())
         {
-            float latest_version = float.Parse(Application.version);
+            string versionText = Application.version;
+            int secondDot = versionText.IndexOf('.', versionText.IndexOf('.') + 1);
+            if (secondDot > 0) versionText = versionText.Substring(0, secondDot);
+            float latest_version = float.Parse(versionText, System.Globalization.CultureInfo.InvariantCulture);
             if (RALVENIXGameConstants.INSTALLED_VERSION < latest_version)
             {
                 //update placeholder and database
@@ -555,7 +558,7 @@ public class GameDatas : MonoBehaviour
         {
 
             s1 = mystring[mystring.Length-index].ToString()+s1;
-            if(index%3==0){
+            if(index%3==0 && index<mystring.Length){
                 s1 = ","+s1;
             }
         }
