@@ -487,7 +487,7 @@ public class InGameScript : MonoBehaviour
                 accessoryFaceSprite.sprite = null;
                 accessoryHijabSprite.sprite = null;
                 IsHijabApplied = false;
-                if (IsHijabApplied)
+                if (IsHijabApplied || IsHijabDressApplied)
                 {
                     default_hair.enabled = false;
                     hairSprite.enabled = false;
@@ -845,7 +845,7 @@ public class InGameScript : MonoBehaviour
 
                     else
                     {
-                        stokingPantSprite.sprite = ResourceLoader.loadPersistantFile(imgPath, pantSprite);
+                        stokingPantSprite.sprite = ResourceLoader.loadPersistantFile(imgPath, stokingPantSprite);
                     }
 
                 }
@@ -1430,6 +1430,7 @@ public class InGameScript : MonoBehaviour
         GAHelper.LogFireBaseEvent("incorrect_item_Popup_action", "assest_id", GA_ITEMUSED, true);
         otherCategoryPanel.SetActive(false);
         currentCategory = myEvent.currentCat;
+        myEvent.setValues(myEvent.currentCat, -1);
         switch (currentCategory)
         {
             case Category.Dress:
@@ -1472,8 +1473,8 @@ public class InGameScript : MonoBehaviour
                 accessoryBodySprite.sprite = null;
                 accessoryFaceSprite.sprite = null;
                 accessoryHijabSprite.sprite = null;
-                hairSprite.enabled = true;
-                if (hairSprite.sprite != null)
+                hairSprite.enabled = !IsHijabDressApplied;
+                if (hairSprite.sprite != null || IsHijabDressApplied)
                     default_hair.enabled = false;
                 else
                     default_hair.enabled = true;
@@ -3547,7 +3548,11 @@ public class InGameScript : MonoBehaviour
             buyNow.gameObject.SetActive(false);
             lockedPopUpPanel.SetActive(true);
             lockedPopUpShoePanel.SetActive(false);
-            GameObject.Find("Shiftable_Container").SetActive(false);
+            GameObject o = GameObject.Find("Shiftable_Container");
+            if (o != null)
+            {
+                o.SetActive(false);
+            }
         }
         if (GameDatas.instance.onlineContest)
         {
@@ -3741,8 +3746,8 @@ public class InGameScript : MonoBehaviour
                     accessoryBodySprite.sprite = null;
                     accessoryFaceSprite.sprite = null;
                     accessoryHijabSprite.sprite = null;
-                    hairSprite.enabled = true;
-                    if (hairSprite.sprite != null)
+                    hairSprite.enabled = !IsHijabDressApplied;
+                    if (hairSprite.sprite != null || IsHijabDressApplied)
                         default_hair.enabled = false;
                     else
                         default_hair.enabled = true;
@@ -4458,8 +4463,13 @@ public class InGameScript : MonoBehaviour
 
 		WWW laod_Outfit = new WWW(RALVENIXGameConstants.DownloadableContentURL + "allAssets_v1/" + ResourceLoader.imageName + ".png.bytes");
     
-        Debug.Log("LOAD:"+laod_Outfit.bytes.Length);
+        Debug.Log("LOAD:"+laod_Outfit.isDone);
         yield return laod_Outfit;
+        if (!string.IsNullOrEmpty(laod_Outfit.error))
+        {
+            Debug.Log("LOAD error:" + laod_Outfit.error);
+            yield break;
+        }
         Debug.Log("LOAD:"+laod_Outfit.bytes.Length);
         File.WriteAllBytes(ResourceLoader.imageLocation, laod_Outfit.bytes);
     
