@@ -82,6 +82,7 @@ public class IntroScript : MonoBehaviour
 		{
 			exitPanel.SetActive (true);
 		}
+		bExitPopupShown = exitPanel.activeSelf;
 		RALVENIXAdHelper.ToggleExitBanner (false);
 	}
 
