@@ -470,6 +470,8 @@ public class LoadDynamicData : MonoBehaviour
                 RALVENIXGameConstants.MultiplayerScoreMappingDataVersion = dynamic_multiplayer_score_mapping["version"].AsFloat;
             }
 
+            dynamic_special_event_Data = JSON.Parse(json_special_event_data);
+
             // The level order string has no Resources fallback in this class, so it may be empty
             // here.
             dynamic_singleplayer_levelOrder = JSON.Parse(json_single_player_level_order);
@@ -488,8 +490,7 @@ public class LoadDynamicData : MonoBehaviour
     }
 
     /// <summary>
-    /// Copies the parsed nodes into GameDatas. Level order is not copied, and special event data
-    /// comes from a field this class never assigns.
+    /// Copies the parsed nodes into GameDatas. Level order is not copied.
     /// </summary>
     void loadTargetsCoinage()
     {
