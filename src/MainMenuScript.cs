@@ -145,7 +145,7 @@ public class MainMenuScript : MonoBehaviour {
 		// The automatic upsell needs all of these: not already shown, no permission or privacy
 		// popup open, at least the second session, remotely enabled, a running offer and cached
 		// upsell content. Setting showUpsellPopUp first stops it from opening twice.
-		if (!PromotionsManager.showUpsellPopUp &&!(permissionPopup.activeSelf && privacyPolicy.ralvenixPrivacyPopup) && RALVENIXGameConstants.sessionCount > 1 && PromotionsManager.FirebaseShowUpsellYOYO == 1 && PromotionsManager.runningOffer > 0 && PromoCaching.upsellLoaded) {
+		if (!PromotionsManager.showUpsellPopUp &&!(permissionPopup.activeSelf || privacyPolicy.ralvenixPrivacyPopup.activeSelf) && RALVENIXGameConstants.sessionCount > 1 && PromotionsManager.FirebaseShowUpsellYOYO == 1 && PromotionsManager.runningOffer > 0 && PromoCaching.upsellLoaded) {
 			PromotionsManager.showUpsellPopUp = true;
 			GAHelper.LogFireBaseEvent ("upsell_popup_shown", "source", "auto", false);
 			PromotionsManager.isUpsellPopup = true;
@@ -901,6 +901,7 @@ public class MainMenuScript : MonoBehaviour {
     public void ModifyEventList(GameObject GOB)
     {
         Destroy(GOB);
+        eventsList.Remove(GOB);
         ScrollerClass.instance.itemCount--;
         ScrollerClass.instance.rowRectTransform = eventButtonPrefab.GetComponent<RectTransform>();
         // Rows are scaled to the column width. For example, with a 1000 wide container and 2
@@ -973,6 +974,7 @@ public class MainMenuScript : MonoBehaviour {
         if (GOB != null)
         {
             Destroy(GOB);
+            eventsList.Remove(GOB);
             ScrollerClass.instance.itemCount--;
             ScrollerClass.instance.rowRectTransform = voteButtonPrefab.GetComponent<RectTransform>();
             float column_width = ScrollerClass.instance.containerRectTransform.rect.width / ScrollerClass.instance.columnCount;
