@@ -750,7 +750,7 @@ public class OnlineAPIHelper : MonoBehaviour
 
             SimpleJSON.JSONNode node = J["result"][i];
             writeLeaderBoardStuff(node, tw);
-            LoadWinnerImage((string)node["image_url"], (string)node["contest_id"], (string)node["rank"]);
+            LoadWinnerImage((string)node["image_url"], (string)node["contest_id"], (i + 1).ToString());
             tw.WriteLine("</event>");
         }
 
@@ -770,8 +770,8 @@ public class OnlineAPIHelper : MonoBehaviour
             tex.Apply();
             Sprite sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), Vector2.one * 0.5f);
 
-            // Keyed by the parsed rank, so two entries with the same rank make Add throw and the
-            // leaderboard never reaches totalEvents; a non-numeric rank throws as well.
+            // Keyed by the entry's place in the list (1 for the first), where WinnerBuilder looks
+            // for it, so entries that share a rank each keep their image.
             GameDatas.instance.onlineWinner.Add(int.Parse(rank), sprite);
             // The loading overlay is removed one second later only if every winner image has
             // arrived by then.
@@ -800,11 +800,11 @@ public class OnlineAPIHelper : MonoBehaviour
     /// <summary>
     /// Replaces every "&amp;" with "and" so values can sit inside the markup without breaking the
     /// parser; null becomes an empty string. Example: "Rock &amp; Roll" is written as "Rock and
-    /// Roll". Other markup characters such as "&lt;" pass through unchanged.
+    /// Roll". The characters "&lt;" and "&gt;" are written as markup entities.
     /// </summary>
     string _(string old)
     {
-        return old != null ? old.Replace("&", "and") : string.Empty;
+        return old != null ? old.Replace("&", "and").Replace("<", "&lt;").Replace(">", "&gt;") : string.Empty;
     }
 
     public void writeLeaderBoardStuff(SimpleJSON.JSONNode node, TextWriter tw)
