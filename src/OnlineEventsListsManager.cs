@@ -591,7 +591,7 @@ public class OnlineEventsListsManager : MonoBehaviour
 
 
         // Overwritten further down by mySprite.sprite.
-        GameDatas.mainEventHeaderSprite = OnlinelevelHeaderImageArr[int.Parse((string)GameDatas.instance.multiplayer_eventheader_map[(GameDatas.instance.MultiPlayerEventID + 1).ToString()]["header_no"])];
+        GameDatas.mainEventHeaderSprite = OnlinelevelHeaderImageArr[int.Parse((string)GameDatas.instance.multiplayer_eventheader_map[(GameDatas.instance.MultiPlayerEventID + 1).ToString()]["header_no"]) - 1];
 
 
         SearchOpponent.SetPlayerDetails(profileSprite, RALVENIXGameConstants.googlePlayerName);
