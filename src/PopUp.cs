@@ -543,8 +543,8 @@ public class PopUp : MonoBehaviour
 										ageData1.text = "Abaixo 13";
 										ageData4.text = "21 & Acima";
 								} else if (RALVENIXGameConstants.currentLanguage == 8) {	//Turkish
-										data3.text = "Kız";
-										data2.text = "Erkek";
+										data3.text = "Erkek";
+										data2.text = "Kız";
 										data1.text = ageData5.text = "ВЫБРАТЬ";
 					
 										ageData1.text = "Abaixo 13";
@@ -1164,9 +1164,10 @@ public class PopUp : MonoBehaviour
 				else if (MainMenuScript.instance != null) {
 					MainMenuScript.instance.totalCoinsEvents.text = RALVENIXGameConstants.coinBalance.ToString ();
 				}
-				// The diary is opened on both paths through MainMenuScript.instance, which is not
-				// null-checked here.
-				MainMenuScript.instance.onClickStyleDiary ();
+				// The diary is opened on both paths through MainMenuScript.instance when the main
+				// menu is loaded.
+				if (MainMenuScript.instance != null)
+						MainMenuScript.instance.onClickStyleDiary ();
 	}
 
 		
@@ -1244,9 +1245,10 @@ public class PopUp : MonoBehaviour
 				else if (MainMenuScript.instance != null) {
 					MainMenuScript.instance.totalCoinsEvents.text = RALVENIXGameConstants.coinBalance.ToString ();
 				}
-				// Fashion Events are opened on both paths through MainMenuScript.instance, which
-				// is not null-checked here.
-				MainMenuScript.instance.onClickOnlineEvents ();
+				// Fashion Events are opened on both paths through MainMenuScript.instance when
+				// the main menu is loaded.
+				if (MainMenuScript.instance != null)
+						MainMenuScript.instance.onClickOnlineEvents ();
 		}
 
 		public void HIDELOADING(){
@@ -1398,7 +1400,7 @@ public class PopUp : MonoBehaviour
                 {
                         ProfilePage.instance.coinBalance.text = RALVENIXGameConstants.coinBalance.ToString();
                 }
-				else {
+				else if (MainMenuScript.instance != null) {
 					MainMenuScript.instance.totalCoinsEvents.text = RALVENIXGameConstants.coinBalance.ToString ();
 				}
 				// When the main menu is not loaded, the vote request is stored in
@@ -1452,10 +1454,11 @@ public class PopUp : MonoBehaviour
 						GAHelper.UserProperty ("total_coins_balance", RALVENIXGameConstants.coinBalance);
 						RALVENIXGameConstants.winnerUnlocked = true;
 						GameMethods.unloadAdditive ("PopUp");
-						// The winners unlock calls into the main menu with no null check, so this
-						// path expects MainMenuScript to be loaded.
-						MainMenuScript.instance.checkForUnlock ();
-					MainMenuScript.instance.mainMenuPanel.SetActive (false);
+						// The winners unlock refreshes the main menu only when it is loaded.
+						if (MainMenuScript.instance != null) {
+							MainMenuScript.instance.checkForUnlock ();
+							MainMenuScript.instance.mainMenuPanel.SetActive (false);
+						}
 				} else {
 						GameMethods.unloadAdditive ("PopUp");
 						GameMethods.loadAdditive ("PopUp", "notEnoughCoin");    
@@ -1474,11 +1477,13 @@ public class PopUp : MonoBehaviour
                 {
                         ProfilePage.instance.coinBalance.text = RALVENIXGameConstants.coinBalance.ToString();
                 }
-				else {
+				else if (MainMenuScript.instance != null) {
 					MainMenuScript.instance.totalCoinsEvents.text = RALVENIXGameConstants.coinBalance.ToString ();
 				}
-				// The winners screen is opened on both the success and failure paths.
-				MainMenuScript.instance.onClickWin ();
+				// onClickWin runs on both paths; while winners stay locked it shows the
+				// not-enough-coin popup with the winners price.
+				if (MainMenuScript.instance != null)
+						MainMenuScript.instance.onClickWin ();
 		}
 
 		public void openStore ()
