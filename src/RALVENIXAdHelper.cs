@@ -154,6 +154,7 @@ public class RALVENIXAdHelper : MonoBehaviour
         if (instance != null)
         {
             Destroy(gameObject);
+            return;
         }
         instance = this;
         // The helper survives scene loads, so that the SDK subscriptions and the interstitial
@@ -553,8 +554,8 @@ public class RALVENIXAdHelper : MonoBehaviour
     }
 
     /// <summary>
-    /// Expiry leaves isInterstitialLoaded as it was. While it stays true, the call below goes down
-    /// the show branch instead of requesting a new ad.
+    /// Expiry clears the loaded and requested flags, so the call below goes down the request
+    /// branch and asks for a new ad.
     /// </summary>
     private void onInterstitialExpiredEvent(string adUnitId)
     {
@@ -563,6 +564,8 @@ public class RALVENIXAdHelper : MonoBehaviour
             SoundManager.ToggleSound(true);
         }
         Debug.Log("onInterstitialExpiredEvent: " + adUnitId);
+        RALVENIXGameConstants.isInterstitialLoaded = false;
+        RALVENIXGameConstants.isInterstitialRequested = false;
         CheckForInterstitial();
     }
     #endregion
@@ -787,13 +790,13 @@ public class RALVENIXAdHelper : MonoBehaviour
     }
 
     /// <summary>
-    /// Any consent status change passes consent true to ironSource and marks the MoPub GDPR step as
-    /// done.
+    /// Any consent status change passes whether personal info may be collected to ironSource and
+    /// marks the MoPub GDPR step as done.
     /// </summary>
     private void OnConsentStatusChangedEvent(MoPubBase.Consent.Status oldStatus, MoPubBase.Consent.Status newStatus, bool canCollectPersonalInfo)
 	{
 		Debug.Log("OnConsentStatusChangedEvent:::::::::::::::");
-		IronSource.Agent.setConsent(true);
+		IronSource.Agent.setConsent(canCollectPersonalInfo);
 		RALVENIXGameConstants.MopubGDPRConsentDone = true;
 	}
 
