@@ -881,7 +881,7 @@ public class RALVENIXGameConstants : MonoBehaviour
     {
         get
         {
-            return PlayerPrefs.GetInt("CoinsEarned", 0);
+            return Prime31.P31Prefs.getInt("CoinsEarned", 0);
         }
         set
         {
