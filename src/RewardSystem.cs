@@ -240,9 +240,9 @@ public class RewardSystem : MonoBehaviour
         {
             lastRewardTime = DateTime.ParseExact(lastRewardTimeString, FMT, CultureInfo.InvariantCulture);
             TimeSpan elapsed = now - lastRewardTime;
-            // Absolute value, so a saved time in the future (a clock set back) also counts toward
+            // Signed value, so a saved time in the future (a clock set back) does not count toward
             // the interval.
-            hours = (float)Math.Abs(elapsed.TotalHours);
+            hours = (float)elapsed.TotalHours;
             if (hours >= RALVENIXGameConstants.RewardIntervalTime)
             {
                 isRewardAvailable = true;
