@@ -225,7 +225,7 @@ public class ScoreCalculator : MonoBehaviour
                         }
                     }
                     scoreString = (string)GameDatas.instance.specialEventData[GameDatas.instance.contestId.ToString()]["Scoring"][category]["1"];
-                    x = scoreString.Split(',');
+                    x = scoreString.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                     y = new string[x.Length];
                     for (int i = 0; i < x.Length; ++i)
                     {
