@@ -143,9 +143,8 @@ public class ScrollerClass : MonoBehaviour
     }
 
     /// <summary>
-    /// Rebuilds the played-events list, sorted by value. Every item goes through a fixed column
-    /// test, so with columnCount 1 each entry gets its own row; the x position uses the event key,
-    /// not the list position.
+    /// Rebuilds the played-events list, sorted by value. A new row starts every columnCount items
+    /// of the list; the x position uses the event key, not the list position.
     /// </summary>
     public void alignButton(GameObject contentHolder, GameObject eventHeaderPrefab)
     {
@@ -158,6 +157,7 @@ public class ScrollerClass : MonoBehaviour
             GameObject.Destroy(child.gameObject);
         }
         int cols = 0;
+        int index = 0;
         foreach (KeyValuePair<int, string> kutia in playedEventList) {
             itemCount = playedEventList.Count;
             rowRectTransform = eventHeaderPrefab.GetComponent<RectTransform>();
@@ -189,7 +189,7 @@ public class ScrollerClass : MonoBehaviour
             containerRectTransform.anchoredPosition = new Vector2(containerRectTransform.offsetMin.x, -670);
             MainMenuScript.instance.eventsList = new List<GameObject>();
 
-                    if ((1 % columnCount) == 0)
+                    if ((index++ % columnCount) == 0)
                     {
                         cols++;
                     }
