@@ -236,9 +236,9 @@ public class SearchOpponent : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Disabling the object also stops the shuffle and unloads this scene.
+	/// Disabling the object also stops the shuffle.
 	/// </summary>
 	void OnDisable(){
-        CancelFindingOpponent();
+        CancelInvoke("CallShuffle");
 	}
 }
