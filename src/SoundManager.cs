@@ -17,7 +17,7 @@ public class SoundManager : MonoBehaviour
     void Awake()
     {
         // The object survives scene loads; only the first Awake sets Instance and the shared
-        // source.
+        // source, and later copies are destroyed.
         DontDestroyOnLoad(gameObject);
         if (Instance == null)
         {
@@ -25,6 +25,10 @@ public class SoundManager : MonoBehaviour
             // name.
             Instance = GameObject.Find("SoundManager").GetComponent<SoundManager>();
             source01 = Instance.GetComponent<AudioSource>();
+        }
+        else if (Instance != this)
+        {
+            Destroy(gameObject);
         }
 
     }
