@@ -307,6 +307,8 @@ public class StoreShuffle : MonoBehaviour
 			for (int i = 0; i < allEvreToOffers.Count; i++)
 			{
 				SpecialOffer offer = allEvreToOffers[i];
+				if (offer == null)
+					continue;
 				foreach (var kvp in offersToProducts)
 				{
 					if (kvp.Value == offer.product)
