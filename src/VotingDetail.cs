@@ -27,6 +27,8 @@ public class VotingDetail : MonoBehaviour
     public Text imageVoted;
     public Text rewardCoinsText;
     public string voteList = string.Empty;
+    private bool lastVoteAdded;
+    private bool voteSending;
 
 
     public static VotingDetail instance;
@@ -177,6 +179,10 @@ public class VotingDetail : MonoBehaviour
     /// </summary>
     public void showNextImage()
     {
+        if (voteSending)
+        {
+            return;
+        }
         // noOfHeart is reset to 0 after each image, so every image needs its own heart selection
         // before the player can move on.
         if (noOfHeart <= 0)
@@ -199,7 +205,8 @@ public class VotingDetail : MonoBehaviour
         // Each vote appends "image_id,<id>,vote,<hearts>," and the string keeps its trailing
         // comma. For example, two images rated 3 and 1 give
         // "image_id,a,vote,3,image_id,b,vote,1,".
-        voteList += "image_id," + str + ",vote," + noOfHeart + ",";
+        if (!lastVoteAdded)
+            voteList += "image_id," + str + ",vote," + noOfHeart + ",";
         
         
         print("voteList:::::::::::" + voteList);
@@ -212,6 +219,8 @@ public class VotingDetail : MonoBehaviour
         // request.
         if (currentModel >= modelImageCount)
         {
+            lastVoteAdded = true;
+            voteSending = true;
             StartCoroutine(sendVote());
         }
         else
@@ -313,7 +322,7 @@ public class VotingDetail : MonoBehaviour
 
 
             // Coins and the end screen are granted only when the request returns without error. On
-            // error voteList is kept, but nothing here sends it again.
+            // error voteList is kept and is sent again on the next tap.
             if (www.error == null)
             {
                 Prime31.EtceteraAndroid.hideProgressDialog();
@@ -341,10 +350,15 @@ public class VotingDetail : MonoBehaviour
             else
             {
                 Debug.Log("Error Uploading");
+                voteSending = false;
             }
             // The dialog is hidden again on both paths, so a failed upload does not leave the
             // progress dialog showing.
             Prime31.EtceteraAndroid.hideProgressDialog();
+        }
+        else
+        {
+            voteSending = false;
         }
 
     }
