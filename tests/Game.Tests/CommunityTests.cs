@@ -191,11 +191,12 @@ public class CommunityTests : GameTest
     {
         ToWinnersList();
         Assert.Equal("OnlineEventsLists", ActiveScene);
+        lock (GameServerApp.State) GameServerApp.State.Entries.First(e => e.PlayerName == "Emma").PlayerName = "Emma <3";
         Tap(ListButtons<WinnerButtonUtility>()[0]);
         Player.Wait(1f);
         Assert.Equal("Winner", ActiveScene);
         var rows = WinnerDetail.instance.winnerContentHolder.transform.Cast<Transform>().Select(t => t.GetComponent<WinnerBuilder>()).ToArray();
-        Assert.Equal(new[] { "Ava", "Chloe", "Sofia", "Player", "Emma", "Lucia", "Ana" }, rows.Select(r => r.playerName.text));
+        Assert.Equal(new[] { "Ava", "Chloe", "Sofia", "Player", "Emma <3", "Lucia", "Ana" }, rows.Select(r => r.playerName.text));
         Assert.Equal(new[] { "42", "37", "35", "30", "28", "21", "12" }, rows.Select(r => r.playerScore.text));
     }
 
