@@ -40,10 +40,10 @@ public class CorePlayTests : GameTest
         return multiplier > 0 ? multiplier : 50;
     }
 
-    // Puts an item on as its thumbnail does, in the event's theme.
-    static void Wear(string label)
+    // Puts an item on as its thumbnail does, in the event's theme or the one given.
+    static void Wear(string label, string category = null)
     {
-        var t = new Table(label) { category = InGameScript.instance.eventCategory, lockState = "unlocked" };
+        var t = new Table(label) { category = category ?? InGameScript.instance.eventCategory, lockState = "unlocked" };
         t.setPaths();
         InGameScript.instance.takeActionFromThumbnail(t);
     }
@@ -193,6 +193,18 @@ public class CorePlayTests : GameTest
         Player.Press("InGameScript", "ClearAccessory");
         Assert.Equal(-1, InGameScript.instance.myEvent.getDressIndex(Category.Accessory));
         Assert.False(InGameScript.instance.ButtonClear.gameObject.activeSelf);
+    }
+
+    // An item off the level's theme asks first; No takes it off, so the look is sent without it.
+    [Fact]
+    public void AnOffThemeItemRefusedAtItsWarningIsNotScored()
+    {
+        ToLevel(0);
+        Wear("DRES_001", "Casual");
+        Assert.True(InGameScript.instance.otherCategoryPanel.activeSelf);
+        Player.Press("InGameScript", "onClickOtherCategoryNO");
+        Submit();
+        Assert.Equal(0, GameDatas.instance.myCurrentScore);
     }
 
     [Fact]
