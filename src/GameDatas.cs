@@ -551,7 +551,7 @@ public class GameDatas : MonoBehaviour
         }
     }
 
-    public String AddCommaAfterSpecicDigit(String mystring)
+    public String AddCommaAfterSpecificDigit(String mystring)
     {
         String s1 = String.Empty;
         for(int index=1;index<=mystring.Length;index++)
@@ -567,17 +567,17 @@ public class GameDatas : MonoBehaviour
     
     public void unlockItem(String itemName)
     {
-		string[] itemsUnloclked = RALVENIXGameConstants.unlockedOutfits;
-        if ( itemsUnloclked[RALVENIXGameConstants.outfitUnlockCount] == String.Empty)
+		string[] itemsUnlocked = RALVENIXGameConstants.unlockedOutfits;
+        if ( itemsUnlocked[RALVENIXGameConstants.outfitUnlockCount] == String.Empty)
         {
-            itemsUnloclked[RALVENIXGameConstants.outfitUnlockCount] = itemName;
+            itemsUnlocked[RALVENIXGameConstants.outfitUnlockCount] = itemName;
             try
             {
                 RALVENIXGameConstants.totalClosetValue += int.Parse((String)GameDatas.instance.itemCoinage[itemName]["coins"]);
             }
             catch { }
             RALVENIXGameConstants.outfitUnlockCount++;
-            RALVENIXGameConstants.unlockedOutfits = itemsUnloclked;
+            RALVENIXGameConstants.unlockedOutfits = itemsUnlocked;
 
         }
     }

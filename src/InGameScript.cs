@@ -4461,22 +4461,22 @@ public class InGameScript : MonoBehaviour
     {
 		Debug.Log("loadIndividualImage: "+RALVENIXGameConstants.DownloadableContentURL + "allAssets_v1/" + ResourceLoader.imageName + ".png.bytes");
 
-		WWW laod_Outfit = new WWW(RALVENIXGameConstants.DownloadableContentURL + "allAssets_v1/" + ResourceLoader.imageName + ".png.bytes");
+		WWW load_Outfit = new WWW(RALVENIXGameConstants.DownloadableContentURL + "allAssets_v1/" + ResourceLoader.imageName + ".png.bytes");
     
-        Debug.Log("LOAD:"+laod_Outfit.isDone);
-        yield return laod_Outfit;
-        if (!string.IsNullOrEmpty(laod_Outfit.error))
+        Debug.Log("LOAD:"+load_Outfit.isDone);
+        yield return load_Outfit;
+        if (!string.IsNullOrEmpty(load_Outfit.error))
         {
-            Debug.Log("LOAD error:" + laod_Outfit.error);
+            Debug.Log("LOAD error:" + load_Outfit.error);
             yield break;
         }
-        Debug.Log("LOAD:"+laod_Outfit.bytes.Length);
-        File.WriteAllBytes(ResourceLoader.imageLocation, laod_Outfit.bytes);
+        Debug.Log("LOAD:"+load_Outfit.bytes.Length);
+        File.WriteAllBytes(ResourceLoader.imageLocation, load_Outfit.bytes);
     
         Texture2D tex = null;
 
         tex = new Texture2D(1, 1, TextureFormat.RGBA32, false);
-        tex.LoadImage(laod_Outfit.bytes);
+        tex.LoadImage(load_Outfit.bytes);
         ResourceLoader.IndividualImage = Sprite.Create(tex, new Rect(0.0f, 0.0f, tex.width, tex.height), new Vector2(0.5f, 0.5f));
         if (ResourceLoader.spriteRendererForDownloadedImg)
         {

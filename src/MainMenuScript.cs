@@ -931,9 +931,9 @@ public class MainMenuScript : MonoBehaviour {
 
         // The container is resized evenly about its centre. For example, 3 rows of 739 give 2217
         // high, with offsets of -1108.5 and +1108.5.
-        float cointainerHeight = row_height * rowCount;
-        ScrollerClass.instance.containerRectTransform.offsetMin = new Vector2(ScrollerClass.instance.containerRectTransform.offsetMin.x, -cointainerHeight / 2);
-        ScrollerClass.instance.containerRectTransform.offsetMax = new Vector2(ScrollerClass.instance.containerRectTransform.offsetMax.x, cointainerHeight / 2);
+        float containerHeight = row_height * rowCount;
+        ScrollerClass.instance.containerRectTransform.offsetMin = new Vector2(ScrollerClass.instance.containerRectTransform.offsetMin.x, -containerHeight / 2);
+        ScrollerClass.instance.containerRectTransform.offsetMax = new Vector2(ScrollerClass.instance.containerRectTransform.offsetMax.x, containerHeight / 2);
         ScrollerClass.instance.containerRectTransform.anchoredPosition = new Vector2(ScrollerClass.instance.containerRectTransform.offsetMin.x, -637f);
         int rowCnt = 0;
         for (int j = 0; j < ScrollerClass.instance.itemCount; j++)
@@ -990,9 +990,9 @@ public class MainMenuScript : MonoBehaviour {
                 rowCount += 1;
             }
 
-            float cointainerHeight = row_height * rowCount;
-            ScrollerClass.instance.containerRectTransform.offsetMin = new Vector2(ScrollerClass.instance.containerRectTransform.offsetMin.x, -cointainerHeight / 2);
-            ScrollerClass.instance.containerRectTransform.offsetMax = new Vector2(ScrollerClass.instance.containerRectTransform.offsetMax.x, cointainerHeight / 2);
+            float containerHeight = row_height * rowCount;
+            ScrollerClass.instance.containerRectTransform.offsetMin = new Vector2(ScrollerClass.instance.containerRectTransform.offsetMin.x, -containerHeight / 2);
+            ScrollerClass.instance.containerRectTransform.offsetMax = new Vector2(ScrollerClass.instance.containerRectTransform.offsetMax.x, containerHeight / 2);
             ScrollerClass.instance.containerRectTransform.anchoredPosition = new Vector2(ScrollerClass.instance.containerRectTransform.offsetMin.x, -637f);
             int rowCnt = 0;
             for (int j = 0; j < ScrollerClass.instance.itemCount; j++)

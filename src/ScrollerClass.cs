@@ -158,7 +158,7 @@ public class ScrollerClass : MonoBehaviour
         }
         int cols = 0;
         int index = 0;
-        foreach (KeyValuePair<int, string> kutia in playedEventList) {
+        foreach (KeyValuePair<int, string> playedEvent in playedEventList) {
             itemCount = playedEventList.Count;
             rowRectTransform = eventHeaderPrefab.GetComponent<RectTransform>();
             containerRectTransform = contentHolder.GetComponent<RectTransform>();
@@ -194,12 +194,12 @@ public class ScrollerClass : MonoBehaviour
                         cols++;
                     }
                     GameObject newButton = UnityEngine.Object.Instantiate<GameObject>(eventHeaderPrefab, contentHolder.transform);
-                    string scoreXMl = GameDatas.instance.xmls[kutia.Key].ChildNodes.Item(13).InnerText.Trim();
+                    string scoreXMl = GameDatas.instance.xmls[playedEvent.Key].ChildNodes.Item(13).InnerText.Trim();
                     int scoreCount = System.Convert.ToInt32(scoreXMl);
                     var newButtonButton = newButton.GetComponentInChildren<Button>();
-                    newButtonButton.name = (kutia.Key).ToString();
+                    newButtonButton.name = (playedEvent.Key).ToString();
                     RectTransform rt = newButton.GetComponent<RectTransform>();
-                    float x = -containerRectTransform.rect.width / 2 + width * (kutia.Key % columnCount);
+                    float x = -containerRectTransform.rect.width / 2 + width * (playedEvent.Key % columnCount);
                     float y = containerRectTransform.rect.height / 2 - height * cols;
 
                     rt.offsetMin = new Vector2(x, y);

@@ -147,7 +147,7 @@ public class StoreShuffle : MonoBehaviour
 	public void HandlePrizeOfTheRewardAmount()
     {
 		FB_coinAmountToDisplay.text = "" + RALVENIXGameConstants.CoinsAwardedOnFBLogin;
-		FB_coinAmountToDisplay.text = GameDatas.instance.AddCommaAfterSpecicDigit(FB_coinAmountToDisplay.text);
+		FB_coinAmountToDisplay.text = GameDatas.instance.AddCommaAfterSpecificDigit(FB_coinAmountToDisplay.text);
 		FB_coinAmountToDisplay.gameObject.SetActive(true);
 	}
 	/// <summary>
