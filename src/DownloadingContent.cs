@@ -206,20 +206,20 @@ public class DownloadingContent : MonoBehaviour
     /// Null or empty gives an empty string; otherwise each "&amp;" becomes "and", e.g. "Rock &amp;
     /// Roll" gives "Rock and Roll"; "&lt;" and "&gt;" are written as markup entities.
     /// </summary>
-    string @_(string old) { return !string.IsNullOrEmpty(old) ? old.Replace("&", "and").Replace("<", "&lt;").Replace(">", "&gt;") : string.Empty; }
+    string MarkupText(string old) { return !string.IsNullOrEmpty(old) ? old.Replace("&", "and").Replace("<", "&lt;").Replace(">", "&gt;") : string.Empty; }
     void writeThings(JSONNode node, TextWriter tw)
     {
-        tw.WriteLine("<contest_id>" + @_((string)node["contest_id"]) + "</contest_id>");
-        tw.WriteLine("<client>" + @_((string)node["client_detail"]) + "</client>");
-        tw.WriteLine("<assignment>" + @_((string)node["theme"]) + "</assignment>");
-        tw.WriteLine("<requirement>" + @_((string)node["theme_description"]) + "</requirement>");
+        tw.WriteLine("<contest_id>" + MarkupText((string)node["contest_id"]) + "</contest_id>");
+        tw.WriteLine("<client>" + MarkupText((string)node["client_detail"]) + "</client>");
+        tw.WriteLine("<assignment>" + MarkupText((string)node["theme"]) + "</assignment>");
+        tw.WriteLine("<requirement>" + MarkupText((string)node["theme_description"]) + "</requirement>");
         tw.WriteLine("<styleTip>" + "" + "</styleTip>");
         tw.WriteLine("<themebackground>" + "" + "</themebackground>");
         tw.WriteLine("<eventPromo>" + "" + "</eventPromo>");
         // Known category names are mapped to the localized eventTypes entries in this order; an
         // unknown name is written as it came.
-        string eventType = @_((string)node["event_types"]);
-        switch (@_((string)node["event_types"]))
+        string eventType = MarkupText((string)node["event_types"]);
+        switch (MarkupText((string)node["event_types"]))
         {
             case "formal":
                 eventType = RALVENIXGameConstants.eventTypes[0];
@@ -243,7 +243,7 @@ public class DownloadingContent : MonoBehaviour
                 break;
         }
         tw.WriteLine("<event_types>" + eventType + "</event_types>");
-        string allItemStr = @_((string)node["canvases"]);
+        string allItemStr = MarkupText((string)node["canvases"]);
         string canvasStr = string.Empty;
         // The canvas list keeps the order of allItem, not the server's order, joined with "|"; a
         // substring match also counts, so one item name inside another matches too.
@@ -278,27 +278,27 @@ public class DownloadingContent : MonoBehaviour
         {
             tw.WriteLine("<PromoImg>" + path + "promo/" + "</PromoImg>");
         }
-        tw.WriteLine("<contest_end>" + @_((string)node["contest_end"]) + "</contest_end>");
-        tw.WriteLine("<prize1>" + @_((string)node["prizes"]["1"]["c"]) + "</prize1>");
-        tw.WriteLine("<prize2>" + @_((string)node["prizes"]["2"]["c"]) + "</prize2>");
-        tw.WriteLine("<prize3>" + @_((string)node["prizes"]["3"]["c"]) + "</prize3>");
-        tw.WriteLine("<prize4>" + @_((string)node["prizes"]["4"]["c"]) + "</prize4>");
-        tw.WriteLine("<prize5>" + @_((string)node["prizes"]["5"]["c"]) + "</prize5>");
-        tw.WriteLine("<prize6>" + @_((string)node["prizes"]["6"]["c"]) + "</prize6>");
-        tw.WriteLine("<prize7>" + @_((string)node["prizes"]["7"]["c"]) + "</prize7>");
-        tw.WriteLine("<prize8>" + @_((string)node["prizes"]["8"]["c"]) + "</prize8>");
-        tw.WriteLine("<prize9>" + @_((string)node["prizes"]["9"]["c"]) + "</prize9>");
-        tw.WriteLine("<prize10>" + @_((string)node["prizes"]["10"]["c"]) + "</prize10>");
+        tw.WriteLine("<contest_end>" + MarkupText((string)node["contest_end"]) + "</contest_end>");
+        tw.WriteLine("<prize1>" + MarkupText((string)node["prizes"]["1"]["c"]) + "</prize1>");
+        tw.WriteLine("<prize2>" + MarkupText((string)node["prizes"]["2"]["c"]) + "</prize2>");
+        tw.WriteLine("<prize3>" + MarkupText((string)node["prizes"]["3"]["c"]) + "</prize3>");
+        tw.WriteLine("<prize4>" + MarkupText((string)node["prizes"]["4"]["c"]) + "</prize4>");
+        tw.WriteLine("<prize5>" + MarkupText((string)node["prizes"]["5"]["c"]) + "</prize5>");
+        tw.WriteLine("<prize6>" + MarkupText((string)node["prizes"]["6"]["c"]) + "</prize6>");
+        tw.WriteLine("<prize7>" + MarkupText((string)node["prizes"]["7"]["c"]) + "</prize7>");
+        tw.WriteLine("<prize8>" + MarkupText((string)node["prizes"]["8"]["c"]) + "</prize8>");
+        tw.WriteLine("<prize9>" + MarkupText((string)node["prizes"]["9"]["c"]) + "</prize9>");
+        tw.WriteLine("<prize10>" + MarkupText((string)node["prizes"]["10"]["c"]) + "</prize10>");
         try
         {
             // A contest with no entry in the offline score map writes offline ID 0.
-            tw.WriteLine("<offlineID>" + (string)GameDatas.instance.multiplayerOfflineScoreMap[@_((string)node["contest_id"])]["offline_id"] + "</offlineID>");
+            tw.WriteLine("<offlineID>" + (string)GameDatas.instance.multiplayerOfflineScoreMap[MarkupText((string)node["contest_id"])]["offline_id"] + "</offlineID>");
         }
         catch
         {
             tw.WriteLine("<offlineID>" + 0 + "</offlineID>");
         }
-        tw.WriteLine("<special_event>" + @_((string)node["special_event"]) + "</special_event>");
+        tw.WriteLine("<special_event>" + MarkupText((string)node["special_event"]) + "</special_event>");
     }
 
     void LoadImages(bool isBG, string url, string id, int ArrayIndex)

@@ -87,7 +87,7 @@ public class OnlineAPIHelper : MonoBehaviour
         string[] tags = { "average_score", "events_participated", "closet_value", "player_name", "player_image", "country_code", "average_rating", "coins_earned" };
         foreach (var tag in tags)
         {
-            tw.WriteLine(string.Format("<{0}>{1}</{0}>", tag, _((string)node[tag])));
+            tw.WriteLine(string.Format("<{0}>{1}</{0}>", tag, MarkupText((string)node[tag])));
         }
 
         // The profile image is fetched only when the server returned a URL for it.
@@ -193,7 +193,7 @@ public class OnlineAPIHelper : MonoBehaviour
                 // Each event also starts its background and model downloads while the file is
                 // written; those finish later on the image queue.
                 LoadImages(true, (string)node["themebackground"], (string)node["contest_id"]);
-                LoadModel((string)node["image_url"], (string)node["theme"], (string)node["desc"], (string)node["themebackground"], (string)node["contest_id"], i, _((string)node["won_contest"]));
+                LoadModel((string)node["image_url"], (string)node["theme"], (string)node["desc"], (string)node["themebackground"], (string)node["contest_id"], i, MarkupText((string)node["won_contest"]));
                 tw.WriteLine("</event>");
             }
             tw.WriteLine("</data>");
@@ -205,10 +205,10 @@ public class OnlineAPIHelper : MonoBehaviour
     }
     private void writeProfileThings(SimpleJSON.JSONNode node, TextWriter tw)
     {
-        tw.WriteLine("<theme>" + _((string)node["theme"]) + "</theme>");
-        tw.WriteLine("<image_url>" + _((string)node["image_url"]) + "</image_url>");
-        tw.WriteLine("<themebackground>" + _((string)node["themebackground"]) + "</themebackground>");
-        tw.WriteLine("<desc>" + _((string)node["desc_v2"]) + "</desc>");
+        tw.WriteLine("<theme>" + MarkupText((string)node["theme"]) + "</theme>");
+        tw.WriteLine("<image_url>" + MarkupText((string)node["image_url"]) + "</image_url>");
+        tw.WriteLine("<themebackground>" + MarkupText((string)node["themebackground"]) + "</themebackground>");
+        tw.WriteLine("<desc>" + MarkupText((string)node["desc_v2"]) + "</desc>");
 
         var bgPath = Application.persistentDataPath + "/online_images/";
         var url = (string)node["themebackground"];
@@ -220,7 +220,7 @@ public class OnlineAPIHelper : MonoBehaviour
         var playerImageName = url.Substring(url.LastIndexOf('/') + 1);
         tw.WriteLine("<PlayerImage>" + playerImageDir + playerImageName + "</PlayerImage>");
 
-        tw.WriteLine("<won_contest>" + _((string)node["won_contest"]) + "</won_contest>");
+        tw.WriteLine("<won_contest>" + MarkupText((string)node["won_contest"]) + "</won_contest>");
     }
 
     /// <summary>
@@ -438,14 +438,14 @@ public class OnlineAPIHelper : MonoBehaviour
         // Only entries whose coin count "C" is above zero are written. int.Parse throws on an
         // empty or non-numeric value, which the caller's catch turns into an abandoned, unclosed
         // file.
-        if (int.Parse(_((string)node["wins"]["C"])) > 0)
+        if (int.Parse(MarkupText((string)node["wins"]["C"])) > 0)
         {
             tw.WriteLine("<event>");
-            tw.WriteLine("<contest_id>" + _((string)node["contest_id"]) + "</contest_id>");
-            tw.WriteLine("<assignment>" + _((string)node["wins"]["theme"]) + "</assignment>");
-            tw.WriteLine("<score>" + _((string)node["wins"]["score"]) + "</score>");
-            tw.WriteLine("<position>" + _((string)node["wins"]["position"]) + "</position>");
-            tw.WriteLine("<coins>" + _((string)node["wins"]["C"]) + "</coins>");
+            tw.WriteLine("<contest_id>" + MarkupText((string)node["contest_id"]) + "</contest_id>");
+            tw.WriteLine("<assignment>" + MarkupText((string)node["wins"]["theme"]) + "</assignment>");
+            tw.WriteLine("<score>" + MarkupText((string)node["wins"]["score"]) + "</score>");
+            tw.WriteLine("<position>" + MarkupText((string)node["wins"]["position"]) + "</position>");
+            tw.WriteLine("<coins>" + MarkupText((string)node["wins"]["C"]) + "</coins>");
             tw.WriteLine("</event>");
             // Set once any won entry is written and never cleared here, so later polls also show
             // the won list.
@@ -501,9 +501,9 @@ public class OnlineAPIHelper : MonoBehaviour
 
     private void writeVotingThings(SimpleJSON.JSONNode node, TextWriter tw)
     {
-        tw.WriteLine("<contest_id>" + _((string)node["contest_id"]) + "</contest_id>");
-        tw.WriteLine("<assignment>" + _((string)node["theme"]) + "</assignment>");
-        tw.WriteLine("<time>" + _((string)node["voting_ends_in_minutes"]) + "</time>");
+        tw.WriteLine("<contest_id>" + MarkupText((string)node["contest_id"]) + "</contest_id>");
+        tw.WriteLine("<assignment>" + MarkupText((string)node["theme"]) + "</assignment>");
+        tw.WriteLine("<time>" + MarkupText((string)node["voting_ends_in_minutes"]) + "</time>");
         tw.WriteLine("<themebackground></themebackground>");
         tw.WriteLine("<eventPromo></eventPromo>");
         tw.WriteLine("<event_types></event_types>");
@@ -517,9 +517,9 @@ public class OnlineAPIHelper : MonoBehaviour
         var promoName = url.Substring(url.LastIndexOf('/') + 1);
         tw.WriteLine("<PromoImg>" + path + "promo/" + promoName + "</PromoImg>");
 
-        tw.WriteLine("<images_to_vote_on>" + _((string)node["images_to_vote_on"]) + "</images_to_vote_on>");
-        tw.WriteLine("<reward>" + _((string)node["award_for_voting"]["c"]) + "</reward>");
-        tw.WriteLine("<requirement>" + _((string)node["theme_description"]) + "</requirement>");
+        tw.WriteLine("<images_to_vote_on>" + MarkupText((string)node["images_to_vote_on"]) + "</images_to_vote_on>");
+        tw.WriteLine("<reward>" + MarkupText((string)node["award_for_voting"]["c"]) + "</reward>");
+        tw.WriteLine("<requirement>" + MarkupText((string)node["theme_description"]) + "</requirement>");
     }
 
     public void getVotingImage()
@@ -646,8 +646,8 @@ public class OnlineAPIHelper : MonoBehaviour
     {
 
         tw.WriteLine("<contest_id>" + GameDatas.instance.contestId + "</contest_id>");
-        tw.WriteLine("<image_url>" + _((string)node["image_url"]) + "</image_url>");
-        tw.WriteLine("<id>" + _((string)node["id"]) + "</id>");
+        tw.WriteLine("<image_url>" + MarkupText((string)node["image_url"]) + "</image_url>");
+        tw.WriteLine("<id>" + MarkupText((string)node["id"]) + "</id>");
 
     }
     void LoadVotingImage(string url, string id, int Position)
@@ -802,7 +802,7 @@ public class OnlineAPIHelper : MonoBehaviour
     /// parser; null becomes an empty string. Example: "Rock &amp; Roll" is written as "Rock and
     /// Roll". The characters "&lt;" and "&gt;" are written as markup entities.
     /// </summary>
-    string _(string old)
+    string MarkupText(string old)
     {
         return old != null ? old.Replace("&", "and").Replace("<", "&lt;").Replace(">", "&gt;") : string.Empty;
     }
@@ -810,14 +810,14 @@ public class OnlineAPIHelper : MonoBehaviour
     public void writeLeaderBoardStuff(SimpleJSON.JSONNode node, TextWriter tw)
     {
 
-        tw.WriteLine("<contest_id>" + _((string)node["contest_id"]) + "</contest_id>");
-        tw.WriteLine("<rank>" + _((string)node["rank"]) + "</rank>");
-        tw.WriteLine("<player_id>" + _((string)node["player_id"]) + "</player_id>");
-        tw.WriteLine("<player_name>" + _((string)node["player_name"]) + "</player_name>");
-        tw.WriteLine("<player_image>" + _((string)node["player_image"]) + "</player_image>");
-        tw.WriteLine("<image_url>" + _((string)node["image_url"]) + "</image_url>");
-        tw.WriteLine("<score>" + _((string)node["score"]) + "</score>");
-        tw.WriteLine("<country_code>" + _((string)node["country_code"]) + "</country_code>");
+        tw.WriteLine("<contest_id>" + MarkupText((string)node["contest_id"]) + "</contest_id>");
+        tw.WriteLine("<rank>" + MarkupText((string)node["rank"]) + "</rank>");
+        tw.WriteLine("<player_id>" + MarkupText((string)node["player_id"]) + "</player_id>");
+        tw.WriteLine("<player_name>" + MarkupText((string)node["player_name"]) + "</player_name>");
+        tw.WriteLine("<player_image>" + MarkupText((string)node["player_image"]) + "</player_image>");
+        tw.WriteLine("<image_url>" + MarkupText((string)node["image_url"]) + "</image_url>");
+        tw.WriteLine("<score>" + MarkupText((string)node["score"]) + "</score>");
+        tw.WriteLine("<country_code>" + MarkupText((string)node["country_code"]) + "</country_code>");
 
     }
 
@@ -875,12 +875,12 @@ public class OnlineAPIHelper : MonoBehaviour
     private void writeThings(SimpleJSON.JSONNode node, TextWriter tw)
     {
 
-        tw.WriteLine("<contest_id>" + _((string)node["contest_id"]) + "</contest_id>");
-        tw.WriteLine("<assignment>" + _((string)node["theme"]) + "</assignment>");
+        tw.WriteLine("<contest_id>" + MarkupText((string)node["contest_id"]) + "</contest_id>");
+        tw.WriteLine("<assignment>" + MarkupText((string)node["theme"]) + "</assignment>");
         tw.WriteLine("<themebackground></themebackground>");
         tw.WriteLine("<eventPromo></eventPromo>");
         tw.WriteLine("<event_types></event_types>");
-        tw.WriteLine("<rank>" + _((string)node["rank"]) + "</rank>");
+        tw.WriteLine("<rank>" + MarkupText((string)node["rank"]) + "</rank>");
 
         var path = Application.persistentDataPath + "/online_images/";
         var url = (string)node["Themebackground"];
