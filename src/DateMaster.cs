@@ -18,7 +18,7 @@ public class DateMaster : MonoBehaviour
     public static DateMaster instance;
 
     public static double[] specialOfferSeconds = new double[6];
-    private int connectrionRetries;
+    private int connectionRetries;
     public bool isErrorConnect;
     public string worldClockUrl = "http://s01.timefeed.example/feeds/utcnow";
     public string worldClockFMT = "yyyy-MM-dd'T'HH:mmzzz";
@@ -84,11 +84,11 @@ public class DateMaster : MonoBehaviour
 
         yield return wr;
 
-        // On error it retries by recursion until connectrionRetries reaches maxRetries, then falls
+        // On error it retries by recursion until connectionRetries reaches maxRetries, then falls
         // back to the device clock and still marks itself initialized.
         if (wr.isDone && !string.IsNullOrEmpty(wr.error))
         {
-            if (connectrionRetries >= maxRetries)
+            if (connectionRetries >= maxRetries)
             {
                 isErrorConnect = true;
                 currentDate = System.DateTime.Now;
@@ -98,7 +98,7 @@ public class DateMaster : MonoBehaviour
             }
             else
             {
-                connectrionRetries++;
+                connectionRetries++;
                 yield return StartCoroutine (InitializeDate());
             }
         }

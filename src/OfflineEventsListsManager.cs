@@ -148,8 +148,8 @@ public class OfflineEventsListsManager : MonoBehaviour
                 GameDatas.instance.recommended = arrRecom;
 
                 recom = GameDatas.instance.offlineOutFitCategory[(GameDatas.instance.SinglePlayerEventID + 1).ToString()]["Perfect"].Value;
-                string[] arrRecom1 = recom.Split(',');
-                GameDatas.instance.mustHave = arrRecom1;
+                string[] mustHaveItems = recom.Split(',');
+                GameDatas.instance.mustHave = mustHaveItems;
             }
             // Background files are numbered from one, so event 0 loads backgrounds_1.jpg.
             string bg = "BGS/backgrounds_" + (GameDatas.instance.SinglePlayerEventID + 1) + ".jpg";

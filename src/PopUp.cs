@@ -771,9 +771,9 @@ public class PopUp : MonoBehaviour
 		/// The sprite only changes the look of the button. Callers set Button.interactable
 		/// separately.
 		/// </summary>
-		public void ChangeSubmitButtonSprite (bool isInteractble)
+		public void ChangeSubmitButtonSprite (bool isInteractable)
 		{
-				if (isInteractble) {
+				if (isInteractable) {
 						submitButton.GetComponent<Image> ().sprite = submitButtonSprite;
 				} else {
 						submitButton.GetComponent<Image> ().sprite = submitButtonGraySprite;

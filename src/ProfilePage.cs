@@ -384,9 +384,9 @@ public class ProfilePage : MonoBehaviour
         }
         else
         {
-            float checkData = Directory.GetFiles(saveDir).Length + 1;
+            float nextLookNumber = Directory.GetFiles(saveDir).Length + 1;
 
-            if (checkData < 0)
+            if (nextLookNumber < 0)
             {
                 lookAlertStyleDiary.gameObject.SetActive(true);
                 
@@ -517,9 +517,9 @@ public class ProfilePage : MonoBehaviour
         }
         else
         {
-            float checkData = Directory.GetFiles(saveDir).Length + 1;
+            float nextLookNumber = Directory.GetFiles(saveDir).Length + 1;
 
-            if (checkData < 0)
+            if (nextLookNumber < 0)
             {
                 lookAlertStyleEvent.gameObject.SetActive(true);
                 
@@ -774,9 +774,9 @@ public class ProfilePage : MonoBehaviour
         // A missing folder makes GetFiles throw, and the catch shows the "no looks" alert.
         try
         {
-            float checkData = Directory.GetFiles(saveDir).Length + 1;
+            float nextLookNumber = Directory.GetFiles(saveDir).Length + 1;
 
-            if (checkData <= 0)
+            if (nextLookNumber <= 0)
             {
                 lookAlertStyleDiary.gameObject.SetActive(true);
             }
@@ -840,9 +840,9 @@ public class ProfilePage : MonoBehaviour
         try
         {
             
-            float checkData = Directory.GetFiles(saveDir).Length + 1;
+            float nextLookNumber = Directory.GetFiles(saveDir).Length + 1;
 
-            if (checkData <= 0)
+            if (nextLookNumber <= 0)
             {
                 lookAlertStyleEvent.gameObject.SetActive(true);
             }
@@ -909,15 +909,15 @@ public class ProfilePage : MonoBehaviour
     }
     // flip btn sprite on selecting
 
-    public void FlipButtonSprite(Image buttonImage, Text buttonText, bool isSignal, Sprite buttonName)
+    public void FlipButtonSprite(Image buttonImage, Text buttonText, bool isSelected, Sprite buttonSprite)
     {
-        if (isSignal)
+        if (isSelected)
         {
-            buttonImage.sprite = buttonName;
+            buttonImage.sprite = buttonSprite;
         }
         else
         {
-            buttonImage.sprite = buttonName;
+            buttonImage.sprite = buttonSprite;
         }
     }
 

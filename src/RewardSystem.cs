@@ -23,7 +23,7 @@ public class RewardSystem : MonoBehaviour
     public string errorMessage;
     public bool isErrorConnect;
     public System.DateTime now;
-    int connectrionRetries;
+    int connectionRetries;
 
     public delegate void OnInitialize(bool error=false, string errorMessage="");
     public static OnInitialize onInitialize;
@@ -69,7 +69,7 @@ public class RewardSystem : MonoBehaviour
             }
             if (!string.IsNullOrEmpty(request.error))
             {
-                if (connectrionRetries >= maxRetries)
+                if (connectionRetries >= maxRetries)
                 {
                     isErrorConnect = true;
                     Debug.LogError("Error Loading World Clock:" + request.error);
@@ -81,9 +81,9 @@ public class RewardSystem : MonoBehaviour
                 }
                 else
                 {
-                    connectrionRetries++;
-                    Debug.LogError("Error Loading World Clock. Retrying connection " + connectrionRetries);
-                    // The nested call shares connectrionRetries, so the count carries across
+                    connectionRetries++;
+                    Debug.LogError("Error Loading World Clock. Retrying connection " + connectionRetries);
+                    // The nested call shares connectionRetries, so the count carries across
                     // attempts; it is never reset here, so later fetches start from the old count.
                     yield return StartCoroutine(InitializeDate());
                     yield break;

@@ -43,11 +43,11 @@ public class ScoreCalculator : MonoBehaviour
         // throws.
         if (GameDatas.instance.specialEventData[GameDatas.instance.contestId.ToString()]["Score"] != null)
         {
-            string num = (string)GameDatas.instance.specialEventData[GameDatas.instance.contestId.ToString()]["Score"];
+            string specialScores = (string)GameDatas.instance.specialEventData[GameDatas.instance.contestId.ToString()]["Score"];
             // The values are pipe-separated and must line up one-to-one with ItemCategory. A token
             // that fails to parse is logged and dropped, which shifts every later value one
             // category earlier.
-            string[] strArray = num.Split(new char[] { '|' });
+            string[] strArray = specialScores.Split(new char[] { '|' });
             for (int i = 0; i < strArray.Length; i++)
                 try
                 {

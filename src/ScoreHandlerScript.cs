@@ -483,10 +483,10 @@ public class ScoreHandlerScript : MonoBehaviour
 			byte[] bytes = screenShot.EncodeToPNG ();
 			string filename = ScreenShotName (500, 800, idxLoop);
 			System.IO.File.WriteAllBytes (filename, bytes);
-			byte[] bytese = System.IO.File.ReadAllBytes (Application.persistentDataPath + "/BESTSCORE/BestScore_" + GameDatas.instance.contestId + "_" + idxLoop + ".png");
-			Texture2D myTexturese = new Texture2D (2, 2, TextureFormat.RGBA32, false);
-			myTexturese.LoadImage (bytese);
-			bestScorePatchArr [idxLoop].texture = myTexturese;
+			byte[] bestScoreBytes = System.IO.File.ReadAllBytes (Application.persistentDataPath + "/BESTSCORE/BestScore_" + GameDatas.instance.contestId + "_" + idxLoop + ".png");
+			Texture2D bestScoreTexture = new Texture2D (2, 2, TextureFormat.RGBA32, false);
+			bestScoreTexture.LoadImage (bestScoreBytes);
+			bestScorePatchArr [idxLoop].texture = bestScoreTexture;
 		}
 		if (currentBest == 0) {
 			leftArrow.SetActive (false);
@@ -1291,8 +1291,8 @@ public class ScoreHandlerScript : MonoBehaviour
 				string[] arr = ((string)GameDatas.instance.offlineOutFitCategory [(GameDatas.instance.SinglePlayerEventID + 1).ToString ()] ["Hot"]).Split (new string[]{ "," }, StringSplitOptions.None);
 				GameDatas.instance.recommended = arr;
 
-				string[] arra = ((string)GameDatas.instance.offlineOutFitCategory [(GameDatas.instance.SinglePlayerEventID + 1).ToString ()] ["Perfect"]).Split (new string[]{ "," }, StringSplitOptions.None);
-				GameDatas.instance.mustHave = arra;
+				string[] mustHaveItems = ((string)GameDatas.instance.offlineOutFitCategory [(GameDatas.instance.SinglePlayerEventID + 1).ToString ()] ["Perfect"]).Split (new string[]{ "," }, StringSplitOptions.None);
+				GameDatas.instance.mustHave = mustHaveItems;
 			}
 			GAHelper.LogFireBaseEvent ("select_sd_level", "event_name",GameDatas.instance.xmls[GameDatas.instance.SinglePlayerEventID].ChildNodes.Item (2).InnerText.Trim ().ToString (),false);
 			GAHelper.LogFireBaseEvent ("select_sd_level", "level",GameDatas.instance.contestId + 1,true);
@@ -1362,8 +1362,8 @@ public class ScoreHandlerScript : MonoBehaviour
 				string[] arr = ((string)GameDatas.instance.multiplayerOutFitCategory [(GameDatas.instance.SinglePlayerEventID + 1).ToString ()] ["Hot"]).Split (new string[]{ "," }, StringSplitOptions.None);
 				GameDatas.instance.recommended = arr;
 
-				string[] arra = ((string)GameDatas.instance.multiplayerOutFitCategory [(GameDatas.instance.SinglePlayerEventID + 1).ToString ()] ["Perfect"]).Split (new string[]{ "," }, StringSplitOptions.None);
-				GameDatas.instance.mustHave = arra;
+				string[] mustHaveItems = ((string)GameDatas.instance.multiplayerOutFitCategory [(GameDatas.instance.SinglePlayerEventID + 1).ToString ()] ["Perfect"]).Split (new string[]{ "," }, StringSplitOptions.None);
+				GameDatas.instance.mustHave = mustHaveItems;
 			}
 
 			XmlNodeList XNList;
@@ -1647,10 +1647,10 @@ public class ScoreHandlerScript : MonoBehaviour
 				currentYoYo = 0;
 			}
 			if (File.Exists (Application.persistentDataPath + "/yoyoImg_" + currentYoYo.ToString () + ".yoyo")) {
-				byte[] bytesy = File.ReadAllBytes (Application.persistentDataPath + "/yoyoImg_" + currentYoYo.ToString () + ".yoyo");
-				Texture2D myTexturesy = new Texture2D (1, 1, TextureFormat.RGBA32, false);
-				myTexturesy.LoadImage (bytesy);
-				yoyoRawImage.texture = myTexturesy;
+				byte[] promoBytes = File.ReadAllBytes (Application.persistentDataPath + "/yoyoImg_" + currentYoYo.ToString () + ".yoyo");
+				Texture2D promoTexture = new Texture2D (1, 1, TextureFormat.RGBA32, false);
+				promoTexture.LoadImage (promoBytes);
+				yoyoRawImage.texture = promoTexture;
 				print ("currentYoYo0;;;;;;;;:::::::::::::::::::::" + currentYoYo);
 				if (PlayerPrefs.GetString ("yoyo_click_url" + currentYoYo.ToString ()) != string.Empty) {
 					yoyoClickURL = PlayerPrefs.GetString ("yoyo_click_url" + currentYoYo.ToString ());

@@ -93,17 +93,17 @@ public class StyleEventUtility : MonoBehaviour
             if (GameDatas.instance.multiplayerOutFitCategory[(GameDatas.instance.MultiPlayerEventID + 1).ToString()] != null)
             {
 
-                string perfectRecomplus = (string)GameDatas.instance.multiplayerOutFitCategory[(GameDatas.instance.MultiPlayerEventID + 1).ToString()]["Hot"];
+                string categoryItems = (string)GameDatas.instance.multiplayerOutFitCategory[(GameDatas.instance.MultiPlayerEventID + 1).ToString()]["Hot"];
                 // StringSplitOptions.None keeps empty entries, so "a,,b" yields three items.
-                string[] temp = perfectRecomplus.Split(new string[] { "," }, System.StringSplitOptions.None);
+                string[] temp = categoryItems.Split(new string[] { "," }, System.StringSplitOptions.None);
                 GameDatas.instance.recommended = temp;
 
                 RALVENIXGameConstants.ShowLog(temp.Length + "GameDatas.instance.mustHave:" + GameDatas.instance.recommended.Length);
 
 
 
-                perfectRecomplus = (string)GameDatas.instance.multiplayerOutFitCategory[(GameDatas.instance.MultiPlayerEventID + 1).ToString()]["Perfect"];
-                string[] temp2 = perfectRecomplus.Split(new string[] { "," }, System.StringSplitOptions.None);
+                categoryItems = (string)GameDatas.instance.multiplayerOutFitCategory[(GameDatas.instance.MultiPlayerEventID + 1).ToString()]["Perfect"];
+                string[] temp2 = categoryItems.Split(new string[] { "," }, System.StringSplitOptions.None);
                 GameDatas.instance.mustHave = temp2;
 
                 RALVENIXGameConstants.ShowLog(temp2.Length + "GameDatas.instance.mustHave:" + GameDatas.instance.mustHave.Length);

@@ -260,53 +260,53 @@ public class VotingDetail : MonoBehaviour
         // screen.
         if (EventButtonUtility.NetworkAvailable(true, "Please connect to the network and try again.", "OK"))
         {
-            string waitMag = "Please Wait...";
+            string waitMsg = "Please Wait...";
             string subMsg = "Submitting your creation!\u200B";
             if (RALVENIXGameConstants.currentLanguage == 1)
             {
-                waitMag = "S'il vous plaît, attendez...";
+                waitMsg = "S'il vous plaît, attendez...";
                 subMsg = "Envoi de votre vote!\u200B";
             }
             else if (RALVENIXGameConstants.currentLanguage == 0)
             {
-                waitMag = "Please Wait...";
+                waitMsg = "Please Wait...";
                 subMsg = "Submitting your vote!\u200B\u200B";
             }
             else if (RALVENIXGameConstants.currentLanguage == 5)
             {
-                waitMag = "Bitte warte...";
+                waitMsg = "Bitte warte...";
                 subMsg = "Gib deine Stimme ab!\u200B\u200B";
             }
             else if (RALVENIXGameConstants.currentLanguage == 2)
             {
-                waitMag = "Attendi prego...";
+                waitMsg = "Attendi prego...";
                 subMsg = "Stiamo inviando il tuo voto!";
             }
             else if (RALVENIXGameConstants.currentLanguage == 3)
             {
-                waitMag = "Por favor, espera...";
+                waitMsg = "Por favor, espera...";
                 subMsg = "¡Envía tu voto!\u200B";
             }
             else if (RALVENIXGameConstants.currentLanguage == 4)
             {
-                waitMag = "Por favor, espere...";
+                waitMsg = "Por favor, espere...";
                 subMsg = "Enviando seu voto!";
             }
             else if (RALVENIXGameConstants.currentLanguage == 6)
             {
-                waitMag = "Mohon tunggu...";
+                waitMsg = "Mohon tunggu...";
                 subMsg = "Vote-mu sedang dikirim!";
             }
             else
             {
-                waitMag = "Please Wait...";
+                waitMsg = "Please Wait...";
                 subMsg = "Submitting your vote!\u200B";
             }
 
             // Any dialog still open is hidden before the new one is shown, so two dialogs are
             // never stacked.
             Prime31.EtceteraAndroid.hideProgressDialog();
-            Prime31.EtceteraAndroid.showProgressDialog(waitMag, subMsg);
+            Prime31.EtceteraAndroid.showProgressDialog(waitMsg, subMsg);
             string checkUrl = RALVENIXGameConstants.BASE_URL + "/uploads/vote";
             WWWForm form = new WWWForm();
             form.AddField("votes", voteList);
