@@ -130,20 +130,18 @@ public class AssetPurchase : MonoBehaviour
 					scoreMap = obj[0];
 					string[] path = scoreMap.Split('_');
 
-					string scoreMapp = string.Empty;
 					if (path[0] == "jewellery")
 					{
-						scoreMapp = "jewelry" + "_" + path[2];
+						scoreMap = "jewelry" + "_" + path[2];
 					}
 					else if (path[0] == "bottom")
 					{
-						scoreMapp = "bottoms" + "_" + path[2];
+						scoreMap = "bottoms" + "_" + path[2];
 					}
 					else
 					{
-						scoreMapp = path[0] + "_" + path[2];
+						scoreMap = path[0] + "_" + path[2];
 					}
-					scoreMap = scoreMapp;
 					int index = int.Parse(path[2]);
 					// The unlock price is written to the item so later code reads the same cost
 					// shown on its button.

@@ -350,13 +350,8 @@ public class EventInfo {
     /// </summary>
     string giveImageDir (string type, int n)
 	{
-		string Type = "Images/";
-		Type = "";
-		Type = Type + type + "/";
-		string Type1 = Type;
-		Type = Type1 + type + "_" + n;
 		if (n == -1)
             return null;
-        return Type;
+        return type + "/" + type + "_" + n;
 	}
 }
