@@ -750,7 +750,7 @@ public class OnlineAPIHelper : MonoBehaviour
 
             SimpleJSON.JSONNode node = J["result"][i];
             writeLeaderBoardStuff(node, tw);
-            LoadWinnerImage((string)node["image_url"], (string)node["contest_id"], (i + 1).ToString());
+            LoadWinnerImage((string)node["image_url"], (string)node["contest_id"], i + 1);
             tw.WriteLine("</event>");
         }
 
@@ -758,7 +758,7 @@ public class OnlineAPIHelper : MonoBehaviour
         tw.Close();
     }
 
-    void LoadWinnerImage(string url, string id, string rank)
+    void LoadWinnerImage(string url, string id, int place)
     {
         ThreadedWWW www = ThreadedWWW.Get(url);
         www.mainThreadDownloadHandler.OnDownloadComplete += () =>
@@ -772,7 +772,7 @@ public class OnlineAPIHelper : MonoBehaviour
 
             // Keyed by the entry's place in the list (1 for the first), where WinnerBuilder looks
             // for it, so entries that share a rank each keep their image.
-            GameDatas.instance.onlineWinner.Add(int.Parse(rank), sprite);
+            GameDatas.instance.onlineWinner.Add(place, sprite);
             // The loading overlay is removed one second later only if every winner image has
             // arrived by then.
             Invoke("showWinners", 1f);
