@@ -154,22 +154,20 @@ public class AssetDownloadHelper : MonoBehaviour {
             // Status and current version are saved before unzipping, so the pack counts as
             // downloaded even if the unzip step fails; with too little free space it stays not
             // downloaded and the last pack does not end loading.
-            bool installed = false;
             www.mainThreadDownloadHandler.OnDownloadComplete += () => {
                 if (!HasEnoughDiskSpace) {
                     SetPackStatus(packIndex, NOT_DOWNLOADED);
                     GameMethods.loadAdditive("PopUp", "NotEnoughSpace");
                     return;
                 }
-                installed = true;
                 SetPackStatus(packIndex, IS_DOWNLOADED);
                 CurrentPackVersion = packIndex;
 
                 TryUnzipAsset(www);
-            };
 
-            // Only the last pack's completion ends loading and leaves the download screen.
-            if (packIndex >= RALVENIXGameConstants.AssetUploadedVersion) www.mainThreadDownloadHandler.OnDownloadComplete += () => { if (installed) changeScene(); };
+                // Only the last pack's completion ends loading and leaves the download screen.
+                if (packIndex >= RALVENIXGameConstants.AssetUploadedVersion) changeScene();
+            };
 
             ThreadedWWWManager.instance.AddToQueue(ThreadedWWWManager.NAME_ASSET_DOWNLOAD_ASSET_DOWNLOAD_HELPER, www);
         }
