@@ -1418,6 +1418,12 @@ public class ScoreHandlerScript : MonoBehaviour
 
 				GameMethods.loadAdditive ("OpponentSearch", "");
 			}
+			else
+			{
+				// Nothing starts offline, so the next tap goes on to this same event.
+				GameDatas.instance.contestId--;
+				GameDatas.instance.EventCount = (_eventCount - 1).ToString ();
+			}
 		}
 		else
 		{

@@ -262,16 +262,25 @@ public class ContestTests : GameTest
         Assert.Equal("CompareScreen", ActiveScene);
     }
 
-    // Replay plays the same event against a new look of its bot; next goes to the opponent search of the next event.
+    // Replay plays the same event against a new look of its bot; next goes to the opponent search of the next event,
+    // also after a tap without network that started nothing.
     [Theory]
-    [InlineData("onClickReplay", 0)]
-    [InlineData("onClickNextOnline", 1)]
-    public void TheEndScreenReplaysTheEventOrGoesOnToTheNext(string button, int eventId)
+    [InlineData("onClickReplay", 0, false)]
+    [InlineData("onClickNextOnline", 1, false)]
+    [InlineData("onClickNextOnline", 1, true)]
+    public void TheEndScreenReplaysTheEventOrGoesOnToTheNext(string button, int eventId, bool offlineTapFirst)
     {
         ToEvent(0);
         Submit();
         ToEndScreen();
         var before = GameDatas.instance.BotLook[0];
+        if (offlineTapFirst)
+        {
+            Application.internetReachability = NetworkReachability.NotReachable;
+            Player.Press("ScoreHandlerScript", button);
+            Assert.Null(Player.Find("SearchOpponent"));
+            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        }
         Player.Press("ScoreHandlerScript", button);
         if (button == "onClickNextOnline")
         {
