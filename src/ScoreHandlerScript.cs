@@ -466,6 +466,7 @@ public class ScoreHandlerScript : MonoBehaviour
 		mainPanel.SetActive(false);
 		for (int idxLoop = 0; idxLoop < 5; idxLoop++) {
 			currentBest = idxLoop;
+			removeAssets ();
 			loadimages ();
 
 			leftArrow.SetActive (false);
