@@ -144,6 +144,8 @@ public class Feedback : MonoBehaviour {
 	}
 
 	private IEnumerator startupdating(WWW www){
+		// The choices are read before feedback() resets the dropdowns, for the analytics below.
+		string gender = GetGender(), age = GetAge();
 		// Resumes once the POST finishes, whether it succeeded or failed.
 		yield return www; //waiting for WWW to finish the post
 		if (www.error == null) {
@@ -156,8 +158,8 @@ public class Feedback : MonoBehaviour {
         // The text is cleared and analytics logged on both success and error; only success shows
         // the toast and closes the screen.
         this.feedbackText.text = string.Empty;
-        GAHelper.LogEvent("Feedback - Submit", "Gender", GetGender(), 1);
-        GAHelper.LogEvent("Feedback - Submit", "Age", GetAge(), 1);
+        GAHelper.LogEvent("Feedback - Submit", "Gender", gender, 1);
+        GAHelper.LogEvent("Feedback - Submit", "Age", age, 1);
     }
 
     public void Close(){

@@ -1008,6 +1008,8 @@ public class PopUp : MonoBehaviour
 				// The native progress dialog covers the request and is hidden whatever the
 				// outcome.
 				EtceteraAndroid.showProgressDialog ("Please Wait!", "Sending Feedback..");
+				// Read before feedbacSubmitClick resets the dropdowns, for the analytics below.
+				string gender = GetGender ();
 				yield return www;
 				EtceteraAndroid.hideProgressDialog ();
 				// A null error means the post went through, and only then does the popup close
@@ -1021,7 +1023,7 @@ public class PopUp : MonoBehaviour
 				}
 				// The text box is cleared whether or not the post succeeded.
 				feedbackText.text = string.Empty;
-				GAHelper.LogEvent ("Feedback - Submit", "Gender", GetGender (), 1);
+				GAHelper.LogEvent ("Feedback - Submit", "Gender", gender, 1);
 				if (ScoreHandlerScript.instance != null) {
 						ScoreHandlerScript.instance.onFeedBackSubmitClick ();
 				}
