@@ -624,9 +624,8 @@ public class ProfilePage : MonoBehaviour
                 else
                 {
                     starCount = 0;
-                    // The first batch is not clamped to xmlNodeCount, so the loop assumes at least
-                    // 8 nodes.
-                    endCount = 8;
+                    // The first batch is 8 nodes, or all of them when there are fewer.
+                    endCount = xmlNodeCount >= 8 ? 8 : xmlNodeCount;
                     multiplayer_FetchEndCount = endCount;
                 }
 
