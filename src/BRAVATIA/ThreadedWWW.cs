@@ -151,6 +151,8 @@ public sealed class ThreadedWWW : IDisposable
 
 	private WebClient webClient { get; set; }
 
+	private WebHeaderCollection requestHeaders = new WebHeaderCollection();
+
 	public string text { get; private set; }
 
 	public byte[] bytes { get; private set; }
@@ -272,12 +274,12 @@ public sealed class ThreadedWWW : IDisposable
 	}
 
 	/// <summary>
-	/// Every call makes a new WebClient, so headers set through SetRequestHeader beforehand are
-	/// lost.
+	/// Every call makes a new WebClient, which sends the headers set through SetRequestHeader.
 	/// </summary>
 	public void Send()
 	{
 		webClient = new WebClient();
+		webClient.Headers = requestHeaders;
 		if (ip == null)
 		{
 			ip = MyRemoteCertificateValidationCallback;
@@ -299,8 +301,7 @@ public sealed class ThreadedWWW : IDisposable
 		{
 			Debug.Log("Caught an exception when trying to create a URI. URL for Threaded WWW was " + url);
 		}
-		// Only GET and POST are sent. Other verbs are just logged, yet lockObject is still set to
-		// true.
+		// Only GET and POST are sent. Other verbs fail at once with an error.
 		if (method == "GET")
 		{
 			webClient.DownloadProgressChanged += DownloadProgressChanged;
@@ -337,8 +338,10 @@ public sealed class ThreadedWWW : IDisposable
 		}
 		else
 		{
-			// lockObject stays true after this, because no completion callback will run.
 			Debug.Log("Method isn't handled yet " + method);
+			error = "Method isn't handled yet " + method;
+			FireDownloadHandler();
+			return;
 		}
 		lockObject = true;
 	}
@@ -371,15 +374,15 @@ public sealed class ThreadedWWW : IDisposable
 	}
 
 	/// <summary>
-	/// Has no effect before Send has created the client, or while a request is in progress.
+	/// Has no effect while a request is in progress; otherwise the header goes with the next Send.
 	/// </summary>
 	public void SetRequestHeader(string name, string value)
 	{
-		if (webClient == null || webClient.IsBusy)
+		if (webClient != null && webClient.IsBusy)
 		{
 			return;
 		}
-		WebHeaderCollection headers = webClient.Headers;
+		WebHeaderCollection headers = requestHeaders;
 		if (headers.AllKeys.Contains(name))
 		{
 			headers.Set(name, value);
@@ -388,12 +391,11 @@ public sealed class ThreadedWWW : IDisposable
 		{
 			headers.Add(name, value);
 		}
-		webClient.Headers = headers;
 	}
 
 	public string GetResponseHeader(string name)
 	{
-		if (webClient == null)
+		if (webClient == null || webClient.ResponseHeaders == null)
 		{
 			return string.Empty;
 		}
@@ -408,7 +410,7 @@ public sealed class ThreadedWWW : IDisposable
 
 	public Dictionary<string, string> GetResponseHeaders()
 	{
-		if (webClient == null)
+		if (webClient == null || webClient.ResponseHeaders == null)
 		{
 			return new Dictionary<string, string>();
 		}
@@ -429,6 +431,10 @@ public sealed class ThreadedWWW : IDisposable
 		if (e.Error != null && !string.IsNullOrEmpty(e.Error.Message))
 		{
 			error = e.Error.Message;
+		}
+		else if (e.Cancelled)
+		{
+			error = "Request cancelled";
 		}
 		return isError;
 	}
